@@ -1,0 +1,21 @@
+using System.IO;
+
+namespace System.IO
+{
+	public static class StreamExtensions
+	{
+		public static byte[] ReadBytes(this Stream input)
+		{
+			byte[] buffer = new byte[16 * 1024];
+			using (MemoryStream ms = new MemoryStream())
+			{
+				int read;
+				while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
+				{
+					ms.Write(buffer, 0, read);
+				}
+				return ms.ToArray();
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Android.Views;
+using Android.Widget;
+namespace TordaRix.Droid
+{
+    public class ActivityIndicatorImplementation : IActivityIndicator
+    {
+        #region IActivityIndicator implementation
+
+        public void SetNetworkActivityIndicatorVisible(bool visible)
+        {
+        }
+
+        #endregion
+
+
+    }
+}

@@ -1,0 +1,18 @@
+using Android.Widget;
+
+
+namespace TordaRix.Droid.GoogleApis
+{
+	public class NoFilter : Filter
+	{
+		protected override FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
+		{
+			var filterResults = new FilterResults();
+			return filterResults;
+		}
+
+		protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
+		{
+		}
+	}
+}

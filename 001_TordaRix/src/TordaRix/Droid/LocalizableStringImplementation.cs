@@ -1,0 +1,19 @@
+using Xamarin;
+using Android.Content;
+using Android.Content.PM;
+
+namespace TordaRix.Droid
+{
+	public class LocalizableStringImplementation : ILocalizableString
+	{
+	    public string LocalizedString(string key)
+	    {
+	        return _.s(key);
+	    }
+
+	    public string LocalizedString(string key, params string[] args)
+	    {
+	        return _.sf(key, args);
+	    }
+	}
+}

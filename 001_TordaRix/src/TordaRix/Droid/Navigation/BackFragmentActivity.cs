@@ -1,0 +1,39 @@
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+
+namespace TordaRix.Droid.Navigation
+{
+    /// <summary>
+    /// BackFragmentActivity
+    /// Fragment aware activity to allow handling of back button behavior
+    /// with fragments correctly.
+    /// </summary>
+    public abstract class BackFragmentActivity : Activity
+    {
+        /// <summary>
+        /// Gets or sets the current on back fragment.
+        /// </summary>
+        /// <value>The current on back fragment.</value>
+        public IOnBackFragment CurrentOnBackFragment { get; set; }
+
+        public override void OnBackPressed()
+        {
+            var currentFragment = this.GetCurrentFragment();
+
+            if (currentFragment != null)
+            {
+                if (currentFragment is IOnBackFragment onBackFragment)
+                {
+                    if (onBackFragment.OnBackPressed())
+                    {
+                        return;
+                    }
+                }
+            }
+
+
+            base.OnBackPressed();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SweetApp.Droid.Components
+{
+    public enum NotationViewType
+    {
+        NoBorder, FatBorder, ThinBorder
+    }
+}

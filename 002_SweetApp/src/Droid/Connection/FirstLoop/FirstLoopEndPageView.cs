@@ -1,0 +1,52 @@
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Support.V7.Widget;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using TordaRix.Droid;
+using SweetApp.Api;
+using SweetApp.Model;
+using ListView = Android.Support.V7.Widget.RecyclerView;
+using Android.Graphics.Drawables;
+
+namespace SweetApp.Droid.Connection.FirstLoop
+{
+    public class FirstLoopEndPageView : RelativeLayout, IFirstLoopView
+    {
+        public FirstLoopEndPageView(Android.Content.Context context) : base(context)
+        {
+            Initialize();
+        }
+
+        public FirstLoopEndPageView(Android.Content.Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            Initialize();
+        }
+
+        public FirstLoopEndPageView(Android.Content.Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle)
+        {
+            Initialize();
+        }
+
+        void Initialize()
+        {
+            LayoutInflater inflater = LayoutInflater.From(Context);
+            inflater.Inflate(Resource.Layout.firstloop_end, this);
+        }
+
+        public bool canGoNext()
+        {
+            return true;
+        }
+
+        public string ErrorMessage
+        {
+            get
+            {
+                return "";
+            }
+        }
+    }
+}

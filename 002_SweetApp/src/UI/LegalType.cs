@@ -1,0 +1,9 @@
+namespace SweetApp.UI
+{
+    public enum LegalType
+    {
+        TOS,
+        Mentions,
+        Confidential
+    }
+}
