@@ -3,7 +3,7 @@
  * page size and preference key names.
  */
 using System.ComponentModel;
-using Android.Support.V4.Content;
+using System.Collections.Generic;
 
 namespace SweetApp
 {

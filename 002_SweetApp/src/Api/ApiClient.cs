@@ -303,7 +303,7 @@ namespace SweetApp.Api
 		{
 			var request = string.Format(TimelineRequestFormat, sweetId);
 
-			return _client.GetRequestAsync<SweetParent>(request);
+			return _client.GetRequestAsync<SweetParent>(request, true);
 		}
 
         //Fait un GET sur l'API pour obtenir les Sweets de réponse du Sweet parent d'ID spécifié
@@ -335,7 +335,7 @@ namespace SweetApp.Api
                 // Null values are not sent
                 NullValueHandling = NullValueHandling.Ignore
             };
-            var jsonToSend = await sweet.SerializeObjectAsync(settings);
+            var jsonToSend = await JsonHelper.SerializeObjectAsync(sweet, settings);
             using (var content = new StringContent(jsonToSend, Encoding.UTF8, "application/json"))
             {
                 var body = await _client.PostRequestAsync<Sweet>(request, content, true, null, HttpStatusCode.Created);
@@ -475,7 +475,7 @@ namespace SweetApp.Api
         public Task<VersionStatusObject> CheckCurrentApiVersion()
         {
             var request = string.Format(CheckApiVersionRequestFormat, CurrentApiVersion);
-            return _client.GetRequestAsync<VersionStatusObject>(request);
+            return _client.GetRequestAsync<VersionStatusObject>(request, true);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace SweetApp.Api
 {
 	public static class Config 
 	{
-		public const string BaseUrlStr = "https://www.service.example/";
+		public static readonly string BaseUrlStr = (Environment.GetEnvironmentVariable("SWEETAPP_BASE_URL") ?? "https://www.service.example/").TrimEnd('/') + "/";
 		public static readonly Uri BaseUri = new Uri(BaseUrlStr);
 
 		public static class OAuth

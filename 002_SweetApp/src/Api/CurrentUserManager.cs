@@ -16,7 +16,6 @@ using SweetApp.Model.Sweets;
 using SweetApp.Model.Notifications;
 using SweetApp.UI.Recipient;
 using SweetApp.UI.Timeline;
-using Binding;
 
 namespace SweetApp.Api
 {
@@ -33,6 +32,14 @@ namespace SweetApp.Api
 
         public static CurrentUserManager Instance { get { return _instance.Value; } }
         private static readonly Lazy<CurrentUserManager> _instance = new Lazy<CurrentUserManager>(() => new CurrentUserManager(), LazyThreadSafetyMode.PublicationOnly);
+
+        private CurrentUserManager()
+            : base(Config.Api.RootUri, Config.OAuth.RootUri, Config.OAuth.ClientSecret, Config.OAuth.ClientId, Config.OAuth.ServiceId,
+                   Config.OAuth.AccessTokenRoute, Config.OAuth.ConvertTokenRoute, Config.OAuth.KeyChainAccessGroup)
+        {
+            _sweetsPool = new SweetsPool();
+            _recipients = new List<IRecipientItem> { VisibilityItem.Public, VisibilityItem.Internal };
+        }
 
         public SweetParent GetSweet(int sweetID)
         {
@@ -65,11 +72,11 @@ namespace SweetApp.Api
             {
                 case OAuthService.ExternalProviderType.Facebook:
                     client_id = "YOUR_FACEBOOK_APP_ID";
-                    redirect_uri = SweetApp.Config.OAuth.FBRedirectUri;
+                    redirect_uri = Config.OAuth.FBRedirectUri;
                     break;
                 case OAuthService.ExternalProviderType.Google:
                     client_id = "YOUR_GOOGLE_CLIENT_ID.apps.googleusercontent.com";
-                    redirect_uri = SweetApp.Config.OAuth.GoogleRedirectUri;
+                    redirect_uri = Config.OAuth.GoogleRedirectUri;
                     break;
             }
 

@@ -80,8 +80,8 @@ namespace SweetApp.Helpers
                 {
                     try
                     {
-                        image = await client
-                            .GetByteArrayAsync(
+                        image = await HttpClientExtensions
+                            .GetByteArrayAsync(client,
                                 new Uri(_data[index].Images.FixedHeightSmallStill.Url),
                                 ct);
                         _imagesStill[index] = image;
@@ -105,14 +105,14 @@ namespace SweetApp.Helpers
         public async Task<byte[]> GetImageAsync(int index, System.Threading.CancellationToken ct)
         {
             var gif = _gifs[index];
-            // This caches like the still but uses the small animated rendition; download errors
-            // and cancellation reach the caller.
+            // This caches like the still but uses the small animated rendition; a failed download
+            // gives null, while network errors and cancellation reach the caller.
             if (gif == null)
             {
                 using (var client = new HttpClient())
                 {
-                    var giphyData = await client
-                        .GetByteArrayAsync(
+                    var giphyData = await HttpClientExtensions
+                        .GetByteArrayAsync(client,
                             new Uri(_data[index].Images.FixedHeightSmall.Url),
                         ct);
                     gif = giphyData;

@@ -1,5 +1,3 @@
-using Android.Graphics;
-using Android.Widget;
 
 
 
@@ -7,6 +5,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using Xamarin.Auth;
+
+[assembly: Xamarin.Forms.Dependency(typeof(AccountStoreExtensionsImplementation))]
 
 
 namespace Xamarin.Auth

@@ -1,6 +1,5 @@
 using SweetApp.Api;
 using SweetApp.Model.Users;
-using TordaRix.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

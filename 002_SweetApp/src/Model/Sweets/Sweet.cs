@@ -1,5 +1,4 @@
 using SweetApp.Api;
-using SweetApp.DependencyServices;
 using SweetApp.Helpers;
 using SweetApp.Model.Contents;
 using SweetApp.Model.Users;
@@ -10,7 +9,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using TordaRix.Extensions;
+using System.Collections.Generic;
 using TordaRix.Newtonsoft.Converters;
 
 namespace SweetApp.Model.Sweets

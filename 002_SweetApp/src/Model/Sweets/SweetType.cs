@@ -10,6 +10,11 @@ namespace SweetApp.Model.Sweets
     public enum SweetType
     {
         /// <summary>
+        /// No type chosen yet
+        /// </summary>
+        None = 0,
+
+        /// <summary>
         /// Represents the sweet of type gif
         /// </summary>
         [Description("gif")]

@@ -4,7 +4,7 @@
  */
 using System.ComponentModel;
 
-using TordaRix.Helpers;
+using System.Collections.Generic;
 using TordaRix;
 
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using SweetApp.DependencyServices;
 using SweetApp.Model.Contents;
 using SweetApp.Model.Sweets;
 using SweetApp.UI.Recipient;

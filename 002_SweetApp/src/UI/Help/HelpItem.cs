@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using TordaRix;
-using TordaRix.Helpers;
 using Xamarin.Forms;
 
 namespace SweetApp.UI.Help

@@ -6,7 +6,6 @@
  */
 using System;
 
-using TordaRix.Helpers;
 
 using Xamarin.Forms;
 

@@ -92,6 +92,6 @@ namespace SweetApp.UI.Timeline
         /// <summary>
         /// Allow to ask for update
         /// </summary>
-        EventHandler<EventArgs> Updated { get; set; }
+        event EventHandler<EventArgs> Updated;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using Android.Runtime;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
