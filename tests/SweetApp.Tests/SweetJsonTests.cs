@@ -49,7 +49,7 @@ namespace SweetApp.Tests
             listener.Start();
             Task.Run(() => ServeAsync(listener));
             Environment.SetEnvironmentVariable("SWEETAPP_BASE_URL", url);
-            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateTempSubdirectory().FullName);
+            TestDataFolder.Ensure();
             App.Init();
             MyProfile = JsonConvert.DeserializeObject<UserProfilePrivate>(Me.Replace('\'', '"'));
             CurrentUserManager.Instance.CurrentUser = MyProfile;

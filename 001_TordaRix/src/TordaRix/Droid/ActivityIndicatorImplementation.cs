@@ -1,5 +1,7 @@
 using Android.Views;
 using Android.Widget;
+[assembly: Xamarin.Forms.Dependency(typeof(TordaRix.Droid.ActivityIndicatorImplementation))]
+
 namespace TordaRix.Droid
 {
     public class ActivityIndicatorImplementation : IActivityIndicator

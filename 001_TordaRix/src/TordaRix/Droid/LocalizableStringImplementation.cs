@@ -2,6 +2,8 @@ using Xamarin;
 using Android.Content;
 using Android.Content.PM;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TordaRix.Droid.LocalizableStringImplementation))]
+
 namespace TordaRix.Droid
 {
 	public class LocalizableStringImplementation : ILocalizableString

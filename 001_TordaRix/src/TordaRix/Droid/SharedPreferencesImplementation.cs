@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Preferences;
 using Java.Lang;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TordaRix.Droid.SharedPreferencesImplementation))]
+
 namespace TordaRix.Droid
 {
     public class SharedPreferencesImplementation : ISharedPreferences

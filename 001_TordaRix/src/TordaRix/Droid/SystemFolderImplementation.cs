@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Content.PM;
 using Stream = System.IO.Stream;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TordaRix.Droid.SystemFolderImplementation))]
+
 namespace TordaRix.Droid
 {
     public class SystemFolderImplementation : ISystemFolder
