@@ -62,6 +62,23 @@ namespace Xamarin.Auth
         {
             Error?.Invoke(this, new AuthenticatorErrorEventArgs(exception));
         }
+
+        /// <summary>Called with the page the provider redirected to: its query and fragment carry the token or the error.</summary>
+        public void OnPageLoading(Uri url)
+        {
+            var properties = new Dictionary<string, string>();
+            foreach (var part in (url.Query.TrimStart('?') + "&" + url.Fragment.TrimStart('#')).Split('&', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var pair = part.Split('=', 2);
+                properties[Uri.UnescapeDataString(pair[0])] = pair.Length > 1 ? Uri.UnescapeDataString(pair[1]) : "";
+            }
+            if (properties.TryGetValue("error", out var error))
+                OnError(new Exception(error));
+            else if (properties.ContainsKey("access_token"))
+                OnSucceeded(new Account(null, properties));
+            else
+                OnCancelled();
+        }
     }
 
     public class OAuth2Authenticator : WebAuthenticator

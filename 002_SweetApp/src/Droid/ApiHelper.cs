@@ -37,7 +37,14 @@ namespace SweetApp.Droid
             ForceLoading = 2,
             ShowError = 4,
             Dismiss = 8,
-            ShowDismiss = Show | ShowError | Dismiss
+            ShowDismiss = Show | ShowError | Dismiss,
+            // names the screens use for these combinations
+            DoNotShow = None,
+            InheritsStyle = Dismiss,
+            ShowRefresh = ShowDismiss,
+            Once = ShowDismiss,
+            ShowLoading = Show | ForceLoading | Dismiss,
+            All = ShowDismiss | ForceLoading
         }
 
         private static HUDDialogFragment CurrentDialog { get; set; }

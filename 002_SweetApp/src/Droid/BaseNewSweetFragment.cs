@@ -23,6 +23,7 @@ namespace SweetApp.Droid
 {
 	public static class Constants
 	{
+		public static readonly string IntroShownPrefKey = SweetApp.Constants.IntroShownPrefKey;
 		public const int PickPhotoRequestCode = 333;
 		public const int ChoosePhotoRequestCode = 344;
 

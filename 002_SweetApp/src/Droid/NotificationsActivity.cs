@@ -14,6 +14,7 @@ using SweetApp.Droid.SweetDetails;
 using SweetApp.Model.Notifications;
 using TordaRix.Droid;
 using TordaRix.Droid.UI;
+using Notification = SweetApp.Model.Notifications.Notification;
 
 namespace SweetApp.Droid
 {

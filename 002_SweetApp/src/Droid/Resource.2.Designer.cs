@@ -9,6 +9,226 @@ namespace SweetApp.Droid {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
+		public partial class Animation {
+			
+			public const int fade_in = 2131034130;
+			
+			public const int left_in = 2131034131;
+			
+			public const int left_out = 2131034132;
+			
+			public const int pop_increase_enter = 2131034133;
+			
+			public const int pop_increase_exit = 2131034134;
+			
+			public const int right_in = 2131034135;
+			
+			public const int right_out = 2131034136;
+			
+			public const int scale_and_fade_out = 2131034137;
+			
+			public const int slide_in_down = 2131034138;
+			
+			public const int slide_in_up = 2131034139;
+			
+			public const int slide_out_down = 2131034140;
+			
+			public const int slide_out_up = 2131034141;
+			
+			public const int stay = 2131034142;
+			
+			static Animation() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Animation() {
+			}
+		}
+		
+		public partial class Color {
+			
+			public const int app_color_background_grad_1 = 2131230858;
+			
+			public const int app_color_background_grad_2 = 2131230859;
+			
+			public const int blue1 = 2131230860;
+			
+			public const int blue2 = 2131230861;
+			
+			public const int colorGrey = 2131230862;
+			
+			public const int colorPrimary = 2131230863;
+			
+			public const int colorTurquoise = 2131230864;
+			
+			public const int colorViolet = 2131230865;
+			
+			public const int gold = 2131230866;
+			
+			public const int grey = 2131230867;
+			
+			public const int grey_transparent = 2131230868;
+			
+			public const int greyGradientBegin = 2131230869;
+			
+			public const int greyGradientEnd = 2131230870;
+			
+			public const int mainGradientEnd = 2131230871;
+			
+			public const int mainGradientStart = 2131230872;
+			
+			public const int orange = 2131230873;
+			
+			public const int primary_grad_end = 2131230874;
+			
+			public const int primary_grad_start = 2131230875;
+			
+			public const int progress_color_1 = 2131230876;
+			
+			public const int progress_color_2 = 2131230877;
+			
+			public const int red = 2131230878;
+			
+			public const int turquoise = 2131230879;
+			
+			public const int white = 2131230880;
+			
+			static Color() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
+			}
+		}
+		
+		public partial class Dimension {
+			
+			public const int margin = 2131296430;
+			
+			public const int nas_icon_width = 2131296431;
+			
+			public const int nas_icon_width_resized = 2131296432;
+			
+			public const int new_sweet_recipient_height = 2131296433;
+			
+			static Dimension() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Dimension() {
+			}
+		}
+		
+		public partial class Drawable {
+			
+			public const int AdaptativeAddFriends = 2130837955;
+			
+			public const int AdaptativeAddFriendsRequest = 2130837956;
+			
+			public const int AdaptativeBlock = 2130837957;
+			
+			public const int Avatar = 2130837958;
+			
+			public const int avatar_default = 2130837959;
+			
+			public const int btn_global_mark = 2130837960;
+			
+			public const int defaultAvatar = 2130837961;
+			
+			public const int eval_user_heart = 2130837962;
+			
+			public const int filter_public_on = 2130837963;
+			
+			public const int ic_help_outline_black_24dp = 2130837964;
+			
+			public const int ic_lock_outline_black_24dp = 2130837965;
+			
+			public const int ic_phonelink_ring_black_24dp = 2130837966;
+			
+			public const int ic_power_settings_new_black_24dp = 2130837967;
+			
+			public const int ic_security_black_24dp = 2130837968;
+			
+			public const int ic_share_black_24dp = 2130837969;
+			
+			public const int ic_star_black_24dp = 2130837970;
+			
+			public const int IcCircleAvatarDefaultMask = 2130837971;
+			
+			public const int IcCircleRecipientDefaultMask = 2130837972;
+			
+			public const int icDefaultAvatar = 2130837973;
+			
+			public const int icon_profile_no_photo = 2130837974;
+			
+			public const int iconCommentReply = 2130837975;
+			
+			public const int iconNewChannel = 2130837976;
+			
+			public const int iconNewUser = 2130837977;
+			
+			public const int iconPostEmoji = 2130837978;
+			
+			public const int iconPostGif = 2130837979;
+			
+			public const int iconPostImage = 2130837980;
+			
+			public const int iconPostLink = 2130837981;
+			
+			public const int iconPostQuote = 2130837982;
+			
+			public const int IconPostText = 2130837983;
+			
+			public const int logo = 2130837984;
+			
+			public const int onboarding_1 = 2130837985;
+			
+			public const int onboarding_2 = 2130837986;
+			
+			public const int onboarding_3 = 2130837987;
+			
+			public const int placeholder_default = 2130837988;
+			
+			public const int quoteMark = 2130837989;
+			
+			public const int rainbow = 2130837990;
+			
+			public const int resweet_empty = 2130837991;
+			
+			public const int RoundedBackgroundAutoTintTransparent = 2130837992;
+			
+			public const int RoundedBackgroundAutoTintWhite = 2130837993;
+			
+			public const int sad = 2130837994;
+			
+			public const int sun = 2130837995;
+			
+			public const int sweet_fingers = 2130837996;
+			
+			public const int tab_add = 2130837997;
+			
+			public const int tab_friends = 2130837998;
+			
+			public const int tab_home = 2130837999;
+			
+			public const int user_square = 2130838000;
+			
+			public const int UserAvatarPlaceholder = 2130838001;
+			
+			public const int visibility_friends = 2130838002;
+			
+			public const int visibility_group = 2130838003;
+			
+			public const int visibility_public = 2130838004;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
 		public class Id {
 			
 			public const int ALT = 2131492924;
@@ -123,35 +343,35 @@ namespace SweetApp.Droid {
 			
 			public const int collapseActionView = 2131492931;
 			
-			public const int connection_activity_main_layout = 2131493022;
+			public const int connection_fragment_container = 2131493022;
 			
-			public const int connection_forgot_pw_cancel_button = 2131493027;
+			public const int cancelButton = 2131493027;
 			
-			public const int connection_forgot_pw_email_edittext = 2131493026;
+			public const int email = 2131493026;
 			
 			public const int connection_forgot_pw_main_layout = 2131493023;
 			
-			public const int connection_forgot_pw_send_button = 2131493028;
+			public const int resetButton = 2131493028;
 			
 			public const int connection_forgot_pw_subtitle_textview = 2131493025;
 			
 			public const int connection_forgot_pw_title_textview = 2131493024;
 			
-			public const int connection_login_connection_button = 2131493035;
+			public const int loginButton = 2131493035;
 			
-			public const int connection_login_create_account_button = 2131493030;
+			public const int registerButton = 2131493030;
 			
 			public const int connection_login_email_edittext = 2131493033;
 			
-			public const int connection_login_facebook_button = 2131493037;
+			public const int fbLogin = 2131493037;
 			
-			public const int connection_login_forgot_password_button = 2131493036;
+			public const int lostPwButton = 2131493036;
 			
-			public const int connection_login_googleplus_button = 2131493038;
+			public const int googleLogin = 2131493038;
 			
 			public const int connection_login_main_layout = 2131493029;
 			
-			public const int connection_login_password_edittext = 2131493034;
+			public const int password = 2131493034;
 			
 			public const int connection_login_subtitle_textview = 2131493032;
 			
@@ -163,11 +383,11 @@ namespace SweetApp.Droid {
 			
 			public const int connection_register_googleplus_button = 2131493049;
 			
-			public const int connection_register_login_button = 2131493050;
+			public const int accountButton = 2131493050;
 			
 			public const int connection_register_main_layout = 2131493039;
 			
-			public const int connection_register_password_conf_edittext = 2131493044;
+			public const int passwordConf = 2131493044;
 			
 			public const int connection_register_password_edittext = 2131493043;
 			
@@ -177,45 +397,45 @@ namespace SweetApp.Droid {
 			
 			public const int connection_register_title_textview = 2131493040;
 			
-			public const int connection_register_tos_button = 2131493045;
+			public const int tosButton = 2131493045;
 			
-			public const int connection_register_tos_text_button = 2131493046;
+			public const int tosText = 2131493046;
 			
 			public const int container = 2131493069;
 			
 			public const int contentPanel = 2131492978;
 			
-			public const int content_view_emoji_imageview = 2131493052;
+			public const int imageView = 2131493052;
 			
 			public const int content_view_emoji_main_layout = 2131493051;
 			
 			public const int content_view_gif_imageview = 2131493054;
 			
-			public const int content_view_link_desc_textview = 2131493060;
+			public const int descTextView = 2131493060;
 			
 			public const int content_view_link_imageview = 2131493056;
 			
 			public const int content_view_link_main_layout = 2131493055;
 			
-			public const int content_view_link_see_view = 2131493061;
+			public const int seeView = 2131493061;
 			
-			public const int content_view_link_text_layout = 2131493057;
+			public const int textLayout = 2131493057;
 			
-			public const int content_view_link_title_textview = 2131493059;
+			public const int titleTextView = 2131493059;
 			
-			public const int content_view_link_url_textview = 2131493058;
+			public const int urlTextView = 2131493058;
 			
 			public const int content_view_photo_imageview = 2131493062;
 			
 			public const int content_view_photo_main_layout = 2131493053;
 			
-			public const int content_view_photo_textview = 2131493063;
+			public const int annotationTextView = 2131493063;
 			
-			public const int content_view_quote_author_textview = 2131493065;
+			public const int authorTextView = 2131493065;
 			
-			public const int content_view_quote_textview = 2131493064;
+			public const int quoteTextView = 2131493064;
 			
-			public const int content_view_text_textview = 2131493066;
+			public const int timeline_text_content_textview = 2131493066;
 			
 			public const int coordinator = 2131493070;
 			
@@ -241,17 +461,17 @@ namespace SweetApp.Droid {
 			
 			public const int disableHome = 2131492907;
 			
-			public const int edit_profile_avatar_imageview = 2131493082;
+			public const int edit_profile_avatar = 2131493082;
 			
-			public const int edit_profile_cancel_button = 2131493085;
+			public const int edit_profile_cancel = 2131493085;
 			
-			public const int edit_profile_firstname_edittext = 2131493083;
+			public const int edit_profile_firstname = 2131493083;
 			
-			public const int edit_profile_lastname_edittext = 2131493084;
+			public const int edit_profile_lastname = 2131493084;
 			
-			public const int edit_profile_main_layout = 2131493081;
+			public const int edit_profile_layout = 2131493081;
 			
-			public const int edit_profile_ok_button = 2131493086;
+			public const int edit_profile_ok = 2131493086;
 			
 			public const int edit_query = 2131493002;
 			
@@ -265,15 +485,15 @@ namespace SweetApp.Droid {
 			
 			public const int eval_activity_buttons_view = 2131493090;
 			
-			public const int eval_activity_cancel_button = 2131493091;
+			public const int Button_Cancel = 2131493091;
 			
-			public const int eval_activity_notation_view = 2131493087;
+			public const int View_NotationView = 2131493087;
 			
-			public const int eval_activity_ok_button = 2131493092;
+			public const int Button_Ok = 2131493092;
 			
-			public const int eval_activity_state_text_view = 2131493088;
+			public const int Text_State = 2131493088;
 			
-			public const int eval_activity_text_view = 2131493089;
+			public const int text_Progress = 2131493089;
 			
 			public const int exitUntilCollapsed = 2131492939;
 			
@@ -289,25 +509,25 @@ namespace SweetApp.Droid {
 			
 			public const int firstloop_activity_buttons_view = 2131493099;
 			
-			public const int firstloop_activity_imageview_1 = 2131493094;
+			public const int imageView1 = 2131493094;
 			
-			public const int firstloop_activity_imageview_2 = 2131493095;
+			public const int imageView2 = 2131493095;
 			
-			public const int firstloop_activity_imageview_3 = 2131493096;
+			public const int imageView3 = 2131493096;
 			
-			public const int firstloop_activity_imageview_4 = 2131493097;
+			public const int imageView4 = 2131493097;
 			
-			public const int firstloop_activity_main_layout = 2131493093;
+			public const int main_container = 2131493093;
 			
-			public const int firstloop_activity_next_button = 2131493100;
+			public const int nextButton = 2131493100;
 			
-			public const int firstloop_activity_view_pager = 2131493098;
+			public const int viewPager = 2131493098;
 			
-			public const int firstloop_name_firstname_edittext = 2131493102;
+			public const int firstNameEditText = 2131493102;
 			
 			public const int firstloop_name_firstname_textview = 2131493101;
 			
-			public const int firstloop_name_lastname_edittext = 2131493104;
+			public const int lastNameEditText = 2131493104;
 			
 			public const int firstloop_name_lastname_textview = 2131493103;
 			
@@ -317,35 +537,35 @@ namespace SweetApp.Droid {
 			
 			public const int forever = 2131492961;
 			
-			public const int friends_fragment_connect_button = 2131493108;
+			public const int connectButton = 2131493108;
 			
-			public const int friends_fragment_connect_dotview = 2131493110;
+			public const int connectDotView = 2131493110;
 			
 			public const int friends_fragment_connect_imageview = 2131493109;
 			
-			public const int friends_fragment_listview = 2131493113;
+			public const int listView = 2131493113;
 			
-			public const int friends_fragment_nocontent_cardview = 2131493114;
+			public const int noContentView = 2131493114;
 			
-			public const int friends_fragment_search_button = 2131493107;
+			public const int searchButton = 2131493107;
 			
 			public const int friends_fragment_separator = 2131493111;
 			
-			public const int friends_fragment_swipe_container = 2131493112;
+			public const int swipeContainer = 2131493112;
 			
 			public const int friends_fragment_topbar = 2131493106;
 			
-			public const int friends_header_title_textview = 2131493115;
+			public const int title_textview = 2131493115;
 			
-			public const int friends_item_avatar_imageview = 2131493116;
+			public const int avatar_imageview = 2131493116;
 			
-			public const int friends_item_name_textview = 2131493117;
+			public const int name_textview = 2131493117;
 			
-			public const int friends_item_nas_imageview = 2131493118;
+			public const int nas_imageview = 2131493118;
 			
 			public const int friendship_buttons_view = 2131493125;
 			
-			public const int friendship_cancel_button = 2131493128;
+			public const int CancelButton = 2131493128;
 			
 			public const int friendship_item_answer_button = 2131493131;
 			
@@ -355,13 +575,13 @@ namespace SweetApp.Droid {
 			
 			public const int friendship_main_layout = 2131493119;
 			
-			public const int friendship_nocontent_textview = 2131493127;
+			public const int NoContentView = 2131493127;
 			
-			public const int friendship_recyclerview = 2131493126;
+			public const int GroupsList = 2131493126;
 			
 			public const int friendship_separator = 2131493123;
 			
-			public const int friendship_swipe_container = 2131493124;
+			public const int GroupsRefreshLayout = 2131493124;
 			
 			public const int friendship_title_icon = 2131493121;
 			
@@ -371,9 +591,9 @@ namespace SweetApp.Droid {
 			
 			public const int ghost_view = 2131492874;
 			
-			public const int gif_activity_image_view = 2131493132;
+			public const int GifImageView_Content = 2131493132;
 			
-			public const int gif_activity_progressbar = 2131493133;
+			public const int ProgressBar_GifDownload = 2131493133;
 			
 			public const int home = 2131492869;
 			
@@ -395,7 +615,7 @@ namespace SweetApp.Droid {
 			
 			public const int image = 2131492971;
 			
-			public const int image_activity_image_view = 2131493136;
+			public const int PhotoView_Image = 2131493136;
 			
 			public const int info = 2131493296;
 			
@@ -407,7 +627,7 @@ namespace SweetApp.Droid {
 			
 			public const int left = 2131492946;
 			
-			public const int legal_activity_webview = 2131493137;
+			public const int legal_web_view = 2131493137;
 			
 			public const int light = 2131492904;
 			
@@ -419,31 +639,31 @@ namespace SweetApp.Droid {
 			
 			public const int list_item = 2131492973;
 			
-			public const int main_activity_main_layout = 2131493139;
+			public const int main_tab_container = 2131493139;
 			
 			public const int main_activity_root_layout = 2131493138;
 			
 			public const int main_activity_tab_friends = 2131493145;
 			
-			public const int main_activity_tab_friends_dotview = 2131493146;
+			public const int main_tab_friends_button_dot = 2131493146;
 			
-			public const int main_activity_tab_friends_layout = 2131493144;
+			public const int main_tab_friends_button = 2131493144;
 			
 			public const int main_activity_tab_layout = 2131493140;
 			
-			public const int main_activity_tab_newsweet = 2131493147;
+			public const int main_tab_new_sweet_button = 2131493147;
 			
-			public const int main_activity_tab_profile = 2131493148;
+			public const int main_tab_profile_button = 2131493148;
 			
-			public const int main_activity_tab_separator = 2131493150;
+			public const int main_tab_selector = 2131493150;
 			
-			public const int main_activity_tab_settings = 2131493149;
+			public const int main_tab_settings_button = 2131493149;
 			
 			public const int main_activity_tab_timeline = 2131493142;
 			
-			public const int main_activity_tab_timeline_dotview = 2131493143;
+			public const int main_tab_timeline_button_dot = 2131493143;
 			
-			public const int main_activity_tab_timeline_layout = 2131493141;
+			public const int main_tab_timeline_button = 2131493141;
 			
 			public const int masked = 2131493443;
 			
@@ -507,43 +727,43 @@ namespace SweetApp.Droid {
 			
 			public const int multiply = 2131492913;
 			
-			public const int myprofile_avatar_imageview = 2131493177;
+			public const int my_profile_avatar = 2131493177;
 			
-			public const int myprofile_edit_button = 2131493180;
+			public const int my_profile_edit = 2131493180;
 			
-			public const int myprofile_mark_textview = 2131493179;
+			public const int my_profile_mark = 2131493179;
 			
-			public const int myprofile_name_textview = 2131493178;
+			public const int my_profile_name = 2131493178;
 			
-			public const int myprofile_nas_ko_imageview = 2131493182;
+			public const int my_profile_nas_ko_image = 2131493182;
 			
-			public const int myprofile_nas_ko_layout = 2131493181;
+			public const int my_profile_nas_ko_layout = 2131493181;
 			
-			public const int myprofile_nas_ok_imageview = 2131493184;
+			public const int my_profile_nas_ok_image = 2131493184;
 			
-			public const int myprofile_nas_ok_layout = 2131493183;
+			public const int my_profile_nas_ok_layout = 2131493183;
 			
-			public const int myprofile_nas_subtitle = 2131493185;
+			public const int my_profile_nas_subtitle = 2131493185;
 			
-			public const int myprofile_nocontent_cardview = 2131493194;
+			public const int my_profile_card = 2131493194;
 			
-			public const int myprofile_nocontent_textview = 2131493195;
+			public const int my_profile_card_text = 2131493195;
 			
 			public const int myprofile_recycler_background_view = 2131493191;
 			
-			public const int myprofile_recycler_layout = 2131493190;
+			public const int my_profile_recyclerview_layout = 2131493190;
 			
-			public const int myprofile_recyclerview = 2131493193;
+			public const int my_profile_recyclerview = 2131493193;
 			
-			public const int myprofile_swipe_container = 2131493192;
+			public const int my_profile_swipe_container = 2131493192;
 			
-			public const int myprofile_tab_inbox = 2131493187;
+			public const int my_profile_tab_inbox = 2131493187;
 			
 			public const int myprofile_tab_layout = 2131493186;
 			
-			public const int myprofile_tab_mysweets = 2131493188;
+			public const int my_profile_tab_my_sweets = 2131493188;
 			
-			public const int myprofile_tab_selector = 2131493189;
+			public const int my_profile_tab_selector = 2131493189;
 			
 			public const int navigation_header_container = 2131493075;
 			
@@ -551,65 +771,65 @@ namespace SweetApp.Droid {
 			
 			public const int newsweet_activity_main_layout = 2131493196;
 			
-			public const int newsweet_base_fragment_buttons_view = 2131493203;
+			public const int buttons_layout = 2131493203;
 			
-			public const int newsweet_base_fragment_cancel_button = 2131493212;
+			public const int cancel_button = 2131493212;
 			
-			public const int newsweet_base_fragment_contentview = 2131493202;
+			public const int new_sweet_content_layout = 2131493202;
 			
-			public const int newsweet_base_fragment_main_layout = 2131493197;
+			public const int main_layout = 2131493197;
 			
-			public const int newsweet_base_fragment_ok_button = 2131493213;
+			public const int ok_button = 2131493213;
 			
 			public const int newsweet_base_fragment_separator = 2131493201;
 			
-			public const int newsweet_base_fragment_title_icon = 2131493199;
+			public const int setting_title_icon = 2131493199;
 			
-			public const int newsweet_base_fragment_title_textview = 2131493200;
+			public const int setting_title_text = 2131493200;
 			
-			public const int newsweet_base_fragment_topbar = 2131493198;
+			public const int topbar = 2131493198;
 			
-			public const int newsweet_emoji_gridview = 2131493216;
+			public const int EmojiGridView = 2131493216;
 			
-			public const int newsweet_emoji_itemview_imageview = 2131493214;
+			public const int ImageView = 2131493214;
 			
-			public const int newsweet_emoji_itemview_progressbar = 2131493215;
+			public const int ProgressbarImage = 2131493215;
 			
 			public const int newsweet_fragment_buttons_view = 2131493227;
 			
 			public const int newsweet_fragment_cancel_button = 2131493228;
 			
-			public const int newsweet_fragment_complex_title_boost_textview = 2131493222;
+			public const int ComplextBoostText = 2131493222;
 			
-			public const int newsweet_fragment_complex_title_imageview = 2131493223;
+			public const int ComplexAvatardImageView = 2131493223;
 			
-			public const int newsweet_fragment_complex_title_layout = 2131493221;
+			public const int ComplexTitleView = 2131493221;
 			
-			public const int newsweet_fragment_complex_title_name_textview = 2131493224;
+			public const int ComplextNameText = 2131493224;
 			
 			public const int newsweet_fragment_main_layout = 2131493217;
 			
-			public const int newsweet_fragment_recyclerview = 2131493226;
+			public const int RecyclerView = 2131493226;
 			
 			public const int newsweet_fragment_separator = 2131493225;
 			
-			public const int newsweet_fragment_title_icon = 2131493219;
+			public const int TitleIcon = 2131493219;
 			
-			public const int newsweet_fragment_title_textview = 2131493220;
+			public const int TitleText = 2131493220;
 			
 			public const int newsweet_fragment_topbar = 2131493218;
 			
-			public const int newsweet_gif_imageview = 2131493239;
+			public const int newgif_fragment_imageview = 2131493239;
 			
-			public const int newsweet_gif_itemview_imageview = 2131493229;
+			public const int newgif_fragment_item_imageview = 2131493229;
 			
-			public const int newsweet_gif_itemview_progressbar = 2131493230;
+			public const int newgif_fragment_item_progressbar = 2131493230;
 			
-			public const int newsweet_gif_nocontent_view = 2131493232;
+			public const int newgif_fragment_nocontentview = 2131493232;
 			
-			public const int newsweet_gif_recyclerview = 2131493231;
+			public const int newgif_fragment_recyclerview = 2131493231;
 			
-			public const int newsweet_gif_search_edittext = 2131493235;
+			public const int newgif_fragment_edittext = 2131493235;
 			
 			public const int newsweet_gif_search_giphy_mark = 2131493236;
 			
@@ -617,13 +837,13 @@ namespace SweetApp.Droid {
 			
 			public const int newsweet_gif_search_subline = 2131493237;
 			
-			public const int newsweet_gif_search_subtitle_textview = 2131493238;
+			public const int newgif_fragment_subtitleview = 2131493238;
 			
-			public const int newsweet_gif_search_view = 2131493233;
+			public const int newgif_fragment_searchbarview = 2131493233;
 			
-			public const int newsweet_item_title_icon = 2131493240;
+			public const int IconImageView = 2131493240;
 			
-			public const int newsweet_item_title_textview = 2131493241;
+			public const int TitleTextView = 2131493241;
 			
 			public const int newsweet_link_content_imageview = 2131493247;
 			
@@ -639,67 +859,67 @@ namespace SweetApp.Droid {
 			
 			public const int newsweet_link_search_view = 2131493243;
 			
-			public const int newsweet_photo_edittext = 2131493252;
+			public const int photo_annotation_edittext = 2131493252;
 			
-			public const int newsweet_photo_imageview = 2131493253;
+			public const int image_view = 2131493253;
 			
-			public const int newsweet_photo_itemview_imageview = 2131493249;
+			public const int newphoto_fragment_imageview = 2131493249;
 			
-			public const int newsweet_photo_layout = 2131493250;
+			public const int new_photo_layout = 2131493250;
 			
-			public const int newsweet_photo_nophoto_textview = 2131493259;
+			public const int no_photo_textview = 2131493259;
 			
-			public const int newsweet_photo_parameters_button = 2131493258;
+			public const int parameters_button = 2131493258;
 			
-			public const int newsweet_photo_parameters_view = 2131493257;
+			public const int parameters_view = 2131493257;
 			
-			public const int newsweet_photo_pickphoto_textview = 2131493256;
+			public const int pick_photo_textview = 2131493256;
 			
-			public const int newsweet_photo_recyclerview = 2131493251;
+			public const int new_photo_recyclerview = 2131493251;
 			
-			public const int newsweet_photo_rotate_left_button = 2131493254;
+			public const int rotate_left_btn = 2131493254;
 			
-			public const int newsweet_photo_rotate_right_button = 2131493255;
+			public const int rotate_right_btn = 2131493255;
 			
-			public const int newsweet_quote_content_author_textview = 2131493271;
+			public const int new_quote_content_author_textview = 2131493271;
 			
-			public const int newsweet_quote_content_textview = 2131493270;
+			public const int new_quote_content_textview = 2131493270;
 			
-			public const int newsweet_quote_contentview = 2131493268;
+			public const int new_quote_content_layout = 2131493268;
 			
 			public const int newsweet_quote_contentview_center_anchor = 2131493269;
 			
-			public const int newsweet_quote_itemview_author_textview = 2131493261;
+			public const int newquote_fragment_authorview = 2131493261;
 			
-			public const int newsweet_quote_itemview_textview = 2131493260;
+			public const int newquote_fragment_textview = 2131493260;
 			
-			public const int newsweet_quote_nocontent_view = 2131493263;
+			public const int new_quote_no_result_layout = 2131493263;
 			
-			public const int newsweet_quote_recyclerview = 2131493262;
+			public const int new_quote_recyclerview = 2131493262;
 			
-			public const int newsweet_quote_search_edittext = 2131493266;
+			public const int new_quote_edittext = 2131493266;
 			
 			public const int newsweet_quote_search_icon = 2131493265;
 			
-			public const int newsweet_quote_search_subtitle_textview = 2131493267;
+			public const int new_quote_layout_textview = 2131493267;
 			
-			public const int newsweet_quote_search_view = 2131493264;
+			public const int new_quote_searchbar_layout = 2131493264;
 			
-			public const int newsweet_recipient_dropdown_imageview = 2131493209;
+			public const int recipient_dropdown = 2131493209;
 			
-			public const int newsweet_recipient_select_image = 2131493207;
+			public const int recipient_visibility_image = 2131493207;
 			
-			public const int newsweet_recipient_select_title = 2131493208;
+			public const int recipient_visibility_title = 2131493208;
 			
-			public const int newsweet_recipient_select_view = 2131493206;
+			public const int recipient_select_view = 2131493206;
 			
-			public const int newsweet_recipient_subline = 2131493210;
+			public const int subline_view = 2131493210;
 			
-			public const int newsweet_recipient_subtitle = 2131493211;
+			public const int recipient_visibility_details = 2131493211;
 			
 			public const int newsweet_recipient_title = 2131493205;
 			
-			public const int newsweet_recipient_view = 2131493204;
+			public const int new_sweet_recipient_layout = 2131493204;
 			
 			public const int newsweet_text_edittext = 2131493272;
 			
@@ -723,15 +943,15 @@ namespace SweetApp.Droid {
 			
 			public const int notification_background = 2131493298;
 			
-			public const int notification_item_avatar_imageview = 2131493282;
+			public const int avatarImageView = 2131493282;
 			
-			public const int notification_item_date_textview = 2131493284;
+			public const int dateTextView = 2131493284;
 			
 			public const int notification_item_main_layout = 2131493281;
 			
-			public const int notification_item_name_textview = 2131493283;
+			public const int nameTextView = 2131493283;
 			
-			public const int notification_item_time_textview = 2131493285;
+			public const int timeTextView = 2131493285;
 			
 			public const int notification_main_column = 2131493292;
 			
@@ -741,19 +961,19 @@ namespace SweetApp.Droid {
 			
 			public const int notifications_cancel_button = 2131493313;
 			
-			public const int notifications_delete_all_button = 2131493306;
+			public const int deleteAllButton = 2131493306;
 			
 			public const int notifications_main_layout = 2131493302;
 			
 			public const int notifications_nocontent_textview = 2131493312;
 			
-			public const int notifications_read_all_button = 2131493307;
+			public const int readAllButton = 2131493307;
 			
-			public const int notifications_recyclerview = 2131493311;
+			public const int recyclerView = 2131493311;
 			
 			public const int notifications_separator = 2131493308;
 			
-			public const int notifications_swipe_container = 2131493309;
+			public const int contactsSwipeContainer = 2131493309;
 			
 			public const int notifications_title_icon = 2131493304;
 			
@@ -791,41 +1011,41 @@ namespace SweetApp.Droid {
 			
 			public const int public_profile_avatar_imageview = 2131493326;
 			
-			public const int public_profile_back_button = 2131493325;
+			public const int back_button = 2131493325;
 			
-			public const int public_profile_buttons_layout = 2131493328;
+			public const int button_layout = 2131493328;
 			
-			public const int public_profile_description_textview = 2131493327;
+			public const int description_textview = 2131493327;
 			
-			public const int public_profile_friends_button = 2131493329;
+			public const int friends_button = 2131493329;
 			
 			public const int public_profile_name_textview = 2131493323;
 			
-			public const int public_profile_nocontent_cardview = 2131493335;
+			public const int no_content_cardview = 2131493335;
 			
-			public const int public_profile_nocontent_textview = 2131493336;
+			public const int no_content_textview = 2131493336;
 			
-			public const int public_profile_note_textview = 2131493324;
+			public const int mark_textview = 2131493324;
 			
 			public const int public_profile_recycler_background_view = 2131493332;
 			
-			public const int public_profile_recycler_layout = 2131493331;
+			public const int recycler_layout = 2131493331;
 			
-			public const int public_profile_recyclerview = 2131493334;
+			public const int timeline_recyclerview = 2131493334;
 			
-			public const int public_profile_root_layout = 2131493322;
+			public const int root_linearlayout = 2131493322;
 			
-			public const int public_profile_send_sweet_button = 2131493330;
+			public const int send_sweet_button = 2131493330;
 			
-			public const int public_profile_swipe_container = 2131493333;
+			public const int swiperefresh = 2131493333;
 			
 			public const int radio = 2131492993;
 			
 			public const int recipient_picker_activity_cancel_button = 2131493338;
 			
-			public const int recipient_picker_activity_ok_button = 2131493339;
+			public const int OkButton = 2131493339;
 			
-			public const int recipient_picker_activity_recyclerview = 2131493337;
+			public const int ChooseRecipientRecyclerView = 2131493337;
 			
 			public const int recipient_picker_item_title_icon = 2131493340;
 			
@@ -931,7 +1151,7 @@ namespace SweetApp.Droid {
 			
 			public const int settings_item_icon_imageview = 2131493367;
 			
-			public const int settings_item_name_textview = 2131493368;
+			public const int name = 2131493368;
 			
 			public const int settings_notif_back_button = 2131493369;
 			
@@ -981,41 +1201,41 @@ namespace SweetApp.Droid {
 			
 			public const int success_view_textview = 2131493374;
 			
-			public const int sweet_details_activity_root = 2131493375;
+			public const int View_Root = 2131493375;
 			
-			public const int sweet_details_answer_button = 2131493392;
+			public const int Button_Answer = 2131493392;
 			
-			public const int sweet_details_avatar_imageview = 2131493380;
+			public const int GiphyImageView_Avatar = 2131493380;
 			
-			public const int sweet_details_back_button = 2131493379;
+			public const int Button_Back = 2131493379;
 			
 			public const int sweet_details_background_view = 2131493376;
 			
-			public const int sweet_details_content_layout = 2131493384;
+			public const int View_TimelineItemHolder = 2131493384;
 			
-			public const int sweet_details_date_textview = 2131493382;
+			public const int TextView_Date = 2131493382;
 			
 			public const int sweet_details_mark_bar = 2131493388;
 			
-			public const int sweet_details_mark_textview = 2131493390;
+			public const int TextView_Mark = 2131493390;
 			
-			public const int sweet_details_messages_nb_textview = 2131493391;
+			public const int TextView_NbMessages = 2131493391;
 			
-			public const int sweet_details_name_textview = 2131493381;
+			public const int TextView_Name = 2131493381;
 			
-			public const int sweet_details_nocontent_layout = 2131493387;
+			public const int View_NoContent = 2131493387;
 			
-			public const int sweet_details_notation_view = 2131493389;
+			public const int NotationView_Notation = 2131493389;
 			
-			public const int sweet_details_recyclerview = 2131493377;
+			public const int Recycler_Elements = 2131493377;
 			
 			public const int sweet_details_separator = 2131493386;
 			
-			public const int sweet_details_swipe_container = 2131493385;
+			public const int View_SwipeToRefreshContainer = 2131493385;
 			
 			public const int sweet_details_topbar = 2131493378;
 			
-			public const int sweet_details_visibility_imageview = 2131493383;
+			public const int GiphyImageView_Visibility = 2131493383;
 			
 			public const int tabMode = 2131492906;
 			
@@ -1029,7 +1249,7 @@ namespace SweetApp.Droid {
 			
 			public const int textSpacerNoTitle = 2131492981;
 			
-			public const int text_activity_text_view = 2131493393;
+			public const int TextView_Content = 2131493393;
 			
 			public const int text_input_password_toggle = 2131493080;
 			
@@ -1039,59 +1259,59 @@ namespace SweetApp.Droid {
 			
 			public const int time = 2131493294;
 			
-			public const int timeline_card_answers_imageview = 2131493408;
+			public const int answersImageView = 2131493408;
 			
-			public const int timeline_card_answers_layout = 2131493407;
+			public const int answersLayout = 2131493407;
 			
-			public const int timeline_card_answers_textview = 2131493409;
+			public const int answersTextView = 2131493409;
 			
-			public const int timeline_card_avatar_imageview = 2131493396;
+			public const int recipientAvatarImageView = 2131493396;
 			
 			public const int timeline_card_buttons_separator = 2131493406;
 			
-			public const int timeline_card_buttons_view = 2131493402;
+			public const int buttonsView = 2131493402;
 			
-			public const int timeline_card_clip_imageview = 2131493413;
+			public const int clipImageView = 2131493413;
 			
-			public const int timeline_card_content_layout = 2131493400;
+			public const int mainContentView = 2131493400;
 			
-			public const int timeline_card_date_textview = 2131493398;
+			public const int hourTextView = 2131493398;
 			
-			public const int timeline_card_global_mark_layout = 2131493410;
+			public const int globalMarkLayout = 2131493410;
 			
-			public const int timeline_card_global_mark_notation_view = 2131493411;
+			public const int globalMarkNotationView = 2131493411;
 			
-			public const int timeline_card_my_mark_layout = 2131493403;
+			public const int myMarkLayout = 2131493403;
 			
-			public const int timeline_card_my_mark_notation_view = 2131493404;
+			public const int myMarkNotationView = 2131493404;
 			
-			public const int timeline_card_my_mark_textview = 2131493405;
+			public const int myMarkTextView = 2131493405;
 			
 			public const int timeline_card_name_textview = 2131493397;
 			
-			public const int timeline_card_progressbar = 2131493412;
+			public const int progressBar = 2131493412;
 			
-			public const int timeline_card_separator = 2131493401;
+			public const int separator = 2131493401;
 			
 			public const int timeline_card_top_layout = 2131493395;
 			
-			public const int timeline_card_view = 2131493394;
+			public const int cardView = 2131493394;
 			
-			public const int timeline_card_visibility_imageview = 2131493399;
+			public const int visibilityAvatarImageView = 2131493399;
 			
 			public const int timeline_fragment_background_view = 2131493414;
 			
-			public const int timeline_fragment_filter_public_button = 2131493417;
+			public const int filterPublicButton = 2131493417;
 			
-			public const int timeline_fragment_nocontent_cardview = 2131493423;
+			public const int noContentCardView = 2131493423;
 			
-			public const int timeline_fragment_notif_button = 2131493418;
+			public const int notifButton = 2131493418;
 			
-			public const int timeline_fragment_notif_dotview = 2131493420;
+			public const int notifDotView = 2131493420;
 			
 			public const int timeline_fragment_notif_imageview = 2131493419;
 			
-			public const int timeline_fragment_recyclerview = 2131493415;
+			public const int timelineRecyclerView = 2131493415;
 			
 			public const int timeline_fragment_separator = 2131493421;
 			
@@ -1099,11 +1319,11 @@ namespace SweetApp.Droid {
 			
 			public const int timeline_fragment_topbar = 2131493416;
 			
-			public const int timeline_item_loading_view_progressbar = 2131493424;
+			public const int timeline_item_progressbar = 2131493424;
 			
 			public const int timeline_nas_card_avatar_imageview = 2131493426;
 			
-			public const int timeline_nas_card_boost_button_view = 2131493430;
+			public const int boostButton = 2131493430;
 			
 			public const int timeline_nas_card_clip_imageview = 2131493431;
 			
@@ -1113,7 +1333,7 @@ namespace SweetApp.Droid {
 			
 			public const int timeline_nas_card_top_layout = 2131493425;
 			
-			public const int timeline_nas_card_visibility_imageview = 2131493429;
+			public const int visibilityImageView = 2131493429;
 			
 			public const int title = 2131492891;
 			
@@ -1159,21 +1379,23 @@ namespace SweetApp.Droid {
 			
 			public const int welcome_activity_splash_textview = 2131493438;
 			
-			public const int welcome_activity_splash_view = 2131493436;
+			public const int splashView = 2131493436;
 			
 			public const int welcome_activity_view_pager = 2131493433;
 			
-			public const int welcome_view_imageview = 2131493440;
+			public const int viewCellTutorial_image = 2131493440;
 			
 			public const int welcome_view_next_button = 2131493435;
 			
-			public const int welcome_view_textview = 2131493441;
+			public const int viewCellTutorial_text = 2131493441;
 			
 			public const int wide = 2131492901;
 			
 			public const int withText = 2131492934;
 			
 			public const int wrap_content = 2131492920;
+			
+			public const int content = 2131493446;
 			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

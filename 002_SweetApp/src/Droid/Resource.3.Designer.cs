@@ -7,7 +7,6 @@ namespace SweetApp.Droid {
 	/// Class containing all references to resources in the
 	/// project.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		public partial class Layout {
@@ -70,25 +69,25 @@ namespace SweetApp.Droid {
 			
 			public const int change_pwd_fragment = 2130968604;
 			
-			public const int connection_activity = 2130968605;
+			public const int Activity_Connection = 2130968605;
 			
-			public const int connection_forgot_pw_fragment = 2130968606;
+			public const int fragment_forgot_pw = 2130968606;
 			
-			public const int connection_login_fragment = 2130968607;
+			public const int fragment_login = 2130968607;
 			
-			public const int connection_register_fragment = 2130968608;
+			public const int fragment_register = 2130968608;
 			
-			public const int content_view_emoji = 2130968609;
+			public const int content_emoji = 2130968609;
 			
-			public const int content_view_gif = 2130968610;
+			public const int GifContentView = 2130968610;
 			
-			public const int content_view_link = 2130968611;
+			public const int LinkContentView = 2130968611;
 			
-			public const int content_view_photo = 2130968612;
+			public const int PhotoContentView = 2130968612;
 			
-			public const int content_view_quote = 2130968613;
+			public const int QuoteContentView = 2130968613;
 			
-			public const int content_view_text = 2130968614;
+			public const int Timeline_TextContent = 2130968614;
 			
 			public const int design_bottom_navigation_item = 2130968615;
 			
@@ -118,41 +117,41 @@ namespace SweetApp.Droid {
 			
 			public const int design_text_input_password_icon = 2130968628;
 			
-			public const int edit_profile_activity = 2130968629;
+			public const int activity_edit_profile = 2130968629;
 			
-			public const int eval_activity = 2130968630;
+			public const int eval = 2130968630;
 			
-			public const int firstloop_activity = 2130968631;
+			public const int activity_firstloop = 2130968631;
 			
-			public const int firstloop_end_pageview = 2130968632;
+			public const int firstloop_end = 2130968632;
 			
-			public const int firstloop_intro_pageview = 2130968633;
+			public const int firstloop_intro = 2130968633;
 			
-			public const int firstloop_name_pageview = 2130968634;
+			public const int firstloop_name = 2130968634;
 			
-			public const int firstloop_photo_pageview = 2130968635;
+			public const int firstloop_photo = 2130968635;
 			
-			public const int firstloop_welcome_pageview = 2130968636;
+			public const int firstloop_welcome = 2130968636;
 			
-			public const int friends_fragment = 2130968637;
+			public const int fragment_friends = 2130968637;
 			
 			public const int friends_header_view = 2130968638;
 			
 			public const int friends_item_view = 2130968639;
 			
-			public const int friendship_activity = 2130968640;
+			public const int GroupsActivity = 2130968640;
 			
-			public const int friendship_itemview = 2130968641;
+			public const int ConnectionItem = 2130968641;
 			
-			public const int gif_activity = 2130968642;
+			public const int gif_detail = 2130968642;
 			
 			public const int hud_fragment = 2130968643;
 			
-			public const int image_activity = 2130968644;
+			public const int image_detail = 2130968644;
 			
-			public const int legal_activity = 2130968645;
+			public const int Activity_Legal = 2130968645;
 			
-			public const int main_activity = 2130968646;
+			public const int Activity_Main = 2130968646;
 			
 			public const int mr_chooser_dialog = 2130968647;
 			
@@ -166,37 +165,37 @@ namespace SweetApp.Droid {
 			
 			public const int mr_volume_control = 2130968652;
 			
-			public const int myprofile_fragment = 2130968653;
+			public const int fragment_my_profile = 2130968653;
 			
 			public const int newsweet_activity = 2130968654;
 			
-			public const int newsweet_base_fragment = 2130968655;
+			public const int new_sweet_base = 2130968655;
 			
-			public const int newsweet_emoji_itemview = 2130968656;
+			public const int NewEmojitemView = 2130968656;
 			
-			public const int newsweet_emoji_view = 2130968657;
+			public const int ContentEmojiFragment = 2130968657;
 			
-			public const int newsweet_fragment = 2130968658;
+			public const int PostPickFragment = 2130968658;
 			
-			public const int newsweet_gif_itemview = 2130968659;
+			public const int newgif_fragment_item = 2130968659;
 			
-			public const int newsweet_gif_view = 2130968660;
+			public const int fragment_newgif = 2130968660;
 			
-			public const int newsweet_itemview = 2130968661;
+			public const int NewSweetItemView = 2130968661;
 			
 			public const int newsweet_link_view = 2130968662;
 			
-			public const int newsweet_photo_footer_view = 2130968663;
+			public const int newphoto_fragment_footeritem = 2130968663;
 			
-			public const int newsweet_photo_header_view = 2130968664;
+			public const int newphoto_fragment_headeritem = 2130968664;
 			
-			public const int newsweet_photo_itemview = 2130968665;
+			public const int newphoto_fragment_item = 2130968665;
 			
-			public const int newsweet_photo_view = 2130968666;
+			public const int fragment_new_photo = 2130968666;
 			
-			public const int newsweet_quote_itemview = 2130968667;
+			public const int newquote_fragment_item = 2130968667;
 			
-			public const int newsweet_quote_view = 2130968668;
+			public const int fragment_new_quote = 2130968668;
 			
 			public const int newsweet_text_view = 2130968669;
 			
@@ -206,7 +205,7 @@ namespace SweetApp.Droid {
 			
 			public const int notification_action_tombstone = 2130968672;
 			
-			public const int notification_itemview = 2130968673;
+			public const int NotificationItemView = 2130968673;
 			
 			public const int notification_media_action = 2130968674;
 			
@@ -234,7 +233,7 @@ namespace SweetApp.Droid {
 			
 			public const int notification_template_part_time = 2130968686;
 			
-			public const int notifications_activity = 2130968687;
+			public const int NotificationsActivity = 2130968687;
 			
 			public const int place_autocomplete_fragment = 2130968688;
 			
@@ -246,9 +245,9 @@ namespace SweetApp.Droid {
 			
 			public const int public_profile_activity = 2130968692;
 			
-			public const int recipient_picker_activity = 2130968693;
+			public const int RecipientPickerActivity = 2130968693;
 			
-			public const int recipient_picker_itemview = 2130968694;
+			public const int RecipientPickerItemView = 2130968694;
 			
 			public const int search_friends_activity = 2130968695;
 			
@@ -264,7 +263,7 @@ namespace SweetApp.Droid {
 			
 			public const int settings_fragment = 2130968701;
 			
-			public const int settings_header_view = 2130968702;
+			public const int settings_header_item = 2130968702;
 			
 			public const int settings_help_fragment = 2130968703;
 			
@@ -272,7 +271,7 @@ namespace SweetApp.Droid {
 			
 			public const int settings_help_subitemview = 2130968705;
 			
-			public const int settings_item_view = 2130968706;
+			public const int settings_item = 2130968706;
 			
 			public const int settings_notif_fragment = 2130968707;
 			
@@ -282,23 +281,23 @@ namespace SweetApp.Droid {
 			
 			public const int support_simple_spinner_dropdown_item = 2130968710;
 			
-			public const int sweet_details_activity = 2130968711;
+			public const int sweet_detail = 2130968711;
 			
-			public const int text_activity = 2130968712;
+			public const int text_detail = 2130968712;
 			
-			public const int timeline_card_view = 2130968713;
+			public const int item_timeline = 2130968713;
 			
-			public const int timeline_fragment = 2130968714;
+			public const int fragment_timeline = 2130968714;
 			
-			public const int timeline_item_loading_view = 2130968715;
+			public const int item_timeline_loading = 2130968715;
 			
-			public const int timeline_nas_card_view = 2130968716;
+			public const int item_timeline_nas = 2130968716;
 			
 			public const int tooltip = 2130968717;
 			
-			public const int welcome_activity = 2130968718;
+			public const int activity_welcome = 2130968718;
 			
-			public const int welcome_pageview = 2130968719;
+			public const int ViewCellTutorial = 2130968719;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -388,39 +387,39 @@ namespace SweetApp.Droid {
 			
 			public const int abc_toolbar_collapse_description = 2131361851;
 			
-			public const int accept = 2131361887;
+			public const int DecisionAccept = 2131361887;
 			
 			public const int access_parameters = 2131361999;
 			
-			public const int add = 2131362046;
+			public const int friendProfileAskFriendText = 2131362046;
 			
 			public const int answer = 2131361886;
 			
-			public const int answer_title = 2131361984;
+			public const int comment = 2131361984;
 			
 			public const int appbar_scrolling_view_behavior = 2131361866;
 			
 			public const int apply = 2131361890;
 			
-			public const int ask_connect_format = 2131362066;
+			public const int DoYouWantToBeFriendsWithUser = 2131362066;
 			
-			public const int back = 2131361893;
+			public const int new_sweet_back = 2131361893;
 			
 			public const int block = 2131362047;
 			
-			public const int block_title = 2131362063;
+			public const int friendProfileConfirmBlockPopupText = 2131362063;
 			
-			public const int block_user = 2131362109;
+			public const int friendProfileBlockUserText = 2131362109;
 			
 			public const int boost = 2131361962;
 			
-			public const int boost_sweet_title = 2131361983;
+			public const int post_boost_target = 2131361983;
 			
 			public const int bottom_sheet_behavior = 2131361867;
 			
 			public const int cancel = 2131361894;
 			
-			public const int cancel_ask_connect = 2131362065;
+			public const int friendProfileCancelAskConfirmPopupText = 2131362065;
 			
 			public const int change_password_doesnt_match = 2131362082;
 			
@@ -474,13 +473,13 @@ namespace SweetApp.Droid {
 			
 			public const int connection_answer = 2131362060;
 			
-			public const int connection_error_oauth = 2131361921;
+			public const int login_canceled = 2131361921;
 			
-			public const int connection_error_user = 2131361922;
+			public const int login_error = 2131361922;
 			
-			public const int connection_login_pending_message = 2131361943;
+			public const int signing_in_message = 2131361943;
 			
-			public const int connection_register_pending_message = 2131361944;
+			public const int signing_up_message = 2131361944;
 			
 			public const int connections_no_content = 2131362061;
 			
@@ -488,7 +487,7 @@ namespace SweetApp.Droid {
 			
 			public const int create = 2131361885;
 			
-			public const int create_account_button = 2131361927;
+			public const int no_account_yet = 2131361927;
 			
 			public const int current_password_ph = 2131362078;
 			
@@ -498,11 +497,11 @@ namespace SweetApp.Droid {
 			
 			public const int delete_sweet = 2131362110;
 			
-			public const int delete_title = 2131362062;
+			public const int friendProfileConfirmDeletePopupText = 2131362062;
 			
 			public const int edit_my_profile = 2131362027;
 			
-			public const int edit_profile_pick_photo = 2131362037;
+			public const int take_photo_from = 2131362037;
 			
 			public const int edit_profile_title = 2131362036;
 			
@@ -514,17 +513,17 @@ namespace SweetApp.Droid {
 			
 			public const int error_notifications = 2131362071;
 			
-			public const int eval_percent_sweet_format = 2131362019;
+			public const int text_percent = 2131362019;
 			
-			public const int eval_percent_sweet_state_0 = 2131362020;
+			public const int eval_15 = 2131362020;
 			
-			public const int eval_percent_sweet_state_1 = 2131362021;
+			public const int eval_40 = 2131362021;
 			
-			public const int eval_percent_sweet_state_2 = 2131362022;
+			public const int eval_60 = 2131362022;
 			
-			public const int eval_percent_sweet_state_3 = 2131362023;
+			public const int eval_85 = 2131362023;
 			
-			public const int eval_percent_sweet_state_4 = 2131362024;
+			public const int eval_100 = 2131362024;
 			
 			public const int first_name = 2131362042;
 			
@@ -542,7 +541,7 @@ namespace SweetApp.Droid {
 			
 			public const int firstloop_name_title = 2131361952;
 			
-			public const int firstloop_names_required = 2131361956;
+			public const int firstloop_name_error = 2131361956;
 			
 			public const int firstloop_photo_bottom_label = 2131361959;
 			
@@ -560,21 +559,21 @@ namespace SweetApp.Droid {
 			
 			public const int forgot_pwd_title = 2131361945;
 			
-			public const int friend = 2131362045;
+			public const int friendProfileIsFriendText = 2131362045;
 			
 			public const int friends_no_content = 2131362044;
 			
 			public const int general_error = 2131361900;
 			
-			public const int general_error_json = 2131361907;
+			public const int general_decode_error = 2131361907;
 			
-			public const int general_error_message = 2131361903;
+			public const int alert_message_errorgeneric = 2131361903;
 			
-			public const int general_error_unknown = 2131361908;
+			public const int general_unknown_error = 2131361908;
 			
-			public const int general_error_web = 2131361906;
+			public const int general_network_error = 2131361906;
 			
-			public const int general_http_error_message = 2131361904;
+			public const int general_internal_error = 2131361904;
 			
 			public const int general_info = 2131361902;
 			
@@ -624,23 +623,23 @@ namespace SweetApp.Droid {
 			
 			public const int help_title = 2131362111;
 			
-			public const int http_error_message_format = 2131361905;
+			public const int alert_message_connection_any = 2131361905;
 			
 			public const int internal_details = 2131361975;
 			
 			public const int internal_title = 2131361971;
 			
-			public const int intro_button_1 = 2131361918;
+			public const int connect_first_next = 2131361918;
 			
-			public const int intro_button_2 = 2131361919;
+			public const int connect_second_next = 2131361919;
 			
-			public const int intro_button_3 = 2131361920;
+			public const int connect_third_next = 2131361920;
 			
-			public const int intro_text_1 = 2131361915;
+			public const int welcome_onboarding_1 = 2131361915;
 			
-			public const int intro_text_2 = 2131361916;
+			public const int welcome_onboarding_2 = 2131361916;
 			
-			public const int intro_text_3 = 2131361917;
+			public const int welcome_onboarding_3 = 2131361917;
 			
 			public const int last_name = 2131362043;
 			
@@ -654,11 +653,11 @@ namespace SweetApp.Droid {
 			
 			public const int link_see = 2131362017;
 			
-			public const int loading = 2131361896;
+			public const int message_loading = 2131361896;
 			
 			public const int login_button = 2131361930;
 			
-			public const int login_password_required = 2131361923;
+			public const int please_enter_password_message = 2131361923;
 			
 			public const int login_subtitle = 2131361929;
 			
@@ -718,35 +717,35 @@ namespace SweetApp.Droid {
 			
 			public const int my_profile_followed_tab = 2131362035;
 			
-			public const int my_profile_inbox_no_content = 2131362040;
+			public const int sweets_no_content_inbox = 2131362040;
 			
-			public const int my_profile_mark_format = 2131362028;
+			public const int profile_mark = 2131362028;
 			
 			public const int my_profile_my_sweets_tab = 2131362034;
 			
-			public const int my_profile_nomark = 2131362029;
+			public const int profile_mark_no_level = 2131362029;
 			
 			public const int my_profile_reception_tab = 2131362033;
 			
-			public const int my_profile_sent_no_content = 2131362041;
+			public const int sweets_no_content_my_sweets = 2131362041;
 			
 			public const int nas_changed_notif = 2131362093;
 			
 			public const int need_a_sweet = 2131361961;
 			
-			public const int new_emoji_title = 2131361994;
+			public const int title_emoji = 2131361994;
 			
 			public const int new_gif_keywords_ph = 2131362008;
 			
 			public const int new_gif_subtitle = 2131362009;
 			
-			public const int new_gif_title = 2131361992;
+			public const int title_gif = 2131361992;
 			
 			public const int new_link_keywords_ph = 2131362014;
 			
 			public const int new_link_subtitle = 2131362015;
 			
-			public const int new_link_title = 2131361995;
+			public const int Title_link = 2131361995;
 			
 			public const int new_password_ph = 2131362079;
 			
@@ -754,29 +753,29 @@ namespace SweetApp.Droid {
 			
 			public const int new_photo_photo = 2131361998;
 			
-			public const int new_photo_photo_permissions = 2131362000;
+			public const int new_photo_camera_failed = 2131362000;
 			
-			public const int new_photo_title = 2131361991;
+			public const int title_photo = 2131361991;
 			
 			public const int new_quote_keywords_ph = 2131362011;
 			
 			public const int new_quote_subtitle = 2131362012;
 			
-			public const int new_quote_title = 2131361993;
+			public const int title_quote = 2131361993;
 			
-			public const int new_sweet_title = 2131361981;
+			public const int post_publish_me = 2131361981;
 			
 			public const int new_text_ph = 2131362018;
 			
-			public const int new_text_title = 2131361996;
+			public const int title_text = 2131361996;
 			
-			public const int next = 2131361884;
+			public const int new_sweet_next = 2131361884;
 			
-			public const int no = 2131361883;
+			public const int noButtonText = 2131361883;
 			
-			public const int no_camera = 2131362004;
+			public const int new_photo_no_camera = 2131362004;
 			
-			public const int no_camera_text = 2131362005;
+			public const int camera_not_available = 2131362005;
 			
 			public const int no_photo = 2131362003;
 			
@@ -810,7 +809,7 @@ namespace SweetApp.Droid {
 			
 			public const int password_conf_ph = 2131361933;
 			
-			public const int password_forgotten = 2131361934;
+			public const int reset_password = 2131361934;
 			
 			public const int password_ph = 2131361932;
 			
@@ -824,11 +823,11 @@ namespace SweetApp.Droid {
 			
 			public const int path_password_strike_through = 2131361873;
 			
-			public const int pending = 2131362050;
+			public const int friendProfileAskFriendPendingText = 2131362050;
 			
 			public const int permissions = 2131361897;
 			
-			public const int permissions_allow_camera = 2131362001;
+			public const int camera_needs_cards_access = 2131362001;
 			
 			public const int permissions_need_storage = 2131362002;
 			
@@ -848,9 +847,9 @@ namespace SweetApp.Droid {
 			
 			public const int public_details = 2131361974;
 			
-			public const int public_profile_lili_description = 2131362053;
+			public const int friendProfileMessageRobot = 2131362053;
 			
-			public const int public_profile_no_content_format = 2131362052;
+			public const int noItemYet = 2131362052;
 			
 			public const int public_title = 2131361970;
 			
@@ -862,31 +861,31 @@ namespace SweetApp.Droid {
 			
 			public const int recipient = 2131361978;
 			
-			public const int register_email_required = 2131361924;
+			public const int please_enter_email_message = 2131361924;
 			
 			public const int register_fb_button = 2131361941;
 			
 			public const int register_g_button = 2131361942;
 			
-			public const int register_login_button = 2131361939;
+			public const int already_have_account = 2131361939;
 			
 			public const int register_or = 2131361940;
 			
-			public const int register_passwords = 2131361925;
+			public const int passwords_wrong_message = 2131361925;
 			
 			public const int register_register_button = 2131361938;
 			
 			public const int register_subtitle = 2131361936;
 			
-			public const int register_tos = 2131361937;
+			public const int i_agree_to_tos = 2131361937;
 			
-			public const int register_tos_required = 2131361926;
+			public const int tos_not_accepted = 2131361926;
 			
 			public const int register_welcome = 2131361935;
 			
-			public const int reject = 2131361888;
+			public const int DecisionRefuse = 2131361888;
 			
-			public const int report_content = 2131362108;
+			public const int report = 2131362108;
 			
 			public const int sad = 2131362030;
 			
@@ -904,11 +903,11 @@ namespace SweetApp.Droid {
 			
 			public const int search_share = 2131362058;
 			
-			public const int select_image_intent_title = 2131362104;
+			public const int select_photo = 2131362104;
 			
-			public const int send_sweet = 2131362051;
+			public const int friendProfileSendNewSweetText = 2131362051;
 			
-			public const int send_sweet_title = 2131361982;
+			public const int post_publish_target = 2131361982;
 			
 			public const int setting_change_password = 2131362068;
 			
@@ -928,21 +927,21 @@ namespace SweetApp.Droid {
 			
 			public const int settings_configuration = 2131362067;
 			
-			public const int share_subject = 2131362106;
+			public const int share_sweet_title = 2131362106;
 			
 			public const int share_sweet = 2131362057;
 			
-			public const int share_title = 2131362105;
+			public const int menu_share = 2131362105;
 			
-			public const int share_url = 2131362107;
+			public const int sweet_share_template = 2131362107;
 			
-			public const int splash_title_part1 = 2131361911;
+			public const int welcome_title1 = 2131361911;
 			
-			public const int splash_title_part2 = 2131361912;
+			public const int welcome_title2 = 2131361912;
 			
-			public const int splash_title_part3 = 2131361913;
+			public const int welcome_title3 = 2131361913;
 			
-			public const int splash_title_part4 = 2131361914;
+			public const int welcome_title4 = 2131361914;
 			
 			public const int status_bar_notification_info_overflow = 2131361853;
 			
@@ -956,13 +955,13 @@ namespace SweetApp.Droid {
 			
 			public const int sweet_details_no_content = 2131361965;
 			
-			public const int sweet_details_no_note = 2131361967;
+			public const int notation_no_note_presentation = 2131361967;
 			
-			public const int sweet_details_no_notes_nb = 2131361969;
+			public const int nb_message_no_note_presentation = 2131361969;
 			
-			public const int sweet_details_note_format = 2131361966;
+			public const int notation_presentation = 2131361966;
 			
-			public const int sweet_details_notes_number_format = 2131361968;
+			public const int nb_message_presentation = 2131361968;
 			
 			public const int sweet_evaluated_notif = 2131362089;
 			
@@ -976,7 +975,7 @@ namespace SweetApp.Droid {
 			
 			public const int text = 2131361990;
 			
-			public const int timeline_cannot_evaluate = 2131361963;
+			public const int must_participate_to_mark = 2131361963;
 			
 			public const int timeline_no_content = 2131361964;
 			
@@ -984,17 +983,79 @@ namespace SweetApp.Droid {
 			
 			public const int today = 2131361899;
 			
-			public const int unblock = 2131362048;
+			public const int friendProfileUnblockUserText = 2131362048;
 			
-			public const int unblock_title = 2131362064;
+			public const int friendProfileConfirmUnblockPopupText = 2131362064;
 			
-			public const int yes = 2131361882;
+			public const int yesButtonText = 2131361882;
+			
+			public const int alert_message_unauthorized_user = 2131362126;
+			
+			public const int exception_http_error = 2131362127;
+			
+			public const int exception_request_error = 2131362128;
+			
+			public const int exception_json_serializer_error = 2131362129;
+			
+			public const int exception_generic_error = 2131362130;
+			
+			public const int Cancel = 2131362131;
+			
+			public const int markCurrentSeenXofYAverage = 2131362132;
+			
+			public const int _markTextUnknown = 2131362133;
+			
+			public const int deleteButtonText = 2131362134;
+			
+			public const int friendProfileBlockFriendText = 2131362135;
+			
+			public const int cancelButtonText = 2131362136;
+			
+			public const int all_fields_must_be_filled = 2131362137;
+			
+			public const int publish = 2131362138;
+			
+			public const int dialog_cancel = 2131362139;
+			
+			public const int button_next = 2131362140;
+			
+			public const int button_previous = 2131362141;
+			
+			public const int button_post = 2131362142;
+			
+			public const int new_sweet_ok = 2131362143;
+			
+			public const int new_sweet_cancel = 2131362144;
+			
+			public const int new_photo_gallery_intent_chooser_title = 2131362145;
+			
+			public const int test_content_by_timeline_item_notion = 2131362146;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private String() {
+			}
+		}
+		
+		public partial class Style {
+			
+			public const int AlertDialogStyle = 2131558802;
+			
+			public const int AlertDialogTheme = 2131558803;
+			
+			public const int AppTheme_Connection = 2131558804;
+			
+			public const int AppTheme_Light_AlertDialog = 2131558805;
+			
+			public const int MyDialogTheme = 2131558806;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
 			}
 		}
 	}

@@ -33,6 +33,12 @@ namespace Android.OS
             get { lock (_messages) return !_running && !_messages.Exists(m => m.Due <= System.Environment.TickCount64); }
         }
 
+        /// <summary>Milliseconds until the next message is due (0 while one is due or running), -1 when none waits (stand-in: read by the device).</summary>
+        public long NextDueIn
+        {
+            get { lock (_messages) return _running ? 0 : _messages.Count == 0 ? -1 : Math.Max(0, System.Linq.Enumerable.Min(_messages, m => m.Due) - System.Environment.TickCount64); }
+        }
+
         internal Action Next()
         {
             lock (_messages)

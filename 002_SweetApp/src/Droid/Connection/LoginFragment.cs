@@ -14,7 +14,6 @@ using Android.Views;
 using Android.Widget;
 using TordaRix.Droid;
 using TordaRix.Droid.UI;
-using TordaRix.Mobile;
 using TordaRix.OAuth;
 using static TordaRix.OAuth.OAuthService;
 using Newtonsoft.Json;
@@ -22,7 +21,6 @@ using Org.Json;
 using SweetApp.Api;
 using SweetApp.Droid.Components;
 using SweetApp.Droid.Connection.FirstLoop;
-using SweetApp.Droid.Helpers;
 using SweetApp.Droid.Main;
 using SweetApp.Model;
 using SweetApp.Model.Users;
@@ -67,7 +65,7 @@ namespace SweetApp.Droid.Connection
 			Button btGoogleLogin = view.FindViewById<Button>(Resource.Id.googleLogin);
 			btGoogleLogin.Click += (gSender, gE) =>
 			{
-				LaunchLoginAsync(ExternalProviderType.GooglePlus).Forget();
+				LaunchLoginAsync(ExternalProviderType.Google).Forget();
 			};
 
 			// Fields

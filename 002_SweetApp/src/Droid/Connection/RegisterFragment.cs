@@ -54,7 +54,7 @@ namespace SweetApp.Droid.Connection
 			Button btGoogleLogin = (Button)view.FindViewById(Resource.Id.googleLogin);
 			btGoogleLogin.Click += (fbSender, fbE) =>
 			{
-				LaunchRegisterAsync(TordaRix.OAuth.OAuthService.ExternalProviderType.GooglePlus).Forget();
+				LaunchRegisterAsync(TordaRix.OAuth.OAuthService.ExternalProviderType.Google).Forget();
 			};
 
 			// Fields

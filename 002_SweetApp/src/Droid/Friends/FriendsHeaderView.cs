@@ -13,7 +13,6 @@ using Android.Graphics.Drawables;
 
 using TordaRix.Droid.UI;
 
-using SweetApp.Droid.Login;
 using Android.Content.Res;
 
 namespace SweetApp.Droid.Friends

@@ -14,11 +14,11 @@ using Android.Widget;
 using TordaRix.Droid;
 using TordaRix.Droid.UI;
 
-using SweetApp.Droid.Login;
 using SweetApp.Model.Users;
 using SweetApp.Api;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
+using System.Threading.Tasks;
 
 namespace SweetApp.Droid.Friends
 {

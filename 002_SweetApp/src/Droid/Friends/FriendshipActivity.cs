@@ -138,7 +138,7 @@ namespace SweetApp.Droid.Friends
 		void RelationshipAnswered(UserProfileRelationship relationship)
 		{
 			var builder = new AlertDialog.Builder(new ContextThemeWrapper(this, Resource.Style.AppTheme_Light_AlertDialog));
-			builder.SetMessage(Resource.String.DoYouWantToBeFriendsWithUser.sf(relationship.Applicant.User.FirstName));
+			builder.SetMessage(_.sf(Resource.String.DoYouWantToBeFriendsWithUser, relationship.Applicant.User.FirstName));
 			builder.SetNeutralButton(Resource.String.Cancel, (negSender, negE) =>
 			{
 			});

@@ -6,8 +6,8 @@ using TordaRix.Droid.UI;
 using SweetApp.Api;
 using SweetApp.Helpers;
 using SweetApp.Model.Sweets;
-using SweetApp.UI.News;
 using System;
+using System.Threading.Tasks;
 
 namespace SweetApp.Droid.NewSweet
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Support.Design.Widget;
 using Android.Support.V7.Widget;

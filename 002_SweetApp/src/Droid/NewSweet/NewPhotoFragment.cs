@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Android;
 using Android.App;
 using Android.Content;
@@ -19,7 +20,6 @@ using TordaRix.Droid;
 using TordaRix.Droid.Navigation;
 using TordaRix.Droid.UI;
 using SweetApp.Api;
-using SweetApp.Helpers.Constants;
 using SweetApp.Model.Sweets;
 using UK.CO.Senab.Photoview;
 using Uri = Android.Net.Uri;

@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using TordaRix;
 using TordaRix.Droid;
+using TordaRix.Droid.UI;
 using SweetApp.Model.Sweets;
 
 namespace SweetApp.Droid.NewSweet

@@ -6,6 +6,7 @@ using Android.Content;
 using Android.Support.V7.Widget;
 using SweetApp.Model.Sweets;
 using System;
+using System.Threading.Tasks;
 using SweetApp.Model.Users;
 using TordaRix.Droid.UI;
 using TordaRix.Droid;

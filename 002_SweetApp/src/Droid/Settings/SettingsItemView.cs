@@ -48,7 +48,7 @@ namespace SweetApp.Droid.Settings
             _item = item;
 
             _nameTextView.Text = _item.Title;
-            _iconImageView.SetImageBitmap(item.GetImage(Context));
+            _iconImageView.SetImageResource(Resources.GetIdentifier(item.ImageDescription, "drawable", Context.PackageName));
         }
     }
 }

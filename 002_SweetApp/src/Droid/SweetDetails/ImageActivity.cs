@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views;
 using UK.CO.Senab.Photoview;
 using TordaRix.Droid;
+using System.Threading.Tasks;
 
 namespace SweetApp.Droid.SweetDetails
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -18,7 +19,6 @@ using SweetApp.Model.Sweets;
 using SweetApp.Droid.Components;
 using SweetApp.Droid.NewSweet;
 using SweetApp.Droid.Timeline;
-using SweetApp.UI.Components;
 using SweetApp.UI.Timeline;
 
 namespace SweetApp.Droid.SweetDetails
@@ -120,7 +120,7 @@ namespace SweetApp.Droid.SweetDetails
 			_answerButton = FindViewById<TintImageButton>(Resource.Id.Button_Answer);
 			_answerButton.Click += (sender, e) =>
 			{
-				var intent = NewSweetActivity.CreateIntent(this, Sweet.ID, null, SweetType.Message, null);
+				var intent = NewSweetActivity.CreateIntent(this, Sweet.ID, null, SweetType.Text, null);
 				StartActivityForResult(intent, Constants.NewSweetRequestCode);
 			};
 
@@ -132,7 +132,7 @@ namespace SweetApp.Droid.SweetDetails
 			_layoutManager = new LinearLayoutManager(this);
 			_recyclerView.SetLayoutManager(_layoutManager);
 			_recyclerView.AddItemDecoration(new VerticalSpaceItemDecoration(5));
-			_adapter = new TimelineAdapter(this, _recyclerView);
+			_adapter = new TimelineAdapter(this, _recyclerView, false);
 			TimelineAdapterHelper.SetCommonBehavior(_adapter, this, this, needReload =>
 			{
 				if (needReload)

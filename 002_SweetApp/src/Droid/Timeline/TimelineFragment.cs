@@ -11,15 +11,13 @@ using Newtonsoft.Json;
 using System.Threading.Tasks;
 using SweetApp.Api;
 using System;
+using System.Collections.Generic;
 using TordaRix.Droid.UI;
 using TordaRix.Droid;
 using Android.Graphics.Drawables;
 using Android.Graphics;
-using SweetApp.Droid.User.Profile;
 using SweetApp.Model;
-using SweetApp.Droid.Conversation;
 using Android.Views.Animations;
-using AutoFitTextView;
 using System.Collections.Concurrent;
 
 namespace SweetApp.Droid.Timeline
@@ -46,7 +44,7 @@ namespace SweetApp.Droid.Timeline
 			var view = inflater.Inflate(Resource.Layout.fragment_timeline, container, false);
 
 			view.Background = new GradientDrawable(GradientDrawable.Orientation.TopBottom,
-													  new[] {
+													  new int[] {
 						Resources.GetColorCompat(Resource.Color.colorViolet, Activity.Theme),
 						Resources.GetColorCompat(Resource.Color.colorTurquoise, Activity.Theme)
 													  });

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using SweetApp.Api;
-using SweetApp.Droid.AddingContact;
 using SweetApp.Model.Users;
 using ListView = Android.Support.V7.Widget.RecyclerView;
 

@@ -23,7 +23,6 @@ using SweetApp.Model.Users;
 using Java.Lang;
 using Android.Util;
 using SweetApp.Model;
-using static ApiHelper;
 using Refractored.Controls;
 using Android.Content.PM;
 

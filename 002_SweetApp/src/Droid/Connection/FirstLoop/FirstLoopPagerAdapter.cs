@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Android.Graphics;
 using Android.Runtime;
 using Android.Support.V4.View;
@@ -6,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using SweetApp.Api;
-using SweetApp.Droid.AddingContact;
 using SweetApp.Model.Users;
 using ListView = Android.Support.V7.Widget.RecyclerView;
 
