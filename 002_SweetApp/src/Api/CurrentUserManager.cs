@@ -752,8 +752,8 @@ namespace SweetApp.Api
         public async Task<bool> UpdateBaseTimelineAsync(bool hide_public, UpdateTimelineMode mode)
         {
             int pageIndex = 1;
-            int currentNumberOfTimelineItems = GetCurrentNumberOfTimelineItems();
-            int currentNumberOfPages = currentNumberOfTimelineItems / 20;
+            int currentNumberOfTimelineItems = _baseTimelineIDs?.Length ?? 0;
+            int currentNumberOfPages = (currentNumberOfTimelineItems + 19) / 20;
             switch (mode)
             {
                 case UpdateTimelineMode.Reload:

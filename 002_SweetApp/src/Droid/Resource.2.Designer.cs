@@ -1395,8 +1395,6 @@ namespace SweetApp.Droid {
 			
 			public const int wrap_content = 2131492920;
 			
-			public const int content = 2131493446;
-			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

@@ -106,7 +106,7 @@ namespace SweetApp.Droid.Connection
 			{
 				FragmentTransaction transaction = FragmentManager.BeginTransaction();
 				transaction.SetCustomAnimations(Resource.Animation.slide_in_up, Resource.Animation.slide_in_down, Resource.Animation.slide_out_down, Resource.Animation.slide_out_up);
-				transaction.Replace(Resource.Id.content, new ForgotPwFragment());
+				transaction.Replace(Resource.Id.connection_fragment_container, new ForgotPwFragment());
 				transaction.AddToBackStack(null);
 				transaction.Commit();
 			};
@@ -124,7 +124,7 @@ namespace SweetApp.Droid.Connection
 			{
 				FragmentTransaction transaction = FragmentManager.BeginTransaction();
 				transaction.SetCustomAnimations(Resource.Animation.slide_in_up, Resource.Animation.slide_out_up);
-				transaction.Replace(Resource.Id.content, new RegisterFragment());
+				transaction.Replace(Resource.Id.connection_fragment_container, new RegisterFragment());
 				transaction.Commit();
 			};
 

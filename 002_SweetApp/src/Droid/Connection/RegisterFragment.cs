@@ -110,7 +110,7 @@ namespace SweetApp.Droid.Connection
 			{
 				FragmentTransaction transaction = FragmentManager.BeginTransaction();
 				transaction.SetCustomAnimations(Resource.Animation.slide_in_up, Resource.Animation.slide_out_down);
-				transaction.Replace(Resource.Id.content, new LoginFragment());
+				transaction.Replace(Resource.Id.connection_fragment_container, new LoginFragment());
 				transaction.Commit();
 			};
 

@@ -100,13 +100,13 @@ namespace SweetApp.Model.Users
                 dictionary[UserDataMemberName] = userDictionary;
 
             if (LastDateOffsetNeedASweet != other.LastDateOffsetNeedASweet)
-                dictionary[LastDateNeedASweetDataMemberName] = LastDateOffsetNeedASweet;
+                dictionary[LastDateNeedASweetDataMemberName] = other.LastDateOffsetNeedASweet;
 
             if (this.SweetLevel != other.SweetLevel)
-                dictionary[SweetLevelDataMemberName] = this.SweetLevel;
+                dictionary[SweetLevelDataMemberName] = other.SweetLevel;
 
             if (this.IsRobot != other.IsRobot)
-                dictionary[IsRobotDataMemberName] = this.IsRobot;
+                dictionary[IsRobotDataMemberName] = other.IsRobot;
 
             return dictionary;
         }
