@@ -40,6 +40,9 @@ namespace SweetDevice
             System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", null);
             Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
             HttpWatch.Start();
+            ThreadPool.GetMinThreads(out var workers, out var ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 16), ports); // no waiting for threads when a test runner holds some
+            BusyThreads();
             var app = typeof(SweetApp.Droid.Resource).Assembly;
             _launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             foreach (var f in typeof(SweetApp.Droid.Resource.Id).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
@@ -226,7 +229,7 @@ namespace SweetDevice
             }
         }
 
-        /// <summary>One line per shown view that has an id name, a text, an image or rows: name "text" [states].</summary>
+        /// <summary>One line per shown view that has an id name, a text, a state or rows: name (else its class, unless it has a text) "text" [states].</summary>
         void Print(StringBuilder text, View view, int depth)
         {
             if (view.Visibility != ViewStates.Visible) return;
@@ -244,7 +247,8 @@ namespace SweetDevice
             var list = view is AbsListView || view is RecyclerView;
             if (named || parts.Count > 0 || list)
             {
-                text.Append(' ', depth * 2).AppendLine(string.Join(" ", new[] { named ? name : view.GetType().Name }.Concat(parts)));
+                var head = named ? name : parts.Count > 0 && parts[0].StartsWith("\"") ? null : view.GetType().Name;
+                text.Append(' ', depth * 2).AppendLine(string.Join(" ", new[] { head }.Concat(parts).Where(part => part != null)));
                 depth++;
             }
             PrintChildren(text, view, depth);
@@ -273,15 +277,28 @@ namespace SweetDevice
             return result;
         }
 
-        /// <summary>Waits (at most 15 s) until no HTTP request is out and the UI thread stays idle, with nothing due within the horizon.</summary>
+        /// <summary>Pool threads busy while the app does nothing (a test runner's own); the least seen.</summary>
+        static int _idleBusy = int.MaxValue;
+
+        static int BusyThreads()
+        {
+            ThreadPool.GetAvailableThreads(out var free, out _);
+            ThreadPool.GetMaxThreads(out var max, out _);
+            _idleBusy = Math.Min(_idleBusy, max - free);
+            return max - free;
+        }
+
+        /// <summary>Waits (at most 15 s) until no HTTP request is out, no more pool threads work than when idle and none
+        /// is waited for, and the UI thread stays idle with nothing due within the horizon.</summary>
         static void Settle(int horizonMillis)
         {
             var end = System.Environment.TickCount64 + 15000;
-            for (int quiet = 0; quiet < 3 && System.Environment.TickCount64 < end;)
+            for (int quiet = 0; quiet < 5 && System.Environment.TickCount64 < end;)
             {
                 Thread.Sleep(20);
+                var pool = ThreadPool.PendingWorkItemCount == 0 && BusyThreads() <= _idleBusy;
                 var due = Looper.MainLooper.Queue.NextDueIn;
-                quiet = HttpWatch.Pending == 0 && Looper.MainLooper.Queue.IsIdle && (due < 0 || due > horizonMillis) ? quiet + 1 : 0;
+                quiet = HttpWatch.Pending == 0 && pool && Looper.MainLooper.Queue.IsIdle && (due < 0 || due > horizonMillis) ? quiet + 1 : 0;
             }
         }
 

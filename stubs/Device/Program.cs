@@ -2,11 +2,13 @@
 using System;
 using SweetDevice;
 
+var screen = Console.Out;
+Console.SetOut(Console.Error); // the app's own console output is its log, as on Android
 var device = new Device();
-Console.Write(device.Start());
+screen.Write(device.Start());
 for (string line; (line = Console.ReadLine()?.Trim()) != null && line != "quit";)
 {
     if (line == "") continue;
-    if (Console.IsInputRedirected) Console.WriteLine("> " + line);
-    Console.Write(device.Run(line));
+    if (Console.IsInputRedirected) screen.WriteLine("> " + line);
+    screen.Write(device.Run(line));
 }

@@ -78,4 +78,25 @@ namespace SweetApp.Tests
             }
         }
     }
+
+    /// <summary>The stand-in device, one for the whole run, running the app against TestServer.</summary>
+    static class TestDevice
+    {
+        public static readonly SweetDevice.Device Device;
+
+        static TestDevice()
+        {
+            TestServer.Store.ToString();
+            Device = new SweetDevice.Device(TestDataFolder.Ensure());
+        }
+
+        /// <summary>Runs the commands one after the other and gives the screen after the last.</summary>
+        public static string Run(params string[] commands)
+        {
+            var screen = Device.Screen();
+            foreach (var command in commands)
+                screen = Device.Run(command);
+            return screen;
+        }
+    }
 }
