@@ -89,7 +89,10 @@ namespace SweetDevice
                     return null;
                 case "enter":
                     var edit = (TextView)Find(rest);
-                    edit.OnEditorAction(edit.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : edit.ImeOptions);
+                    // As a keyboard does: the Enter key to the field's key listeners, else its editor action.
+                    var handled = edit.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Enter));
+                    edit.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Enter));
+                    if (!handled) edit.OnEditorAction(edit.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : edit.ImeOptions);
                     return null;
                 case "item": return Tap(Row(Find(args[0]), N(1)), false) ? null : "nothing handles row " + args[1];
                 case "longitem": return Tap(Row(Find(args[0]), N(1)), true) ? null : "nothing handles row " + args[1];

@@ -1,8 +1,11 @@
-// Stand-in for Xamarin.GooglePlayServices (Base, Places, Maps): the stand-in device has Play services but no route
-// to Google's servers, so a client connects locally and every Places request fails with a network error.
+// Stand-in for Xamarin.GooglePlayServices (Base, Places, Maps): the stand-in device has no route to Google's servers,
+// so a client connects locally and Places answers from a small list of places it holds (KnownPlace, which the
+// Geocoder stand-in reads too): predictions are the places whose text has a word starting with each word typed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Android.App;
@@ -139,13 +142,50 @@ namespace Android.Gms.Location.Places
     public interface IPlace : Android.Runtime.IJavaObject
     {
         string Id { get; }
+        Java.Lang.ICharSequence NameFormatted { get; }
         LatLng LatLng { get; }
+    }
+
+    /// <summary>A place the stand-in knows: a prediction ("Name, Locality, Country") and the place it gives.</summary>
+    internal sealed class KnownPlace : Java.Lang.Object, IPlace, IAutocompletePrediction
+    {
+        internal static readonly KnownPlace[] All =
+        {
+            new KnownPlace("eiffel-tower", "Eiffel Tower", "Paris", "France", 48.8584, 2.2945),
+            new KnownPlace("louvre-museum", "Louvre Museum", "Paris", "France", 48.8606, 2.3376),
+            new KnownPlace("gare-de-lyon", "Gare de Lyon", "Paris", "France", 48.8443, 2.3744),
+            new KnownPlace("place-bellecour", "Place Bellecour", "Lyon", "France", 45.7578, 4.8320),
+            new KnownPlace("big-ben", "Big Ben", "London", "United Kingdom", 51.5007, -0.1246),
+            new KnownPlace("brandenburg-gate", "Brandenburg Gate", "Berlin", "Germany", 52.5163, 13.3777),
+            new KnownPlace("colosseum", "Colosseum", "Rome", "Italy", 41.8902, 12.4922),
+        };
+
+        KnownPlace(string id, string name, string locality, string country, double latitude, double longitude)
+        {
+            Id = id; Name = name; Locality = locality; CountryName = country; LatLng = new LatLng(latitude, longitude);
+        }
+
+        public string Id { get; }
+        public string PlaceId => Id;
+        internal string Name { get; }
+        internal string Locality { get; }
+        internal string CountryName { get; }
+        public LatLng LatLng { get; }
+        public Java.Lang.ICharSequence NameFormatted => new Java.Lang.String(Name);
+        public string GetFullText(Android.Text.Style.CharacterStyle matchStyle) => Name + ", " + Locality + ", " + CountryName;
+
+        /// <summary>The places whose full text has a word starting with each word of the text (case ignored); none for no word.</summary>
+        internal static List<KnownPlace> Find(string text)
+        {
+            var words = Regex.Split(text ?? "", @"\W+").Where(w => w != "").ToList();
+            return All.Where(p => words.Count > 0 && words.All(w => Regex.IsMatch(p.GetFullText(null), @"\b" + Regex.Escape(w), RegexOptions.IgnoreCase))).ToList();
+        }
     }
 
     public class AutocompletePredictionBuffer : Java.Lang.Object, IEnumerable<IAutocompletePrediction>
     {
-        readonly List<IAutocompletePrediction> _items = new List<IAutocompletePrediction>();
-        internal AutocompletePredictionBuffer(Statuses status) { Status = status; }
+        readonly List<IAutocompletePrediction> _items;
+        internal AutocompletePredictionBuffer(Statuses status, IEnumerable<IAutocompletePrediction> items) { Status = status; _items = items.ToList(); }
         public Statuses Status { get; }
         public int Count => _items.Count;
         public void Release() { _items.Clear(); }
@@ -155,8 +195,8 @@ namespace Android.Gms.Location.Places
 
     public class PlaceBuffer : Java.Lang.Object, IEnumerable<IPlace>
     {
-        readonly List<IPlace> _items = new List<IPlace>();
-        internal PlaceBuffer(Statuses status) { Status = status; }
+        readonly List<IPlace> _items;
+        internal PlaceBuffer(Statuses status, IEnumerable<IPlace> items) { Status = status; _items = items.ToList(); }
         public Statuses Status { get; }
         public int Count => _items.Count;
         public void Release() { _items.Clear(); }
@@ -173,15 +213,16 @@ namespace Android.Gms.Location.Places
     public static class PlacesClass
     {
         public static readonly Api GEO_DATA_API = new Api("Places.GEO_DATA_API");
-        public static IGeoDataApi GeoDataApi { get; } = new OfflineGeoDataApi();
+        public static IGeoDataApi GeoDataApi { get; } = new LocalGeoDataApi();
 
-        sealed class OfflineGeoDataApi : Java.Lang.Object, IGeoDataApi
+        /// <summary>Answers off the UI thread, as the service does; bounds and filter only bias real results, so they are not used.</summary>
+        sealed class LocalGeoDataApi : Java.Lang.Object, IGeoDataApi
         {
             public Task<AutocompletePredictionBuffer> GetAutocompletePredictionsAsync(GoogleApiClient client, string query, LatLngBounds bounds, AutocompleteFilter filter) =>
-                Task.FromResult(new AutocompletePredictionBuffer(new Statuses(CommonStatusCodes.NetworkError)));
+                Task.Run(() => new AutocompletePredictionBuffer(new Statuses(CommonStatusCodes.Success), KnownPlace.Find(query)));
 
             public PendingResult GetPlaceById(GoogleApiClient client, params string[] placeIds) =>
-                new PendingResult(Task.FromResult<Java.Lang.Object>(new PlaceBuffer(new Statuses(CommonStatusCodes.NetworkError))));
+                new PendingResult(Task.Run<Java.Lang.Object>(() => new PlaceBuffer(new Statuses(CommonStatusCodes.Success), KnownPlace.All.Where(p => placeIds.Contains(p.Id)))));
         }
     }
 }

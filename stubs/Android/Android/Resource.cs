@@ -58,6 +58,7 @@ namespace Android
             (Integer.ConfigShortAnimTime, "integer/config_shortAnimTime", "200"), (Integer.ConfigMediumAnimTime, "integer/config_mediumAnimTime", "400"),
             (Integer.ConfigLongAnimTime, "integer/config_longAnimTime", "500"),
             (Layout.SimpleListItem1, "layout/simple_list_item_1", null),
+            (17105000, "dimen/status_bar_height", "24dp"), // internal to Android (found by name only): the stand-in's id
         };
 
         internal static int GetIdentifier(string name, string type) => Platform.FirstOrDefault(p => p.Name == type + "/" + name).Id;

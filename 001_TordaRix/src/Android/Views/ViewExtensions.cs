@@ -69,8 +69,8 @@ namespace Android.Views
 
         public static void SetCenter(this View view, float x, float y)
         {
-            view.SetX(x - (view.Width / 2));
-            view.SetY(y - (view.Height / 2));
+            view.SetX(x - (view.Width / 2f));
+            view.SetY(y - (view.Height / 2f));
         }
 
         public static PointF GetCenter(this View view)
@@ -80,12 +80,12 @@ namespace Android.Views
 
         public static float GetCenterX(this View view)
         {
-            return view.GetX() + (view.Width / 2);
+            return view.GetX() + (view.Width / 2f);
         }
 
         public static float GetCenterY(this View view)
         {
-            return view.GetY() + (view.Height / 2);
+            return view.GetY() + (view.Height / 2f);
         }
     }
 }

@@ -12,14 +12,14 @@ namespace TordaRix.Droid.Navigation
     public abstract class BackFragmentActivity : Activity
     {
         /// <summary>
-        /// Gets or sets the current on back fragment.
+        /// Gets or sets the current on back fragment: asked when no fragment of the back stack is current.
         /// </summary>
         /// <value>The current on back fragment.</value>
         public IOnBackFragment CurrentOnBackFragment { get; set; }
 
         public override void OnBackPressed()
         {
-            var currentFragment = this.GetCurrentFragment();
+            var currentFragment = (object)this.GetCurrentFragment() ?? CurrentOnBackFragment;
 
             if (currentFragment != null)
             {
