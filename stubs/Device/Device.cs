@@ -82,6 +82,11 @@ namespace SweetDevice
             {
                 case "tap": return Tap(Find(rest), false) ? null : "nothing handles a tap on " + rest;
                 case "longtap": return Tap(Find(rest), true) ? null : "nothing handles a long tap on " + rest;
+                case "touch": // a finger down and up at X, Y percent of the view's width and height (a gauge, a dial)
+                    var touched = Find(args[0]);
+                    var took = touched.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, touched.Width * N(1) / 100f, touched.Height * N(2) / 100f, 0));
+                    took |= touched.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, touched.Width * N(1) / 100f, touched.Height * N(2) / 100f, 0));
+                    return took ? null : "nothing handles a touch on " + args[0];
                 case "type":
                     var field = (TextView)Find(args[0]);
                     field.RequestFocus();
@@ -121,6 +126,7 @@ namespace SweetDevice
                     foreach (var pair in rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2)))
                         message.PutExtra(pair[0], pair.Length > 1 ? pair[1] : "");
                     return Application.Context.StartService(message) == null ? "no messaging service" : null;
+                case "token": return Firebase.Iid.FirebaseInstanceId.RefreshToken() == null ? "no instance id service" : null;
                 case "back":
                     var dialog = Front(Dialog.Showing);
                     if (dialog == null) Front(ActivityThread.Activities)?.OnBackPressed();
@@ -154,7 +160,8 @@ namespace SweetDevice
                 if (longPress ? view.PerformLongClick() : view.PerformClick()) return true;
                 if (view.Parent is AbsListView list)
                 {
-                    var position = list.IndexOfChild(view);
+                    var position = list.GetPositionForView(view);
+                    if (position < 0) return false;
                     var id = list.Adapter.GetItemId(position);
                     return longPress ? list.PerformItemLongClick(view, position, id) : list.PerformItemClick(view, position, id);
                 }
@@ -173,7 +180,7 @@ namespace SweetDevice
             return ((ViewGroup)list).GetChildAt(n) ?? throw new ArgumentException("no row " + n);
         }
 
-        /// <summary>The shown view with this id name, else with this text: in the dialogs (front first), then the activity.</summary>
+        /// <summary>The shown view with this id name, else with this text, else (a field) with this hint: in the dialogs (front first), then the activity.</summary>
         View Find(string key, View within = null)
         {
             var roots = within != null ? new[] { within } : Dialog.Showing.Reverse().Select(d => d.Window.DecorView)
@@ -181,6 +188,7 @@ namespace SweetDevice
             var shown = roots.SelectMany(Shown).ToList();
             return shown.FirstOrDefault(v => _names.TryGetValue(v.Id, out var name) && name == key)
                 ?? shown.FirstOrDefault(v => v is TextView t && t.Text == key)
+                ?? shown.FirstOrDefault(v => v is EditText e && e.Hint == key)
                 ?? throw new ArgumentException("no view " + key);
         }
 
@@ -240,6 +248,7 @@ namespace SweetDevice
             var named = _names.TryGetValue(view.Id, out var name);
             if (view is TextView t && t.Text != "") parts.Add(Quote(t.Text));
             else if (view is EditText e && e.Hint != null) parts.Add("hint " + Quote(e.Hint));
+            else if (view is Android.Webkit.WebView w && w.Url != null) parts.Add(Quote(w.Title) + " " + w.Url);
             var states = new List<string>();
             if (view.Selected) states.Add("selected");
             if (view is CompoundButton c && c.Checked) states.Add("checked");
@@ -287,8 +296,9 @@ namespace SweetDevice
         {
             ThreadPool.GetAvailableThreads(out var free, out _);
             ThreadPool.GetMaxThreads(out var max, out _);
-            _idleBusy = Math.Min(_idleBusy, max - free);
-            return max - free;
+            var busy = max - free - (Thread.CurrentThread.IsThreadPoolThread ? 1 : 0); // not the caller's own (an async test's)
+            _idleBusy = Math.Min(_idleBusy, busy);
+            return busy;
         }
 
         /// <summary>Waits (at most 15 s) until no HTTP request is out, no more pool threads work than when idle and none

@@ -398,7 +398,8 @@ namespace SweetServer
                         return link != null && s.Connections.Remove(link) ? Done("Connection deleted.") : Err(404, "No connection with this user.");
                     case "allow":
                     case "deny":
-                        if (link == null || link.Accepted || link.From != id)
+                        // deny also withdraws the caller's own request (the app's "cancel the request").
+                        if (link == null || link.Accepted || action == "allow" && link.From != id)
                             return Err(404, "No request from this user.");
                         if (action == "allow")
                             link.Accepted = true;

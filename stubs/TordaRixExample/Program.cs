@@ -64,7 +64,7 @@ void Field() => Console.WriteLine($"  field \"{places.Field.Text}\" (tint {place
 void Predictions()
 {
     var adapter = places.Field.Adapter;
-    Console.WriteLine($"  {adapter.GetType().Name}: {(places.Field.IsPopupShowing ? adapter.Count : 0)} predictions");
+    Console.WriteLine($"  predictions shown by {adapter.GetType().Name}: {(places.Field.IsPopupShowing ? adapter.Count : 0)}");
     for (int i = 0; places.Field.IsPopupShowing && i < adapter.Count; i++)
         Console.WriteLine($"    #{i} {((TextView)adapter.GetView(i, null, places.Field.Parent as ViewGroup).FindViewById(Android.Resource.Id.Text1)).Text}");
 }

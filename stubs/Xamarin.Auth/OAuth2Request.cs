@@ -1,4 +1,5 @@
-// Stand-in for Xamarin.Auth's OAuth2Request: an HTTP request sent with the account's access token as bearer.
+// Stand-in for Xamarin.Auth's OAuth2Request: an HTTP request sent with the account's access token as bearer
+// (the sign-in providers' profile lookups are answered here, see GetResponseAsync).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 
 namespace Xamarin.Auth
 {
@@ -30,6 +32,7 @@ namespace Xamarin.Auth
     public class OAuth2Request
     {
         static readonly HttpClient _client = new HttpClient();
+        static readonly HashSet<string> ProviderHosts = new HashSet<string> { "graph.facebook.com", "www.googleapis.com" };
 
         readonly string _method;
         readonly Uri _url;
@@ -46,6 +49,14 @@ namespace Xamarin.Auth
 
         public async Task<Response> GetResponseAsync()
         {
+            // The providers' own addresses are not reached: their profile lookup is answered from the account the
+            // sign-in UI stand-in made, whose token is the provider account's e-mail.
+            if (ProviderHosts.Contains(_url.Host))
+            {
+                var email = _account?.Username ?? (_account != null && _account.Properties.TryGetValue("access_token", out var t) ? t : null);
+                return email == null ? new Response(HttpStatusCode.Unauthorized, "{\"error\":\"invalid_token\"}")
+                    : new Response(HttpStatusCode.OK, JsonConvert.SerializeObject(new Dictionary<string, string> { { "id", email }, { "email", email } }));
+            }
             var query = _parameters == null ? "" : string.Join("&", _parameters.Select(p => Uri.EscapeDataString(p.Key) + "=" + Uri.EscapeDataString(p.Value ?? "")));
             var uri = new UriBuilder(_url);
             uri.Query = string.IsNullOrEmpty(uri.Query) ? query : uri.Query.TrimStart('?') + (query.Length > 0 ? "&" + query : "");

@@ -691,7 +691,7 @@ namespace SweetApp.Api
         private async Task LoadBaseTimelineAsync()
         {
             SweetParent[] sweets = await JsonHelper.DeserializeObjectFromFileAsync<SweetParent[]>(TimelineCacheBaseFileName); 
-            sweets = _sweetsPool.UpdateSweets(sweets).ToArray();
+            sweets = _sweetsPool.UpdateSweets(sweets ?? new SweetParent[0]).ToArray();
             _baseTimelineIDs = sweets.Select(s => s.ID).ToArray();
         }
 
@@ -835,6 +835,7 @@ namespace SweetApp.Api
             await CleanNotificationsAsync();
             await CleanFriendsAsync();
             await CleanBaseTimelineAsync();
+            _mySweetsInboxIDs = _mySweetsMineIDs = null;
         }
     }
 }

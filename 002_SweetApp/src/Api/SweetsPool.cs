@@ -46,7 +46,8 @@ namespace SweetApp.Api
         {
             var sweets = new List<SweetParent>();
 
-            foreach (var sweetID in sweetsID)
+            // Ids not loaded yet (null) give no sweets.
+            foreach (var sweetID in sweetsID ?? new int[0])
             {
                 sweets.Add(GetSweet(sweetID));
             }

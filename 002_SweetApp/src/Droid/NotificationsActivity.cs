@@ -98,13 +98,16 @@ namespace SweetApp.Droid
 
                 Intent intent = null;
 
+                // A notification without a sweet (a connection request) opens its sender too.
                 if (_currentSelection.Type == NotificationType.Lili ||
-                    _currentSelection.Type == NotificationType.NASChanged)
+                    _currentSelection.Type == NotificationType.NASChanged || _currentSelection.Sweet == null)
                 {
                     intent = PublicProfileActivity.CreateIntent(this, _currentSelection.Sender);
                 }
                 else
                 {
+                    // The details screen reads the sweet from the pool, which holds the loaded timeline only.
+                    CurrentUserManager.Instance.UpdateSweet(_currentSelection.Sweet);
                     intent = SweetDetailsActivity.CreateIntent(this, _currentSelection.Sweet.ID);
                 }
 

@@ -64,8 +64,11 @@ namespace Android.App
             return Components(baseType).FirstOrDefault(t => t.GetCustomAttributes(typeof(IntentFilterAttribute), false).Cast<IntentFilterAttribute>().Any(f => Matches(f, intent)));
         }
 
+        /// <summary>The app's class for the intent, else the device's camera or gallery, which answer through `pick`; a send also finds the device's messaging app.</summary>
         internal static IList<ResolveInfo> Query(Intent intent) =>
-            (Resolve(intent, typeof(Activity)) is Type t ? new[] { new ResolveInfo(new ActivityInfo(Application.Context.PackageName, t.FullName)) } : new ResolveInfo[0]).ToList();
+            (Resolve(intent, typeof(Activity)) is Type t ? new[] { new ResolveInfo(new ActivityInfo(Application.Context.PackageName, t.FullName)) }
+            : intent.Action == Provider.MediaStore.ActionImageCapture || intent.Action == Intent.ActionPick ? new[] { new ResolveInfo(new ActivityInfo("com.android.camera", intent.Action)) }
+            : new ResolveInfo[0]).Concat(intent.Action == Intent.ActionSend ? new[] { new ResolveInfo(new ActivityInfo("com.android.messaging", intent.Action)) } : new ResolveInfo[0]).ToList();
 
         internal static void Start(Context from, Intent intent, int requestCode, Fragment fragment)
         {

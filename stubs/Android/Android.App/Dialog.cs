@@ -77,7 +77,7 @@ namespace Android.App
 
         void AddButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
         {
-            if (text == null) return;
+            if (string.IsNullOrEmpty(text)) return; // as Android's: a button with no text is not shown
             var button = new Button(Context) { Id = ButtonId((int)which), Text = text };
             button.Click += (s, e) =>
             {
@@ -162,15 +162,21 @@ namespace Android.App
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
+        FragmentManager _shownBy;
+
         public virtual void Show(FragmentManager manager, string tag)
         {
+            _shownBy = manager;
             manager.BeginTransaction().Add(this, tag).Commit();
         }
 
+        /// <summary>As Android's: also right after Show, the fragment is removed once its pending add is done.</summary>
         public virtual void Dismiss()
         {
             Dialog?.Dismiss();
-            if (FragmentManager != null && IsAdded) FragmentManager.BeginTransaction().Remove(this).Commit();
+            var manager = FragmentManager != null && IsAdded ? FragmentManager : _shownBy;
+            _shownBy = null;
+            manager?.BeginTransaction().Remove(this).Commit();
         }
 
         public override void OnActivityCreated(Bundle savedInstanceState)

@@ -1,4 +1,4 @@
-// Stand-in for android.provider.MediaStore: the device's pictures are the image files in its Pictures folder
+// Stand-in for android.provider.MediaStore: the device's pictures are the image files in its Pictures folder and its subfolders
 // (Environment.GetExternalStoragePublicDirectory(DirectoryPictures)); an image's id is its place in path order, from 1.
 using System;
 using System.IO;
@@ -19,7 +19,7 @@ namespace Android.Provider
             internal static string[] Files()
             {
                 var dir = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).Path;
-                return Directory.GetFiles(dir).Where(f => new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(System.IO.Path.GetExtension(f).ToLowerInvariant()))
+                return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).Where(f => new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(System.IO.Path.GetExtension(f).ToLowerInvariant()))
                     .OrderBy(f => f, StringComparer.Ordinal).ToArray();
             }
 

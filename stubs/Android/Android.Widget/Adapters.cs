@@ -132,6 +132,8 @@ namespace Android.Widget
 
         public void SmoothScrollToPosition(int position) { }
         public void SetSelection(int position) { }
+        /// <summary>The adapter position of a row view, -1 for a view that is no row.</summary>
+        public virtual int GetPositionForView(View view) => IndexOfChild(view);
     }
 
     public class ListView : AbsListView

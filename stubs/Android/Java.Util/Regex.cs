@@ -28,6 +28,6 @@ namespace Android.Util
     {
         /// <summary>A web address: an optional http(s) scheme, a dotted host or IP, an optional port and path.</summary>
         public static readonly Java.Util.Regex.Pattern WebUrl = Java.Util.Regex.Pattern.Compile(
-            @"((https?|rtsp)://([\w$\-_.+!*'(),;?&=]|%[0-9a-f]{2})*(:([\w$\-_.+!*'(),;?&=]|%[0-9a-f]{2})*)?@)?([\w\-]+\.)+[a-z\w\-]{2,}(:\d{1,5})?(/\S*)?");
+            @"((https?|rtsp)://(([\w$\-_.+!*'(),;?&=]|%[0-9a-f]{2})+(:([\w$\-_.+!*'(),;?&=]|%[0-9a-f]{2})*)?@)?)?(([\w\-]+\.)+[a-z\w\-]{2,}|\d{1,3}(\.\d{1,3}){3})(:\d{1,5})?(/\S*)?");
     }
 }

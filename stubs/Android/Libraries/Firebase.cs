@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Firebase (app, instance id, messaging) on a device without Google's servers: the instance id
-// token is made on the device and kept in its preferences; a push message is an intent with the action
+// token is made on the device and kept in its preferences (RefreshToken rotates it); a push message is an intent with the action
 // com.google.firebase.MESSAGING_EVENT and the message data as extras, which the app's messaging service receives
 // (the stand-in device starts it with Context.StartService).
 using System;
@@ -36,6 +36,14 @@ namespace Firebase.Iid
                 if (token == null) prefs.Edit().PutString("token", token = Guid.NewGuid().ToString("N")).Commit();
                 return token;
             }
+        }
+
+        /// <summary>For the stand-in device: Firebase rotates this device's token and tells the app's INSTANCE_ID_EVENT service.</summary>
+        public static ComponentName RefreshToken()
+        {
+            Firebase.FirebaseApp.InitializeApp(Application.Context);
+            Application.Context.GetSharedPreferences("com.google.android.gms.appid", FileCreationMode.Private).Edit().Remove("token").Commit();
+            return Application.Context.StartService(new Intent("com.google.firebase.INSTANCE_ID_EVENT"));
         }
     }
 

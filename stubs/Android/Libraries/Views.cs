@@ -122,5 +122,7 @@ namespace com.refractored.components.stickylistheaders
             }
             Rows = rows;
         }
+
+        public override int GetPositionForView(View view) => new List<View>(Rows).IndexOf(view);
     }
 }

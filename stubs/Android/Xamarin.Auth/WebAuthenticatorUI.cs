@@ -47,11 +47,13 @@ namespace Xamarin.Auth
                 else
                     authenticator.OnSucceeded(new Account(email.Text, new Dictionary<string, string> { { "access_token", token } }));
             };
-            cancel.Click += (sender, e) =>
-            {
-                Finish();
-                authenticator.OnCancelled();
-            };
+            cancel.Click += (sender, e) => OnBackPressed();
+        }
+
+        public override void OnBackPressed()
+        {
+            Finish();
+            WebAuthenticatorUI.Current.OnCancelled();
         }
     }
 }

@@ -168,7 +168,9 @@ namespace TordaRix.Django
 			// logout current user (if any)
 			await LogoutAsync();
 
-			await OAuthService.LoginFromExternalProviderAsync(provider, clientId, redirectUri, displayUI, onProviderUIDismissed);
+			// no account: the user cancelled the provider's page
+			if (await OAuthService.LoginFromExternalProviderAsync(provider, clientId, redirectUri, displayUI, onProviderUIDismissed) == null)
+				throw new OAuthServiceException(OAuthServiceException.ReasonType.ExternalProvider, HttpStatusCode.BadRequest, "", "Login canceled");
 
 			// get user info
 			using (TApiClient client = await NewAuthenticatedClientAsync())

@@ -230,7 +230,7 @@ namespace SweetApp.Droid.Friends
                 // timeline.
                 if (User.IsRobot)
                 {
-                    DjangoResultSet<SweetParent> lilis = await client.GetLiliTimelineAsync(User.User.ID);
+                    DjangoResultSet<SweetParent> lilis = await client.GetLiliTimelineAsync(1);
                     items.AddRange(lilis.Items);
                 }
                 else

@@ -1,10 +1,11 @@
 /*
  * Finds people by name: the query is sent when the keyboard's action key is pressed, the users
- * found are listed (a tap opens the public profile), and a last row, or the button of the empty
- * result, shares the app with someone who is not on it yet.
+ * found are listed, page by page as the list scrolls (a tap opens the public profile), and a last
+ * row, or the button of the empty result, shares the app with someone who is not on it yet.
  */
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -27,6 +28,9 @@ namespace SweetApp.Droid.Friends
         RecyclerView _recyclerView;
         SearchFriendsAdapter _adapter;
         ViewGroup _noContentView;
+        EndlessRecyclerViewScrollListener _scrollListener;
+        string _query;
+        bool _hasNextPage;
 
         public static Intent CreateIntent(Context context)
         {
@@ -52,7 +56,7 @@ namespace SweetApp.Droid.Friends
                 if (e.Event.Action == KeyEventActions.Down && e.KeyCode == Keycode.Enter)
                 {
                     this.HideKeyboard();
-                    Search(_searchEditText.Text).Forget();
+                    Search(_searchEditText.Text, 1).Forget();
                 }
                 else
                     e.Handled = false;
@@ -71,29 +75,44 @@ namespace SweetApp.Droid.Friends
             };
             _adapter.ShareClick += (sender, e) => Share();
             _recyclerView.SetAdapter(_adapter);
+            _scrollListener = new EndlessRecyclerViewScrollListener(_recyclerView.GetLayoutManager());
+            _scrollListener.NeedLoadMore += (sender, e) =>
+            {
+                if (_hasNextPage)
+                {
+                    Search(_query, e.Page + 1).Forget();
+                }
+            };
+            _recyclerView.AddOnScrollListener(_scrollListener);
         }
 
-        async Task Search(string query)
+        async Task Search(string query, int pageIndex)
         {
             if (query.IsNullOrWhiteSpace())
             {
                 return;
             }
+            if (pageIndex == 1)
+            {
+                _query = query.Trim();
+                _scrollListener.ResetState();
+            }
 
             DjangoResultSet<UserProfilePublic> result = null;
             await ApiHelper.ProcessWSCall(this, ApiHelper.HudShowOption.ShowDismiss, "", async client =>
             {
-                result = await client.GetPagedUsersAsync(query.Trim(), 1);
+                result = await client.GetPagedUsersAsync(_query, pageIndex);
             });
             if (result == null)
             {
                 return;
             }
 
-            _adapter.Users = result.Items;
+            _hasNextPage = result.NextPageUrl != null;
+            _adapter.Users = pageIndex == 1 ? result.Items : _adapter.Users.Concat(result.Items).ToArray();
             _subtitleTextView.Visibility = ViewStates.Gone;
-            _noContentView.Visibility = result.Items.IsNotEmpty() ? ViewStates.Gone : ViewStates.Visible;
-            _recyclerView.Visibility = result.Items.IsNotEmpty() ? ViewStates.Visible : ViewStates.Gone;
+            _noContentView.Visibility = _adapter.Users.IsNotEmpty() ? ViewStates.Gone : ViewStates.Visible;
+            _recyclerView.Visibility = _adapter.Users.IsNotEmpty() ? ViewStates.Visible : ViewStates.Gone;
         }
 
         void Share()

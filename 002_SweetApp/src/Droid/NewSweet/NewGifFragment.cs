@@ -163,7 +163,7 @@ namespace SweetApp.Droid.NewSweet
             else
             {
                 _recyclerView.Visibility = ViewStates.Invisible;
-                _adapter.Clear();
+                ClearData();
                 _subtitleView.Visibility = ViewStates.Visible;
                 animation = new AlphaAnimation(0, 1);
                 moveAnimation = Android.Animation.ObjectAnimator.OfFloat(_searchBarView, "TranslationY", -SearchBarYDelta, 0);
@@ -202,7 +202,15 @@ namespace SweetApp.Droid.NewSweet
 
             using (var giphyHelper = new GiphyHelper())
             {
-                var trendingGifs = await giphyHelper.SearchAsync(parameter, offset);
+                Data[] trendingGifs = null;
+                try
+                {
+                    trendingGifs = await giphyHelper.SearchAsync(parameter, offset);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(TAG, "Cannot search GIFs : " + ex);
+                }
                 if (trendingGifs.IsNotEmpty())
                 {
                     _noContentView.Visibility = ViewStates.Gone;
@@ -230,6 +238,7 @@ namespace SweetApp.Droid.NewSweet
         private void ClearData()
         {
             _adapter.Clear();
+            SelectItem(-1);
         }
 
         private void SelectItem(int index)

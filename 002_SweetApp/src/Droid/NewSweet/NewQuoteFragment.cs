@@ -207,7 +207,7 @@ namespace SweetApp.Droid.NewSweet
             else
             {
                 _recyclerView.Visibility = ViewStates.Gone;
-                _adapter.Clear();
+                ClearData();
 
                 _subtitleView.Visibility = ViewStates.Visible;
                 alphaAnimation = new AlphaAnimation(0, 1);
@@ -254,7 +254,7 @@ namespace SweetApp.Droid.NewSweet
                 result = await client.GetPagedQuotesAsync(parameter, pageIndex);
             });
 
-            if (result.Items.IsNotEmpty())
+            if (result?.Items.IsNotEmpty() == true)
             {
                 _noContentView.Visibility = ViewStates.Gone;
                 _recyclerView.Visibility = ViewStates.Visible;
@@ -270,6 +270,7 @@ namespace SweetApp.Droid.NewSweet
         private void ClearData()
         {
             _adapter.Clear();
+            SelectItem(-1);
         }
 
         private void SelectItem(int index)

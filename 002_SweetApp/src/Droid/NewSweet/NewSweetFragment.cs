@@ -126,7 +126,7 @@ namespace SweetApp.Droid.NewSweet
                     _complextBoostTextView.SetText(Resource.String.post_publish_target);
                     _titleIcon.SetImageResource(Resource.Drawable.iconNewUser);
                 }
-                BitmapHelper.SetImageUrlAsync(_complexAvatarImageView, Activity, Resource.Drawable.icDefaultAvatar, Resource.Drawable.IcCircleAvatarDefaultMask, target.AvatarUrl).Forget();
+                BitmapHelper.SetImageUrlAsync(_complexAvatarImageView, Activity, Resource.Drawable.icDefaultAvatar, Resource.Color.colorPrimary, target.AvatarUrl).Forget();
                 _complextNameTextView.Text = target.FullName;
             }
             else

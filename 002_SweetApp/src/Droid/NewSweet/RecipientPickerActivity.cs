@@ -381,7 +381,7 @@ namespace SweetApp.Droid.NewSweet
             if (!item.Equals(Item))
             {
                 Item = item;
-                _iconImageView.SetRecipientImageUrlAsync(Context, Resource.Drawable.icDefaultAvatar, Resource.Drawable.IcCircleRecipientDefaultMask, Item).Forget();
+                _iconImageView.SetRecipientImageUrlAsync(Context, Resource.Drawable.icDefaultAvatar, Resource.Color.colorPrimary, Item).Forget();
                 _titleImageView.Text = item.RecipientTitle;
             }
         }

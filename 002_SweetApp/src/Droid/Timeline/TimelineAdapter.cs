@@ -55,7 +55,8 @@ namespace SweetApp.Droid.Timeline
 			}
 		}
 
-		bool _isLoadingPosition(int position) => _endlessScrolling && position == Items.Length - 1 && Items.Length < CurrentUserManager.Instance.GetTotalNumberOfTimelineItems();
+		// The loading cell comes after the last item, while more items are on the server.
+		bool _isLoadingPosition(int position) => _endlessScrolling && position == Items.Length && Items.Length < CurrentUserManager.Instance.GetTotalNumberOfTimelineItems();
 
 		public void ResetEndlessScrollingState()
 		{
@@ -139,7 +140,7 @@ namespace SweetApp.Droid.Timeline
 				if (Items == null)
 					return 0;
 
-				return Items.Length;
+				return Items.Length + (_isLoadingPosition(Items.Length) ? 1 : 0);
 			}
 		}
 
@@ -151,7 +152,8 @@ namespace SweetApp.Droid.Timeline
 		#region ILongPressContainer
 		public LongPressCompletion CurrentLongPressCompletion { get; set; }
 
-		public int CurrentSelectedIndex { get; set; }
+		// -1: no card selected (a new sweet), so a result reloads the list.
+		public int CurrentSelectedIndex { get; set; } = -1;
 		public ITimelineItem CurrentItem
 		{
 			get => Items[CurrentSelectedIndex];

@@ -74,6 +74,7 @@ namespace SweetApp.Droid.Timeline
 			adapter.BoostClick += (object sender, AdapterItemClickEventArgs<ITimelineItem> e) => {
 				if (e.Item is UserProfilePublic otherProfile)
 				{
+					adapter.CurrentSelectedIndex = e.Position;
 					var intent = NewSweetActivity.CreateIntent(context, 0, otherProfile, Model.Sweets.SweetType.Text);
 					StartActivityForResult(intent, Constants.NewSweetRequestCode, activitySender, fragmentSender);
 				}

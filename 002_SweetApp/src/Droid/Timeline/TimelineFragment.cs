@@ -86,7 +86,7 @@ namespace SweetApp.Droid.Timeline
 			TimelineAdapterHelper.SetCommonBehavior(_adapter, Activity, this, (needReload) =>
 			{
 				if (needReload)
-					RefreshContent(false, CurrentUserManager.Instance.HidePublic, CurrentUserManager.UpdateTimelineMode.Reload).Forget();
+					RefreshContent(false, CurrentUserManager.Instance.HidePublic, CurrentUserManager.UpdateTimelineMode.Reset).Forget();
 
 			});
 

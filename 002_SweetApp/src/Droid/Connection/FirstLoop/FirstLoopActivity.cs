@@ -32,7 +32,7 @@ namespace SweetApp.Droid.Connection.FirstLoop
     public class FirstLoopActivity : AppCompatActivity
     {
         static int PICK_PHOTO_FOR_AVATAR = 666;
-        TintImageView _avatarImageView;
+        ImageView _avatarImageView;
 
         TintImageView _imageView1;
         TintImageView _imageView2;
@@ -114,7 +114,7 @@ namespace SweetApp.Droid.Connection.FirstLoop
             _adapter = new FirstLoopPagerAdapter(this);
             _adapter.PhotoClicked += (sender, e) =>
             {
-                _avatarImageView = sender as TintImageView;
+                _avatarImageView = sender as ImageView;
                 StartSelectPhotoActivity();
             };
             _viewPager.Adapter = _adapter;
@@ -130,12 +130,14 @@ namespace SweetApp.Droid.Connection.FirstLoop
                 var textResId = 0;
                 switch (e.Position)
                 {
+                    case 0: textResId = Resource.String.ok; break;
                     case 1: imageView = _imageView1; textResId = Resource.String.ok; break;
                     case 2: imageView = _imageView2; textResId = Resource.String.ok; break;
                     case 3: imageView = _imageView3; textResId = Resource.String.ok; break;
                     case 4: imageView = _imageView4; textResId = Resource.String.end; break;
                 }
                 _nextButton.SetText(textResId);
+                if (imageView == null) return;
 
                 imageView.Alpha = endAlpha;
                 imageView.StartAnimation(animation2);
