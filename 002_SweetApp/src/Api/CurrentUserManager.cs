@@ -836,6 +836,7 @@ namespace SweetApp.Api
             await CleanFriendsAsync();
             await CleanBaseTimelineAsync();
             _mySweetsInboxIDs = _mySweetsMineIDs = null;
+            ConnectionsReceived = ConnectionsSent = null;
         }
     }
 }
