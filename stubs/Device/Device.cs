@@ -196,10 +196,12 @@ namespace SweetDevice
         static IEnumerable<View> Shown(View view)
         {
             if (view.Visibility != ViewStates.Visible) return new View[0];
-            var children = view is ViewPager pager ? new[] { pager.CurrentPageView }.Where(p => p != null)
-                : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt) : new View[0];
-            return new[] { view }.Concat(children.ToList().SelectMany(Shown));
+            return new[] { view }.Concat(Children(view).SelectMany(Shown));
         }
+
+        /// <summary>The view's children (a pager's current page only).</summary>
+        static List<View> Children(View view) => view is ViewPager pager ? new[] { pager.CurrentPageView }.Where(p => p != null).ToList()
+            : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt).ToList() : new List<View>();
 
         /// <summary>The screen: the front activity's views, then dialogs, toasts since the last screen, notifications, waiting intents and a crash.</summary>
         public string Screen() => Ui(() =>
@@ -227,8 +229,7 @@ namespace SweetDevice
 
         void PrintChildren(StringBuilder text, View view, int depth)
         {
-            var children = view is ViewPager pager ? new[] { pager.CurrentPageView }.Where(p => p != null).ToList()
-                : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt).ToList() : new List<View>();
+            var children = Children(view);
             foreach (var child in children)
             {
                 if (view is AbsListView || view is RecyclerView)

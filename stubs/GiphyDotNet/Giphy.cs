@@ -1,4 +1,4 @@
-// Stand-in for GiphyDotNet's Giphy manager: an HTTP client of the GIF web API at GIPHY_BASE_URL.
+// Stand-in for GiphyDotNet's Giphy manager: an HTTP client of the GIF web API at GIPHY_BASE_URL (default: SweetServer's address).
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -31,7 +31,7 @@ namespace GiphyDotNet.Manager
 
         static async Task<T> GetAsync<T>(string route)
         {
-            var baseUri = new Uri(Environment.GetEnvironmentVariable("GIPHY_BASE_URL") ?? "https://api.giphy.com/");
+            var baseUri = new Uri(Environment.GetEnvironmentVariable("GIPHY_BASE_URL") ?? "http://127.0.0.1:5080/");
             using (var response = await _client.GetAsync(new Uri(baseUri, route)))
             {
                 response.EnsureSuccessStatusCode();

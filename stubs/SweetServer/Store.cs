@@ -282,13 +282,12 @@ namespace SweetServer
         public static JsonObject GifJson(JsonNode g, HttpRequest r)
         {
             var images = new JsonObject();
-            foreach (var name in new[] { "original", "downsized", "fixed_height", "fixed_height_small", "fixed_height_small_still", "fixed_width_still" })
+            foreach (var name in new[] { "downsized", "fixed_height", "fixed_height_small", "fixed_height_small_still", "fixed_width_still" })
             {
                 var (w, h) = GifSize(g, name);
                 images[name] = new JsonObject { ["url"] = Abs(r, $"media/gifs/{g["id"]}/{name}.gif"), ["width"] = w.ToString(), ["height"] = h.ToString() };
             }
-            return new JsonObject { ["type"] = "gif", ["id"] = (string)g["id"], ["title"] = (string)g["title"],
-                ["url"] = Abs(r, $"media/gifs/{g["id"]}/original.gif"), ["images"] = images };
+            return new JsonObject { ["id"] = (string)g["id"], ["title"] = (string)g["title"], ["images"] = images };
         }
 
         public static (int, int) GifSize(JsonNode g, string rendition)

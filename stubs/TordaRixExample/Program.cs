@@ -1,5 +1,4 @@
-// The TordaRix example: starts PlacesActivity on the Android stand-in and plays a short script on it (type, pick,
-// geocode, locate, back), then calls once each Android extension method of TordaRix that SweetApp doesn't; prints what happens.
+// The TordaRix example: plays a script on PlacesActivity (type, pick, geocode, locate, back) and TordaRix's unused extensions; prints what happens.
 using System;
 using System.Globalization;
 using System.Linq;

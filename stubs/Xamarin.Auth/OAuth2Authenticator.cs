@@ -25,8 +25,6 @@ namespace Xamarin.Auth
         }
 
         public Exception Exception { get; }
-
-        public string Message => Exception?.Message;
     }
 
     public class WebAuthenticator
@@ -86,18 +84,9 @@ namespace Xamarin.Auth
         public OAuth2Authenticator(string clientId, string scope, Uri authorizeUrl, Uri redirectUrl,
             Func<IDictionary<string, string>, Task<string>> getUsernameAsync = null, bool isUsingNativeUI = false)
         {
-            ClientId = clientId;
-            Scope = scope;
-            AuthorizeUrl = authorizeUrl;
             RedirectUrl = redirectUrl;
             IsUsingNativeUI = isUsingNativeUI;
         }
-
-        public string ClientId { get; }
-
-        public string Scope { get; }
-
-        public Uri AuthorizeUrl { get; }
 
         public Uri RedirectUrl { get; }
 

@@ -1,5 +1,4 @@
-// Stand-in for Xamarin.Auth's generated Resource designer: the ids its Android UI uses, set by the app's
-// Resource.UpdateIdValues() at start-up.
+// Stand-in for Xamarin.Auth's Resource designer: the ids the app's Resource.UpdateIdValues() sets at start-up.
 namespace Xamarin.Auth
 {
     public partial class Resource

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Android.App;
-using SweetApp;
 using TordaRix;
 using TordaRix.Droid;
 using Xunit;
@@ -16,16 +15,8 @@ namespace SweetApp.Tests
 
         static DroidToolboxTests()
         {
-            TestDataFolder.Ensure();
+            TestServer.Store.ToString(); // the app started, as the program does
             DataDir = new Application().DataDir.AbsolutePath;
-        }
-
-        public DroidToolboxTests()
-        {
-            var context = new Application();
-            Toolbox.Init(context);
-            App.Init();
-            Xamarin.Forms.Forms.Init(context, null);
         }
 
         [Fact]

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using SweetApp.Model.Users;
-using Connection = SweetServer.Connection;
-using SweetItem = SweetServer.SweetItem;
 using User = SweetServer.User;
 using Xunit;
 using static SweetApp.Tests.TestServer;
@@ -14,28 +12,11 @@ namespace SweetApp.Tests
     // Issue 9: the Friends tab, friend requests, user search and public profiles, through the device.
     public class FriendsTests
     {
-        /// <summary>A fresh user Ann past the first loop, logged in, friend of these users (create them first: that logs them in).</summary>
-        static async Task<UserProfilePrivate> MeAsync(params UserProfilePublic[] friends)
-        {
-            var me = await NewUserAsync("Ann");
-            Store.U(me.User.ID).Flags["first_loop_validated"] = true;
-            MakeFriends(me, friends);
-            await Manager.RefreshFirstUserDataAsync(); // as the login screen does
-            return me;
-        }
-
         /// <summary>Starts the app and gives the Friends tab.</summary>
         static string OpenFriends()
         {
-            for (var screen = TestDevice.Device.Start(); screen.StartsWith("== WelcomeActivity");)
-                screen = TestDevice.Run("tap nextButton");
+            TestDevice.Start();
             return TestDevice.Run("wait", "tap main_tab_friends_button", "wait");
-        }
-
-        static void Request(UserProfilePublic from, UserProfilePublic to)
-        {
-            lock (Store)
-                Store.Connections.Add(new Connection { Id = Store.NextId(), From = from.User.ID, To = to.User.ID, Date = DateTimeOffset.UtcNow });
         }
 
         static bool Friends(UserProfilePublic a, UserProfilePublic b) => Store.Friends(a.User.ID).Any(u => u.Id == b.User.ID);
@@ -48,7 +29,7 @@ namespace SweetApp.Tests
             var nameless = await NewUserAsync("", "Zed"); // a social sign-in has no first name yet
             var eve = await NewUserAsync("Eve");
             var dan = await NewUserAsync("Dan");
-            var me = await MeAsync(bob, cora, nameless);
+            var me = await MainUserAsync("Ann", bob, cora, nameless);
             Request(dan, me);
             await Manager.RefreshFirstUserDataAsync();
             var screen = OpenFriends();
@@ -69,7 +50,7 @@ namespace SweetApp.Tests
         {
             var carl = await NewUserAsync("Carl");
             var dan = await NewUserAsync("Dan");
-            var me = await MeAsync();
+            var me = await MainUserAsync("Ann");
             Request(carl, me);
             Request(dan, me);
             OpenFriends();
@@ -92,7 +73,7 @@ namespace SweetApp.Tests
                 for (int i = 1; i <= 55; i++)
                     Store.AddUser($"{Guid.NewGuid():N}@test.example", Password, name, $"P{i:00}");
             }
-            await MeAsync();
+            await MainUserAsync("Ann");
             OpenFriends();
             var screen = TestDevice.Run("tap searchButton", "type search_friends_search_edittext " + name, "enter search_friends_search_edittext", "wait");
             Assert.Contains($"\"{name} P01\"", screen);
@@ -107,22 +88,18 @@ namespace SweetApp.Tests
         }
 
         [Fact]
-        public async Task FriendProfileShowsTheirSweetsSendsASweetDeletesAndBlocks()
+        public async Task FriendProfileShowsTheirSweetsDeletesAndBlocks()
         {
             var bob = await NewUserAsync("Bob");
             var carl = await NewUserAsync("Carl");
-            var me = await MeAsync(bob, carl);
-            lock (Store)
-                Store.Sweets.Add(new SweetItem { Id = Store.NextId(), Sender = bob.User.ID, Type = 6, Content = "Hi from Bob", Visibility = 2, Date = DateTimeOffset.UtcNow });
+            var me = await MainUserAsync("Ann", bob, carl);
+            Post(bob, 6, "Hi from Bob");
             OpenFriends();
             var screen = TestDevice.Run("item listView 1", "wait");
             Assert.Contains("timeline_text_content_textview \"Hi from Bob\"", screen);
-            Assert.Contains("send_sweet_button \"Send a sweet\"", screen);
-            screen = TestDevice.Run("tap send_sweet_button");
-            Assert.StartsWith("== NewSweetActivity", screen);
-            Assert.Contains("ComplextNameText \"Bob ", screen);
+            Assert.Contains("send_sweet_button \"Send a sweet\"", screen); // its new sweet: NewSweetTests
 
-            TestDevice.Run("tap CancelButton", "tap friends_button");
+            TestDevice.Run("tap friends_button");
             Assert.Contains("friends_button \"Add as friend\"", TestDevice.Run("button positive", "wait"));
             Assert.False(Friends(me, bob) || Friends(bob, me));
 
@@ -136,7 +113,7 @@ namespace SweetApp.Tests
         public async Task ProfileOfSomeoneFoundAsksCancelsTheRequestBlocksAndUnblocks()
         {
             var dan = await NewUserAsync("Dan" + Guid.NewGuid().ToString("N").Substring(0, 6));
-            var me = await MeAsync();
+            var me = await MainUserAsync("Ann");
             OpenFriends();
             TestDevice.Run("tap searchButton", "type search_friends_search_edittext " + dan.User.FirstName, "enter search_friends_search_edittext", "wait");
             Assert.Contains("friends_button \"Add as friend\"", TestDevice.Run("item search_friends_recyclerview 0", "wait"));
@@ -149,7 +126,7 @@ namespace SweetApp.Tests
             Assert.Contains("send_sweet_button \"Unblock\"", TestDevice.Run("tap send_sweet_button", "button positive", "wait"));
             Assert.Contains((me.User.ID, dan.User.ID), Store.Blocks);
             Assert.Contains("send_sweet_button \"Block\"", TestDevice.Run("tap send_sweet_button", "button positive", "wait"));
-            Assert.Empty(Store.Blocks.Where(b => b.By == me.User.ID));
+            Assert.DoesNotContain(Store.Blocks, b => b.By == me.User.ID);
         }
 
         [Fact]
@@ -160,7 +137,7 @@ namespace SweetApp.Tests
             Renumber(lili, Store.NextId() + 7); // the robot's id is no page number
             try
             {
-                await MeAsync();
+                await MainUserAsync("Ann");
                 OpenFriends();
                 var screen = TestDevice.Run("item listView 1", "wait");
                 Assert.Contains("description_textview \"Lili, the SweetApp robot", screen);

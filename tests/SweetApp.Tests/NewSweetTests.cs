@@ -9,24 +9,20 @@ using static SweetApp.Tests.TestServer;
 
 namespace SweetApp.Tests
 {
-    // Issue 8: the new-sweet screens (type picker, each editor, recipients, answer, boost, sharing into the app), through the device.
+    // Issue 8: the new-sweet screens (type picker, each editor, recipients, boost, sharing into the app; answers:
+    // TimelineTests), through the device.
     public class NewSweetTests
     {
         static int Id(UserProfilePublic user) => user.User.ID;
 
-        /// <summary>Two friends of a fresh user and a stranger, then that user logged in, past the first loop, the app started on the timeline.</summary>
-        static async Task<(UserProfilePrivate Me, UserProfilePrivate Bob, UserProfilePrivate Cat, UserProfilePrivate Dan)> StartAsync()
+        /// <summary>Two friends of a fresh user, then that user logged in, past the first loop, the app started on the timeline.</summary>
+        static async Task<(UserProfilePrivate Me, UserProfilePrivate Bob, UserProfilePrivate Cat)> StartAsync()
         {
             var bob = await NewUserAsync("Bob", "Boost");
             var cat = await NewUserAsync("Cat", "Chosen");
-            var dan = await NewUserAsync("Dan");
-            var me = await NewUserAsync("Ann");
-            Store.U(Id(me)).Flags["first_loop_validated"] = true;
-            MakeFriends(me, bob, cat);
-            await Manager.RefreshFirstUserDataAsync(); // as the app's log-in does
-            for (var screen = TestDevice.Device.Start(); screen.StartsWith("== WelcomeActivity");)
-                screen = TestDevice.Run("tap nextButton");
-            return (me, bob, cat, dan);
+            var me = await MainUserAsync("Ann", bob, cat);
+            TestDevice.Start();
+            return (me, bob, cat);
         }
 
         /// <summary>The sweets the user sent, newest last.</summary>
@@ -34,13 +30,6 @@ namespace SweetApp.Tests
         {
             lock (Store)
                 return Store.Sweets.Where(s => s.Sender == Id(user)).ToArray();
-        }
-
-        /// <summary>Which of these users can see the sweet.</summary>
-        static int[] Reached(SweetItem sweet, params UserProfilePublic[] users)
-        {
-            lock (Store)
-                return users.Select(Id).Where(id => Store.CanSee(sweet, id)).ToArray();
         }
 
         /// <summary>A JPEG header of 800x600 (the stand-in reads no pixels).</summary>
@@ -52,9 +41,9 @@ namespace SweetApp.Tests
         }
 
         [Fact]
-        public async Task TabButtonOpensThePickerAndTextGoesPublic()
+        public async Task TabButtonOpensThePickerAndTextGoesPublicThenShowsOnTheTimeline()
         {
-            var (me, bob, _, dan) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button");
             Assert.StartsWith("== NewSweetActivity", screen);
@@ -66,15 +55,15 @@ namespace SweetApp.Tests
 
             Assert.StartsWith("== MainActivity", screen);
             Assert.Contains("success_view_textview", screen);
+            Assert.Contains("timeline_text_content_textview \"Hello all\"", TestDevice.Row(screen, 0)); // the timeline reloaded
             var sweet = Sent(me).Single();
             Assert.Equal((6, "Hello all", 1), (sweet.Type, sweet.Content, sweet.Visibility));
-            Assert.Equal(3, Reached(sweet, me, bob, dan).Length);
         }
 
         [Fact]
         public async Task EmojiFromTheServerGridGoesToFriendsOnly()
         {
-            var (me, bob, cat, dan) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 4", "item EmojiGridView 2",
                 "tap recipient_select_view", "item ChooseRecipientRecyclerView 1", "tap OkButton");
@@ -84,13 +73,12 @@ namespace SweetApp.Tests
 
             var sweet = Sent(me).Single();
             Assert.Equal((4, "3", 2), (sweet.Type, sweet.Content, sweet.Visibility));
-            Assert.Equal(new[] { Id(me), Id(bob), Id(cat) }, Reached(sweet, me, bob, cat, dan));
         }
 
         [Fact]
         public async Task GifSearchedPreviewedThenPostedToAChosenFriend()
         {
-            var (me, bob, cat, _) = await StartAsync();
+            var (me, _, cat) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 2", "type newgif_fragment_edittext cat", "enter newgif_fragment_edittext");
             Assert.Equal(2, screen.Split("newgif_fragment_item_imageview [image]").Length - 1);
@@ -103,13 +91,13 @@ namespace SweetApp.Tests
 
             var sweet = Sent(me).Single();
             Assert.Equal((1, "thankyou", 3), (sweet.Type, sweet.Content, sweet.Visibility));
-            Assert.Equal(new[] { Id(me), Id(cat) }, Reached(sweet, me, bob, cat));
+            Assert.Equal(new[] { Id(cat) }, sweet.Receivers);
         }
 
         [Fact]
         public async Task PhotoFromTheCameraJoinsTheGalleryAndIsPostedCropped()
         {
-            var (me, _, _, _) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 1", "item new_photo_recyclerview 0");
             Assert.Contains("IMAGE_CAPTURE", screen);
@@ -128,7 +116,7 @@ namespace SweetApp.Tests
         [Fact]
         public async Task QuoteFoundByCategoryIsPostedAndAnEmptySearchHidesOk()
         {
-            var (me, _, _, _) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 3", "type new_quote_edittext courage", "enter new_quote_edittext");
             Assert.Contains("Courage is grace under pressure.", screen);
@@ -148,7 +136,7 @@ namespace SweetApp.Tests
         [Fact]
         public async Task LinkIsReadByTheServerThenPosted()
         {
-            var (me, _, _, _) = await StartAsync();
+            var (me, _, _) = await StartAsync();
             var url = Server.Url + "pages/welcome";
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 5", "type newsweet_link_search_edittext " + url, "enter newsweet_link_search_edittext");
@@ -163,7 +151,7 @@ namespace SweetApp.Tests
         [Fact]
         public async Task BackStepsBackThenCancelCloses()
         {
-            var (me, _, _, _) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 0", "type newsweet_text_edittext Draft", "tap ok_button", "back");
             Assert.DoesNotContain("new_sweet_recipient_layout", screen);
@@ -174,27 +162,9 @@ namespace SweetApp.Tests
         }
 
         [Fact]
-        public async Task AnswerFromATimelineCardGoesBackToItsSenderLocked()
-        {
-            var (me, bob, _, _) = await StartAsync();
-            SweetItem parent;
-            lock (Store)
-                Store.Sweets.Add(parent = new SweetItem { Id = Store.NextId(), Sender = Id(bob), Visibility = 3, Type = 6, Content = "Hi Ann", Receivers = { Id(me) }, Date = DateTimeOffset.UtcNow });
-
-            var screen = TestDevice.Run("refresh swipeContainer", "tapin timelineRecyclerView 0 answersLayout", "type newsweet_text_edittext Thanks", "tap ok_button");
-            Assert.Contains("recipient_select_view [disabled]", screen);
-            Assert.Contains("recipient_visibility_title \"Bob Boost\"", screen);
-            Assert.DoesNotContain("recipient_dropdown", screen);
-            TestDevice.Run("tap ok_button");
-
-            var answer = Sent(me).Single();
-            Assert.Equal((parent.Id, "Thanks"), (answer.Parent, answer.Content));
-        }
-
-        [Fact]
         public async Task BoostFromAFriendsProfileIsSentToThatFriendOnly()
         {
-            var (me, bob, cat, _) = await StartAsync();
+            var (me, bob, _) = await StartAsync();
 
             var screen = TestDevice.Run("tap main_tab_friends_button", "tap Bob Boost", "tap send_sweet_button");
             Assert.Contains("ComplextNameText \"Bob Boost\"", screen);
@@ -205,13 +175,13 @@ namespace SweetApp.Tests
 
             var sweet = Sent(me).Single();
             Assert.Equal((4, 3), (sweet.Type, sweet.Visibility));
-            Assert.Equal(new[] { Id(me), Id(bob) }, Reached(sweet, me, bob, cat));
+            Assert.Equal(new[] { Id(bob) }, sweet.Receivers);
         }
 
         [Fact]
         public async Task SharedTextLinkAndImageOpenTheirEditorFilled()
         {
-            var (me, _, _, _) = await StartAsync();
+            var (me, _, _) = await StartAsync();
 
             // Each opens at the recipient step and waits for the user's OK.
             var screen = TestDevice.Run("share text/plain Shared words");

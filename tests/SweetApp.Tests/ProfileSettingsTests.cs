@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,8 +8,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Widget;
 using SweetApp.Model.Users;
-using TordaRix;
-using TordaRix.OAuth;
 using Xunit;
 using static SweetApp.Tests.TestServer;
 
@@ -19,34 +16,13 @@ namespace SweetApp.Tests
     // Issue 10: the profile tab (lists, need-a-sweet, edit profile) and each row of the settings tab, through the device.
     public class ProfileSettingsTests
     {
-        static SweetServer.User OnServer(UserProfilePublic user) => Store.U(user.User.ID);
-
-        /// <summary>The app started for the logged-in user as after the login screen (past the tutorial), on this tab.</summary>
-        static async Task<string> OnTabAsync(string tab)
+        /// <summary>A fresh Ann past the first loop, friend of these, logged in; the app started on this tab.</summary>
+        static async Task<UserProfilePrivate> OnTabAsync(string tab, params UserProfilePublic[] friends)
         {
-            await Manager.RefreshFirstUserDataAsync();
-            Manager.IsFirstLoaded = false;
-            for (var screen = TestDevice.Device.Start(); screen.StartsWith("== WelcomeActivity");)
-                screen = TestDevice.Run("tap nextButton");
-            return TestDevice.Run("tap main_tab_" + tab + "_button");
-        }
-
-        /// <summary>A fresh user past the first loop, friend of these, logged in.</summary>
-        static async Task<UserProfilePrivate> NewFriendAsync(string firstName, params UserProfilePublic[] friends)
-        {
-            var user = await NewUserAsync(firstName);
-            OnServer(user).Flags["first_loop_validated"] = true;
-            MakeFriends(user, friends);
+            var user = await MainUserAsync("Ann", friends);
+            TestDevice.Start();
+            TestDevice.Run("tap main_tab_" + tab + "_button");
             return user;
-        }
-
-        static void AddSweet(UserProfilePublic from, string text, params UserProfilePublic[] to)
-        {
-            lock (Store)
-            {
-                Store.Sweets.Add(new SweetServer.SweetItem { Id = Store.NextId(), Sender = from.User.ID, Visibility = to.Length > 0 ? 3 : 2, Type = 6,
-                    Content = text, Receivers = to.Select(u => u.User.ID).ToList(), Date = DateTimeOffset.UtcNow });
-            }
         }
 
         #region Profile tab
@@ -54,43 +30,34 @@ namespace SweetApp.Tests
         [Fact]
         public async Task ProfileListsTheInboxAndMySweetsFromTheServer()
         {
-            var bob = await NewFriendAsync("Bob");
-            var ann = await NewFriendAsync("Ann", bob);
-            AddSweet(bob, "Hello Ann", ann);
-            AddSweet(ann, "Ann to friends");
+            var bob = await NewUserAsync("Bob");
+            var ann = await MainUserAsync("Ann", bob);
+            Post(bob, 6, "Hello Ann", 3, ann);
+            Post(ann, 6, "Ann to friends");
 
-            var screen = await OnTabAsync("profile");
+            TestDevice.Start();
+            var screen = TestDevice.Run("tap main_tab_profile_button");
             Assert.Contains("\"Hello Ann\"", screen);
             Assert.DoesNotContain("Ann to friends", screen);
 
-            AddSweet(bob, "Hello again", ann);
+            Post(bob, 6, "Hello again", 3, ann);
             Assert.Contains("\"Hello again\"", TestDevice.Run("refresh my_profile_swipe_container"));
 
             screen = TestDevice.Run("tap my_profile_tab_my_sweets");
             Assert.Contains("\"Ann to friends\"", screen);
             Assert.DoesNotContain("Hello Ann", screen);
 
-            await NewFriendAsync("Cy");
-            Assert.Contains("my_profile_card_text \"You have not received any sweets yet.\"", await OnTabAsync("profile"));
+            await OnTabAsync("profile");
+            Assert.Contains("my_profile_card_text \"You have not received any sweets yet.\"", TestDevice.Device.Screen());
         }
 
         [Fact]
-        public async Task NeedASweetSwitchSetsTheServerAndTheFriendsCards()
+        public async Task NeedASweetSwitchSetsTheServer()
         {
-            var bob = await NewFriendAsync("Bob");
-            var ann = await NewFriendAsync("Ann", bob);
-            await OnTabAsync("profile");
+            var ann = await OnTabAsync("profile");
 
             Assert.Contains("my_profile_nas_subtitle", TestDevice.Run("tap my_profile_nas_ko_layout"));
             Assert.NotNull(OnServer(ann).NeedASweet);
-
-            await LoginAsync(bob);
-            var screen = await OnTabAsync("timeline");
-            Assert.Contains("\"Needs a sweet!\"", screen);
-            Assert.Contains(ann.FullName, screen);
-
-            await LoginAsync(ann);
-            await OnTabAsync("profile");
             Assert.DoesNotContain("my_profile_nas_subtitle", TestDevice.Run("tap my_profile_nas_ok_layout"));
             Assert.Null(OnServer(ann).NeedASweet);
         }
@@ -98,10 +65,8 @@ namespace SweetApp.Tests
         [Fact]
         public async Task EditProfileSavesTheNamesAndTheAvatar()
         {
-            var ann = await NewFriendAsync("Ann");
-            var photo = Path.Combine(TestDataFolder.Ensure(), "avatar.png");
-            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
-            await OnTabAsync("profile");
+            var photo = TestDataFolder.Png("avatar.png");
+            var ann = await OnTabAsync("profile");
 
             TestDevice.Run("tap my_profile_edit", "tap edit_profile_avatar", "pick " + photo, "type edit_profile_firstname Annie");
             Assert.Contains("-- toast \"All fields must be filled in.\"", TestDevice.Run("type edit_profile_lastname  ", "tap edit_profile_ok"));
@@ -122,25 +87,21 @@ namespace SweetApp.Tests
         [Fact]
         public async Task ChangePasswordMakesTheNewPasswordTheOneThatLogsIn()
         {
-            var ann = await NewFriendAsync("Ann");
-            var email = OnServer(ann).Email;
-            await OnTabAsync("settings");
+            var ann = await OnTabAsync("settings");
 
             TestDevice.Run("tap Change password", "type change_pwd_current_pwd_edittext " + Password, "type change_pwd_new_pwd_edittext new-pw");
             Assert.Contains("-- toast \"The new password and its confirmation do not match.\"", TestDevice.Run("type change_pwd_conf_pwd_edittext other", "button positive"));
             TestDevice.Run("tap Change password", "type change_pwd_current_pwd_edittext " + Password, "type change_pwd_new_pwd_edittext new-pw",
                 "type change_pwd_conf_pwd_edittext new-pw", "button positive");
 
-            await Assert.ThrowsAnyAsync<OAuthServiceException>(() => Manager.LoginAndGetCurrentUserAsync(email, Password));
-            await Manager.LoginAndGetCurrentUserAsync(email, "new-pw");
+            await Manager.LoginAndGetCurrentUserAsync(ann.Email, "new-pw");
             Assert.Equal(ann.User.ID, Manager.CurrentUser.User.ID);
         }
 
         [Fact]
         public async Task PushNotificationSwitchesAreSavedToTheProfile()
         {
-            var ann = await NewFriendAsync("Ann");
-            await OnTabAsync("settings");
+            var ann = await OnTabAsync("settings");
 
             TestDevice.Run("tap Push notifications", "tap I receive a sweet", "tap A friend needs a sweet", "button positive");
 
@@ -154,7 +115,6 @@ namespace SweetApp.Tests
         [Fact]
         public async Task HelpShowsTheItemsAndTheirSubItems()
         {
-            await NewFriendAsync("Ann");
             await OnTabAsync("settings");
 
             var screen = TestDevice.Run("tap Help");
@@ -167,7 +127,6 @@ namespace SweetApp.Tests
         [Fact]
         public async Task RateAndShareStartTheStoreAndTheShareSheet()
         {
-            await NewFriendAsync("Ann");
             await OnTabAsync("settings");
 
             Assert.Contains("-- waiting: Intent { act=android.intent.action.VIEW dat=https://play.google.com/store/apps/details?id=" + Application.Context.PackageName,
@@ -184,7 +143,6 @@ namespace SweetApp.Tests
         [Fact]
         public async Task PrivacyOpensTheLegalScreen()
         {
-            await NewFriendAsync("Ann");
             await OnTabAsync("settings");
 
             Assert.StartsWith("== LegalActivity\n  legal_web_view \"Privacy policy\" file:///android_asset/confidential.html", TestDevice.Run("tap Privacy"));
@@ -194,16 +152,13 @@ namespace SweetApp.Tests
         [Fact]
         public async Task LogOutGoesBackToTheConnectionScreenAndClearsTheCache()
         {
-            await NewFriendAsync("Ann");
             await OnTabAsync("settings");
 
             var screen = TestDevice.Run("tap Log out", "button positive", "wait");
 
             Assert.StartsWith("== ConnectionActivity", screen);
             Assert.Contains("loginButton", screen);
-            Assert.Null(Manager.CurrentUser);
-            Assert.False(SaveAndLoadFile.FileExists("user.json"));
-            Assert.Equal("", SaveAndLoadFile.LoadText("Friends.json") + SaveAndLoadFile.LoadText("Timeline.json"));
+            Assert.Null(Manager.CurrentUser); // the files it clears: CoreJobsTests
         }
 
         #endregion

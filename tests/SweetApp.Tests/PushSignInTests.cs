@@ -8,7 +8,7 @@ using static SweetApp.Tests.TestServer;
 
 namespace SweetApp.Tests
 {
-    // Issue 11: push token registration, push messages, Facebook and Google sign-in, through the device against the server.
+    // Issue 11: push token registration, Facebook and Google sign-in, through the device against the server (push messages: StartTests).
     public class PushSignInTests
     {
         static string Token => Application.Context.GetSharedPreferences("com.google.android.gms.appid", FileCreationMode.Private).GetString("token", null);
@@ -21,21 +21,10 @@ namespace SweetApp.Tests
             }
         }
 
-        /// <summary>Logged out, the app on its login screen.</summary>
-        static async Task<string> LoginScreenAsync()
-        {
-            await Manager.LogoutAsync();
-            var screen = TestDevice.Device.Start();
-            while (screen.StartsWith("== WelcomeActivity"))
-                screen = TestDevice.Run("tap nextButton");
-            Assert.Contains("fbLogin", screen);
-            return screen;
-        }
-
         /// <summary>Signs in with the provider's button on its stand-in page as this e-mail; gives the screen.</summary>
         static async Task<string> SignInAsync(string button, string email)
         {
-            await LoginScreenAsync();
+            await TestDevice.LoginScreenAsync();
             Assert.StartsWith("== WebAuthenticatorActivity", TestDevice.Run("tap " + button));
             return TestDevice.Run("type provider_email " + email, "tap provider_ok", "wait");
         }
@@ -62,40 +51,18 @@ namespace SweetApp.Tests
         [Fact]
         public async Task GoogleSignInOfAKnownUserGoesToMainAndCancellingStaysOnLogin()
         {
-            var me = await NewUserAsync();
-            var user = Store.U(me.User.ID);
+            var user = OnServer(await NewUserAsync());
             user.Flags["first_loop_validated"] = true;
 
             Assert.StartsWith("== MainActivity", await SignInAsync("googleLogin", user.Email));
             Assert.Equal(user.Id, Manager.CurrentUser.User.ID);
             Assert.Equal("google-oauth2:" + user.Email, user.Social);
 
-            await LoginScreenAsync();
+            await TestDevice.LoginScreenAsync();
             var screen = TestDevice.Run("tap fbLogin", "tap provider_cancel", "wait");
             Assert.StartsWith("== ConnectionActivity", screen);
             Assert.Contains("hud_textview \"Could not log in.", screen);
             Assert.Null(Manager.CurrentUser);
-        }
-
-        [Fact]
-        public async Task PushMessageRefreshesTheUserData()
-        {
-            var me = await NewUserAsync();
-            var other = await NewUserAsync();
-            lock (Store)
-            {
-                Store.U(me.User.ID).Flags["first_loop_validated"] = true;
-                Store.Notes.Where(n => n.To == me.User.ID).ToList().ForEach(n => n.Ack ??= DateTimeOffset.UtcNow);
-            }
-            await LoginAsync(me);
-            Assert.StartsWith("== MainActivity", TestDevice.Device.Start());
-            Assert.DoesNotContain("main_tab_timeline_button_dot", TestDevice.Run("push", "wait"));
-
-            lock (Store)
-            {
-                Store.Notify(me.User.ID, 6, other.User.ID, null);
-            }
-            Assert.Contains("main_tab_timeline_button_dot", TestDevice.Run("push title=Hi body=Hello", "wait"));
         }
     }
 }

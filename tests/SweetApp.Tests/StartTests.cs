@@ -9,28 +9,17 @@ using static SweetApp.Tests.TestServer;
 
 namespace SweetApp.Tests
 {
-    // Issue 6: first start, intro, log in, register, forgotten password, terms, first loop and the main tab bar, through the device.
+    // Issue 6: first start, intro, log in, register, forgotten password, terms, first loop and the main tab bar (its dots
+    // refreshed by a push message), through the device.
     public class StartTests
     {
-        /// <summary>Logged out; with fresh=true the intro not yet shown. Starts the app and gives the screen.</summary>
-        static async Task<string> StartLoggedOutAsync(bool fresh = false)
+        /// <summary>Logged out, the intro not yet shown. Starts the app and gives the screen.</summary>
+        static async Task<string> StartFreshAsync()
         {
             await Manager.LogoutAsync();
-            if (fresh)
-                PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit().Remove(Constants.IntroShownPrefKey).Apply();
+            PreferenceManager.GetDefaultSharedPreferences(Application.Context).Edit().Remove(Constants.IntroShownPrefKey).Apply();
             return TestDevice.Device.Start();
         }
-
-        /// <summary>The login screen, past the intro if shown.</summary>
-        static async Task<string> LoginScreenAsync()
-        {
-            var screen = await StartLoggedOutAsync();
-            while (screen.StartsWith("== WelcomeActivity"))
-                screen = TestDevice.Run("tap nextButton");
-            return screen;
-        }
-
-        static string EmailOf(int id) => Store.U(id).Email;
 
         [Fact]
         public async Task FirstStartChecksTheVersionShowsTheIntroOnceThenTheConnectionScreen()
@@ -39,7 +28,7 @@ namespace SweetApp.Tests
             try
             {
                 version["current"] = 4; version["minimum"] = 3;
-                Assert.Contains("no longer supported", await StartLoggedOutAsync(true));
+                Assert.Contains("no longer supported", await StartFreshAsync());
                 Assert.StartsWith("(no activity", TestDevice.Run("button positive"));
 
                 version["current"] = 3; version["minimum"] = 2;
@@ -51,7 +40,7 @@ namespace SweetApp.Tests
                 version["current"] = 2; version["minimum"] = 1;
             }
 
-            var screen = await StartLoggedOutAsync(true);
+            var screen = await StartFreshAsync();
             Assert.DoesNotContain("-- dialog", screen);
             Assert.Contains("page 1/3", TestDevice.Run("tap nextButton"));
             Assert.Contains("nextButton \"Start\"", TestDevice.Run("tap nextButton"));
@@ -64,11 +53,11 @@ namespace SweetApp.Tests
         public async Task LoginChecksItsFieldsThenOpensMainAndALaterStartStaysThere()
         {
             var user = await NewUserAsync();
-            Store.U(user.User.ID).Flags["first_loop_validated"] = true;
-            await LoginScreenAsync();
+            OnServer(user).Flags["first_loop_validated"] = true;
+            await TestDevice.LoginScreenAsync();
 
             Assert.Contains("toast \"Please enter your e-mail.\"", TestDevice.Run("tap loginButton"));
-            Assert.Contains("toast \"Please enter your password.\"", TestDevice.Run("type email " + EmailOf(user.User.ID), "tap loginButton"));
+            Assert.Contains("toast \"Please enter your password.\"", TestDevice.Run("type email " + user.Email, "tap loginButton"));
             var screen = TestDevice.Run("type password wrong", "tap loginButton");
             Assert.Contains("hud_textview \"Could not log in. Please check your e-mail and password.\"", screen);
             Assert.Null(Manager.CurrentUser);
@@ -83,14 +72,14 @@ namespace SweetApp.Tests
         public async Task RegisterChecksTheFormThenStartsTheFirstLoop()
         {
             var email = $"{Guid.NewGuid():N}@test.example";
-            await LoginScreenAsync();
+            await TestDevice.LoginScreenAsync();
             TestDevice.Run("tap registerButton");
 
             Assert.Contains("toast \"Please enter your e-mail.\"", TestDevice.Run("tap loginButton"));
             var screen = TestDevice.Run("type email " + email, "type password pw1", "type passwordConf pw2", "tap loginButton");
             Assert.Contains("toast \"Please enter a password and the same confirmation.\"", screen);
             Assert.Contains("toast \"Please accept the terms of use.\"", TestDevice.Run("type passwordConf pw1", "tap loginButton"));
-            Assert.Empty(Store.Users.Where(u => u.Email == email));
+            Assert.DoesNotContain(Store.Users, u => u.Email == email);
 
             screen = TestDevice.Run("tap tosButton", "tap loginButton");
 
@@ -102,7 +91,7 @@ namespace SweetApp.Tests
         public async Task ForgottenPasswordIsRecordedByTheServer()
         {
             var email = $"{Guid.NewGuid():N}@test.example";
-            await LoginScreenAsync();
+            await TestDevice.LoginScreenAsync();
             TestDevice.Run("tap lostPwButton");
 
             var screen = TestDevice.Run("type email " + email, "tap resetButton");
@@ -114,7 +103,7 @@ namespace SweetApp.Tests
         [Fact]
         public async Task TermsLinkOpensTheLegalPage()
         {
-            await LoginScreenAsync();
+            await TestDevice.LoginScreenAsync();
 
             var screen = TestDevice.Run("tap registerButton", "tap tosText");
 
@@ -126,8 +115,7 @@ namespace SweetApp.Tests
         public async Task FirstLoopSavesTheNamesAndPhotoThenOpensMain()
         {
             var user = await NewUserAsync("", "");
-            var photo = Path.Combine(Path.GetTempPath(), $"sweet-start-{Guid.NewGuid():N}.png");
-            File.WriteAllBytes(photo, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4z8DwHwAFAAH/iZk9HQAAAABJRU5ErkJggg=="));
+            var photo = TestDataFolder.Png("first-loop.png");
             Assert.StartsWith("== FirstLoopActivity", TestDevice.Device.Start());
 
             TestDevice.Run("tap nextButton");
@@ -139,23 +127,18 @@ namespace SweetApp.Tests
             var screen = TestDevice.Run("tap nextButton", "tap nextButton");
 
             Assert.StartsWith("== MainActivity", screen);
-            var saved = Store.U(user.User.ID);
+            var saved = OnServer(user);
             Assert.Equal(("Zoe", "Quill", true), (saved.FirstName, saved.LastName, saved.Flags["first_loop_validated"]));
             Assert.Equal(File.ReadAllBytes(photo), Store.Files[saved.Photo].Data);
-            File.Delete(photo);
         }
 
         [Fact]
         public async Task MainTabsSwitchAndTheDotsFollowNotificationsAndRequests()
         {
-            var user = await NewUserAsync();
-            lock (Store)
-            {
-                Store.U(user.User.ID).Flags["first_loop_validated"] = true;
-                Store.Notes.ForEach(n => n.Ack ??= DateTimeOffset.UtcNow);
-            }
-            await Manager.RefreshFirstUserDataAsync(); // as the login screen does
-            var screen = TestDevice.Device.Start();
+            var user = await MainUserAsync("Ann");
+            Manager.ReadAllNotifications(); // the welcome one, saved as the read-all button does
+            await Manager.SaveNotificationsAsync();
+            var screen = TestDevice.Start();
             Assert.StartsWith("== MainActivity", screen);
             Assert.DoesNotContain("main_tab_timeline_button_dot", screen);
             Assert.DoesNotContain("main_tab_friends_button_dot", screen);
@@ -172,8 +155,6 @@ namespace SweetApp.Tests
 
             foreach (var tab in new[] { "friends", "profile", "settings", "timeline" })
                 Assert.Contains($"main_tab_{tab}_button [selected]", TestDevice.Run($"tap main_tab_{tab}_button"));
-            Assert.StartsWith("== NewSweetActivity", TestDevice.Run("tap main_tab_new_sweet_button"));
-            TestDevice.Run("back");
         }
     }
 }

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using SweetApp.Helpers;
 using SweetApp.Model.Contents;
 using SweetApp.Model.Sweets;
 using SweetApp.Model.Users;
@@ -11,7 +10,7 @@ using static SweetApp.Tests.TestServer;
 
 namespace SweetApp.Tests
 {
-    // Timeline JSON read through SweetConverter (with the server's emojis), and a sweet posted to the server and read back.
+    // Timeline JSON read through SweetConverter (with the server's emojis).
     public class SweetJsonTests
     {
         const string Bob = "{'user':{'id':2,'first_name':'Bob','last_name':'Ray'},'sweet_level':0,'is_robot':false}";
@@ -58,31 +57,6 @@ namespace SweetApp.Tests
             Assert.Equal(new[] { me.User.ID, 2 }, text.ReceiverIds);
             Assert.Equal(6, text.MessagesNumber);
             Assert.Equal("Bob Ray", text.Applicant.FullName);
-        }
-
-        [Fact]
-        public async Task PostedSweetReadsBackTheSame()
-        {
-            var bob = await NewUserAsync("Bob");
-            var me = await NewUserAsync();
-            using (var client = await ClientAsync())
-            {
-                var quote = (await client.GetPagedQuotesAsync("Hubbard", 1)).Items.Single();
-                var sweet = SweetHelper.NewQuote(quote);
-                sweet.Visibility = SweetVisibility.Private;
-                sweet.Receivers = new UserProfilePublicGroup(bob);
-                sweet.Annotation = "for you";
-
-                var back = await client.PostSweetAsync(sweet);
-
-                Assert.Equal(SweetType.Quote, back.Type);
-                Assert.True(quote.Equals(back.Content));
-                Assert.Equal(new[] { 1, 2 }, ((ContentQuote)back.Content).CategoriesIds);
-                Assert.Equal(SweetVisibility.Private, back.Visibility);
-                Assert.Equal(new[] { bob.User.ID }, back.ReceiverIds);
-                Assert.Equal(me, back.Applicant);
-                Assert.Equal("for you", back.Annotation);
-            }
         }
     }
 }

@@ -21,6 +21,14 @@ namespace SweetApp.Tests
 
         public static string Ensure() => _path;
 
+        /// <summary>A 1x1 PNG file of this name in the data folder.</summary>
+        public static string Png(string name)
+        {
+            var path = System.IO.Path.Combine(_path, name);
+            File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4z8DwHwAFAAH/iZk9HQAAAABJRU5ErkJggg=="));
+            return path;
+        }
+
         static string Create()
         {
             var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sweetapp-tests-" + Environment.ProcessId);
@@ -63,8 +71,22 @@ namespace SweetApp.Tests
             return Manager.CurrentUser;
         }
 
+        /// <summary>A fresh user past the first loop, friend of these users, logged in (after a log out, which clears the last user's
+        /// data) with the data the login screen loads.</summary>
+        public static async Task<UserProfilePrivate> MainUserAsync(string firstName, params UserProfilePublic[] friends)
+        {
+            await Manager.LogoutAsync();
+            var user = await NewUserAsync(firstName);
+            OnServer(user).Flags["first_loop_validated"] = true;
+            MakeFriends(user, friends);
+            await Manager.RefreshFirstUserDataAsync();
+            return user;
+        }
+
+        public static SweetServer.User OnServer(UserProfilePublic user) => Store.U(user.User.ID);
+
         public static Task LoginAsync(UserProfilePublic user) =>
-            Manager.LoginAndGetCurrentUserAsync(Store.Users.First(u => u.Id == user.User.ID).Email, Password);
+            Manager.LoginAndGetCurrentUserAsync(OnServer(user).Email, Password);
 
         public static Task<ApiClient> ClientAsync() => Manager.NewAuthenticatedClientAsync();
 
@@ -75,6 +97,28 @@ namespace SweetApp.Tests
             {
                 foreach (var b in others)
                     Store.Connections.Add(new Connection { Id = Store.NextId(), From = a.User.ID, To = b.User.ID, Date = DateTimeOffset.UtcNow, Accepted = true });
+            }
+        }
+
+        /// <summary>A friend request, straight in the server's data.</summary>
+        public static void Request(UserProfilePublic from, UserProfilePublic to)
+        {
+            lock (Store)
+                Store.Connections.Add(new Connection { Id = Store.NextId(), From = from.User.ID, To = to.User.ID, Date = DateTimeOffset.UtcNow });
+        }
+
+        /// <summary>A sweet in the server's data (type: 1 GIF, 2 photo, 3 link, 4 emoji, 5 quote, 6 text; visibility: 1 public, 2 friends,
+        /// 3 its receiver).</summary>
+        public static SweetItem Post(UserProfilePublic from, int type, string content, int visibility = 2, UserProfilePublic to = null)
+        {
+            lock (Store)
+            {
+                var sweet = new SweetItem { Id = Store.NextId(), Sender = from.User.ID, Type = type, Content = content, Visibility = visibility,
+                    Date = DateTimeOffset.UtcNow };
+                if (to != null)
+                    sweet.Receivers.Add(to.User.ID);
+                Store.Sweets.Add(sweet);
+                return sweet;
             }
         }
     }
@@ -88,6 +132,31 @@ namespace SweetApp.Tests
         {
             TestServer.Store.ToString();
             Device = new SweetDevice.Device(TestDataFolder.Ensure());
+        }
+
+        /// <summary>Starts the app as a new process does (the timeline not loaded yet), past the intro if shown.</summary>
+        public static string Start()
+        {
+            TestServer.Manager.IsFirstLoaded = false;
+            var screen = Device.Start();
+            while (screen.StartsWith("== WelcomeActivity"))
+                screen = Device.Run("tap nextButton");
+            return screen;
+        }
+
+        /// <summary>Logged out, the app on its login screen.</summary>
+        public static async Task<string> LoginScreenAsync()
+        {
+            await TestServer.Manager.LogoutAsync();
+            return Start();
+        }
+
+        /// <summary>The text of row n of the screen's list.</summary>
+        public static string Row(string screen, int n)
+        {
+            var start = screen.IndexOf($"#{n}\n");
+            var end = screen.IndexOf($"#{n + 1}\n", start + 1);
+            return screen.Substring(start, (end < 0 ? screen.Length : end) - start);
         }
 
         /// <summary>Runs the commands one after the other and gives the screen after the last.</summary>

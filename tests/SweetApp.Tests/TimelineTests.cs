@@ -3,8 +3,8 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using SweetApp.Model.Users;
-using SweetItem = SweetServer.SweetItem;
 using Xunit;
+using static SweetApp.Tests.TestDevice;
 using static SweetApp.Tests.TestServer;
 
 namespace SweetApp.Tests
@@ -12,41 +12,22 @@ namespace SweetApp.Tests
     // Issue 7: the timeline tab and what opens from it (cards, viewers, long press, marks, answers, notifications), through the device.
     public class TimelineTests
     {
-        /// <summary>A fresh Ann past the first loop, logged in, friend of a fresh Bob (earlier users' caches cleared).</summary>
+        /// <summary>A fresh Ann past the first loop, logged in, friend of a fresh Bob.</summary>
         static async Task<(UserProfilePrivate Me, UserProfilePrivate Bob)> UsersAsync()
         {
-            await Manager.LogoutAsync();
             var bob = await NewUserAsync("Bob");
-            var me = await NewUserAsync("Ann");
-            Store.U(me.User.ID).Flags["first_loop_validated"] = true;
-            MakeFriends(me, bob);
-            await Manager.RefreshFirstUserDataAsync(); // as the login screen does
-            return (me, bob);
+            return (await MainUserAsync("Ann", bob), bob);
         }
 
         /// <summary>Starts the app as a fresh process does (first load of the timeline): the timeline screen.</summary>
         static string Open(bool hidePublic = true)
         {
-            Manager.IsFirstLoaded = false;
             Manager.HidePublic = hidePublic;
-            for (var screen = TestDevice.Device.Start(); screen.StartsWith("== WelcomeActivity");)
-                screen = TestDevice.Run("tap nextButton");
+            TestDevice.Start();
             return TestDevice.Run("wait");
         }
 
-        /// <summary>A sweet in the server's data (type: 1 GIF, 2 photo, 3 link, 4 emoji, 5 quote, 6 text).</summary>
-        static SweetItem Post(UserProfilePublic from, int type, string content, int visibility = 2, JsonNode link = null, string annotation = null)
-        {
-            lock (Store)
-            {
-                var sweet = new SweetItem { Id = Store.NextId(), Sender = from.User.ID, Type = type, Content = content, Visibility = visibility,
-                    Link = link, Annotation = annotation, Date = DateTimeOffset.UtcNow };
-                Store.Sweets.Add(sweet);
-                return sweet;
-            }
-        }
-
-        static SweetItem PostPhoto(UserProfilePublic from)
+        static void PostPhoto(UserProfilePublic from)
         {
             int id;
             lock (Store)
@@ -54,21 +35,13 @@ namespace SweetApp.Tests
                 Store.Photos[id = Store.NextId()] = $"media/photos/{id}.gif";
                 Store.Files[Store.Photos[id]] = (SweetServer.Store.PlaceholderGif(4, 4, "photo"), "image/gif");
             }
-            return Post(from, 2, id.ToString(), annotation: "At the beach");
+            Post(from, 2, id.ToString()).Annotation = "At the beach";
         }
 
         static string LinkUrl => Server.Url + "pages/welcome";
 
-        static SweetItem PostLink(UserProfilePublic from) => Post(from, 3, LinkUrl, link: new JsonObject { ["id"] = 0, ["url"] = LinkUrl,
-            ["title"] = "Welcome to SweetApp", ["description"] = "Sweets", ["image"] = Server.Url + "media/static/welcome.gif" });
-
-        /// <summary>The text of row n of the screen's list.</summary>
-        static string Row(string screen, int n)
-        {
-            var start = screen.IndexOf($"#{n}\n");
-            var end = screen.IndexOf($"#{n + 1}\n", start + 1);
-            return screen.Substring(start, (end < 0 ? screen.Length : end) - start);
-        }
+        static void PostLink(UserProfilePublic from) => Post(from, 3, LinkUrl).Link = new JsonObject { ["id"] = 0, ["url"] = LinkUrl,
+            ["title"] = "Welcome to SweetApp", ["description"] = "Sweets", ["image"] = Server.Url + "media/static/welcome.gif" };
 
         [Fact]
         public async Task FirstLoadShowsACardPerContentTypeAndNeedASweetFriendsWhoseBoostOpensANewSweetToThem()
@@ -80,7 +53,7 @@ namespace SweetApp.Tests
             PostPhoto(bob);
             Post(bob, 1, "happydog");
             PostLink(bob);
-            lock (Store) Store.SetNeedASweet(Store.U(bob.User.ID), DateTimeOffset.UtcNow);
+            lock (Store) Store.SetNeedASweet(OnServer(bob), DateTimeOffset.UtcNow);
 
             var screen = Open();
 
@@ -185,15 +158,19 @@ namespace SweetApp.Tests
         }
 
         [Fact]
-        public async Task AnsweringOpensANewSweetAsAnAnswerAndTheAnswersCountOpensTheDetails()
+        public async Task AnsweringASweetToMeGoesBackToItsSenderAndTheAnswersCountOpensTheDetails()
         {
             var (me, bob) = await UsersAsync();
-            var sweet = Post(bob, 6, "Answer me");
+            var sweet = Post(bob, 6, "Answer me", 3, me);
             Open();
 
             Assert.StartsWith("== NewSweetActivity", TestDevice.Run("tapin timelineRecyclerView 0 answersLayout"));
-            var screen = TestDevice.Run("type newsweet_text_edittext First answer", "tap ok_button", "tap ok_button");
-            Assert.Contains("answersTextView \"1\"", Row(screen, 0));
+            // The answer goes back to its sender, the recipient locked.
+            var screen = TestDevice.Run("type newsweet_text_edittext First answer", "tap ok_button");
+            Assert.Contains("recipient_select_view [disabled]", screen);
+            Assert.Contains("recipient_visibility_title \"Bob ", screen);
+            Assert.DoesNotContain("recipient_dropdown", screen);
+            Assert.Contains("answersTextView \"1\"", Row(TestDevice.Run("tap ok_button"), 0));
             Assert.Contains(Store.Sweets, a => a.Parent == sweet.Id && a.Sender == me.User.ID && a.Content == "First answer");
 
             screen = TestDevice.Run("tapin timelineRecyclerView 0 answersLayout");
@@ -206,22 +183,10 @@ namespace SweetApp.Tests
         }
 
         [Fact]
-        public async Task ANewSweetFromTheTabBarShowsTheSuccessViewAndReloadsTheTimeline()
-        {
-            await UsersAsync();
-            Open();
-
-            TestDevice.Run("tap main_tab_new_sweet_button", "item RecyclerView 0", "type newsweet_text_edittext From the tab", "tap ok_button");
-            var screen = TestDevice.Run("tap ok_button");
-            Assert.Contains("success_view_textview", screen);
-            Assert.Contains("\"From the tab\"", Row(screen, 0));
-        }
-
-        [Fact]
         public async Task NotificationsListFromTheServerRefreshAndARowOpensItsSweetOrItsSender()
         {
             var (me, bob) = await UsersAsync();
-            lock (Store) Store.SetNeedASweet(Store.U(bob.User.ID), DateTimeOffset.UtcNow);
+            lock (Store) Store.SetNeedASweet(OnServer(bob), DateTimeOffset.UtcNow);
             Open();
             Assert.Contains("needs a sweet", Row(TestDevice.Run("tap notifButton"), 0));
 

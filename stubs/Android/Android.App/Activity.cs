@@ -34,7 +34,6 @@ namespace Android.App
         public bool IsDestroyed => State < 0;
         public Application Application => (Application)Application.Context;
         public string Title { get; set; }
-        public string LocalClassName => GetType().Name;
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -132,20 +131,13 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
-        public bool NoHistory { get; set; }
-        public bool Exported { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
         public LaunchMode LaunchMode { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
-    {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-    }
+    public sealed class ServiceAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
@@ -157,10 +149,8 @@ namespace Android.App
         public string[] DataSchemes { get; set; }
         public string DataHost { get; set; }
         public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
         public string DataMimeType { get; set; }
         public string[] DataMimeTypes { get; set; }
         public string Label { get; set; }
-        public int Priority { get; set; }
     }
 }

@@ -70,7 +70,6 @@ namespace Android.App
             SetContentView(_layout);
         }
 
-        public Button GetButton(int whichButton) => FindViewById<Button>(ButtonId(whichButton));
         static int ButtonId(int which) => which == (int)DialogButtonType.Positive ? Android.Resource.Id.Button1 : which == (int)DialogButtonType.Negative ? Android.Resource.Id.Button2 : Android.Resource.Id.Button3;
 
         void AddText(int id, string text) { if (text != null) _layout.AddView(new TextView(Context) { Id = id, Text = text }); }
@@ -94,7 +93,6 @@ namespace Android.App
             View _view;
             bool _cancelable = true;
             readonly Dictionary<DialogButtonType, (string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new Dictionary<DialogButtonType, (string, EventHandler<DialogClickEventArgs>)>();
-            EventHandler _onCancel;
             string[] _choices;
             bool[] _checked;
             EventHandler<DialogMultiChoiceClickEventArgs> _onChoice;
@@ -108,7 +106,6 @@ namespace Android.App
             public Builder SetMessage(int messageId) => SetMessage(_context.GetString(messageId));
             public Builder SetView(View view) { _view = view; return this; }
             public Builder SetCancelable(bool cancelable) { _cancelable = cancelable; return this; }
-            public Builder SetOnCancelListener(EventHandler handler) { _onCancel = handler; return this; }
 
             /// <summary>A list of check boxes; a click toggles one and calls the handler (checkedItems follows).</summary>
             public Builder SetMultiChoiceItems(string[] items, bool[] checkedItems, EventHandler<DialogMultiChoiceClickEventArgs> handler)
@@ -140,7 +137,6 @@ namespace Android.App
                 }
                 foreach (var which in new[] { DialogButtonType.Positive, DialogButtonType.Negative, DialogButtonType.Neutral })
                     if (_buttons.TryGetValue(which, out var button)) dialog.AddButton(which, button.Text, button.Handler);
-                if (_onCancel != null) dialog.CancelEvent += _onCancel;
                 return dialog;
             }
 
@@ -158,7 +154,6 @@ namespace Android.App
     {
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
-        public bool ShowsDialog { get; set; } = true;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 

@@ -28,12 +28,9 @@ namespace Android.App
         public int Id { get; internal set; }
         public Bundle Arguments { get; set; }
         public bool HasOptionsMenu { get; set; }
-        public bool RetainInstance { get; set; }
         public bool IsAdded => Activity != null && FragmentManager != null && FragmentManager.Added.Contains(this);
         public bool IsHidden { get; internal set; }
-        public bool IsResumed => State == 3;
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.Parent != null && View.Visibility == ViewStates.Visible;
-        public void SetHasOptionsMenu(bool hasMenu) { HasOptionsMenu = hasMenu; }
         public string GetString(int resId) => Resources.GetString(resId);
 
         public virtual void OnAttach(Context context) { if (context is Activity activity) OnAttach(activity); }
@@ -119,10 +116,8 @@ namespace Android.App
 
         public int BackStackEntryCount => _backStack.Count;
         public IBackStackEntry GetBackStackEntryAt(int index) => _backStack[index];
-        public IList<Fragment> Fragments => Added.ToList();
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentByTag(string tag) => tag == null ? null : Added.LastOrDefault(f => f.Tag == tag);
-        public Fragment FindFragmentById(int id) => Added.LastOrDefault(f => f.Id == id);
 
         internal void Enqueue(FragmentTransaction transaction)
         {
@@ -143,9 +138,6 @@ namespace Android.App
             }
             return any;
         }
-
-        /// <summary>Undoes the last transaction put on the back stack, later on the UI thread.</summary>
-        public void PopBackStack() { new Handler(Looper.MainLooper).Post(() => PopBackStackImmediate()); }
 
         public bool PopBackStackImmediate()
         {
@@ -274,7 +266,5 @@ namespace Android.App
             _manager.Enqueue(this);
             return AddedToBackStack ? _manager.BackStackEntryCount : -1;
         }
-
-        public int CommitAllowingStateLoss() => Commit();
     }
 }

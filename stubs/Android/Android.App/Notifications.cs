@@ -52,6 +52,5 @@ namespace Android.App
 
         public void Notify(int id, Notification notification) { lock (Posted) Posted[id] = notification; }
         public void Cancel(int id) { lock (Posted) Posted.Remove(id); }
-        public void CancelAll() { lock (Posted) Posted.Clear(); }
     }
 }

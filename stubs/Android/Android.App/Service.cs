@@ -11,7 +11,6 @@ namespace Android.App
         protected Service() : base(null) { }
         public virtual void OnCreate() { }
         public virtual StartCommandResult OnStartCommand(Intent intent, int flags, int startId) => StartCommandResult.Sticky;
-        public virtual IBinder OnBind(Intent intent) => null;
         public virtual void OnDestroy() { }
     }
 }

@@ -11,9 +11,6 @@ namespace Android.Content.PM
 
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
 
-    [Flags]
-    public enum ConfigChanges { Orientation = 128, KeyboardHidden = 32, ScreenSize = 1024 }
-
     public enum Permission { Denied = -1, Granted = 0 }
 
     [Flags]

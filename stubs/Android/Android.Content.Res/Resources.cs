@@ -105,8 +105,6 @@ namespace Android.Content.Res
         }
 
         public string GetResourceEntryName(int resid) => Name(resid).Split('/')[1];
-        public string GetResourceTypeName(int resid) => Name(resid).Split('/')[0];
-        public string GetResourceName(int resid) => Android.App.Application.Context.PackageName + ":" + Name(resid);
 
         /// <summary>The elements of values*/*.xml by "type/name" (string, color, dimen, integer, bool, arrays).</summary>
         internal XElement Value(string type, string name)
@@ -165,7 +163,6 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Unescape(Resolve(Value(id, "string").Value));
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => JavaFormat(GetString(id), formatArgs);
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
         public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(e => Unescape(Resolve(e.Value))).ToArray();
         public int[] GetIntArray(int id) => GetStringArray(id).Select(s => int.Parse(s, CultureInfo.InvariantCulture)).ToArray();
         public int GetInteger(int id) => int.Parse(Resolve(Value(id, "integer").Value.Trim()), CultureInfo.InvariantCulture);
@@ -198,7 +195,6 @@ namespace Android.Content.Res
 
         public float GetDimension(int id) => Dimension(Value(id, "dimen").Value);
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
 
         /// <summary>A colour value, or the colour of a color/NAME.xml selector's last item.</summary>
         public Color GetColor(int id) => GetColorStateList(id).DefaultColor;
@@ -236,17 +232,10 @@ namespace Android.Content.Res
         public Drawable GetDrawableForDensity(int id, int density) => GetDrawable(id);
         public Drawable GetDrawableForDensity(int id, int density, Theme theme) => GetDrawable(id);
 
-        public Stream OpenRawResource(int id)
-        {
-            var name = GetResourceEntryName(id);
-            return File.OpenRead(Directory.GetFiles(System.IO.Path.Combine(Folder, "raw"), name + ".*").First());
-        }
-
         public class Theme : Java.Lang.Object
         {
             internal Theme(Resources resources) { Resources = resources; }
             public Resources Resources { get; }
-            public void ApplyStyle(int resId, bool force) { }
         }
 
         public class NotFoundException : AndroidRuntimeException
@@ -285,7 +274,6 @@ namespace Android.Content.Res
         public int Length() => _values.Length;
         public bool HasValue(int index) => _values[index] != null;
         public string GetString(int index) => _values[index] == null ? null : Resources.Unescape(_resources.Resolve(_values[index]));
-        public int GetResourceId(int index, int defValue) => _values[index] != null && _values[index].StartsWith("@") ? _resources.RefId(_values[index]) : defValue;
         public bool GetBoolean(int index, bool defValue) => _values[index] == null ? defValue : bool.Parse(_resources.Resolve(_values[index]));
         public int GetInt(int index, int defValue) => _values[index] == null ? defValue : int.Parse(_resources.Resolve(_values[index]), CultureInfo.InvariantCulture);
         public float GetFloat(int index, float defValue) => _values[index] == null ? defValue : float.Parse(_resources.Resolve(_values[index]), CultureInfo.InvariantCulture);

@@ -12,7 +12,6 @@ namespace Android.Content
         internal static readonly ContentResolver Instance = new ContentResolver();
 
         public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(PathOf(uri));
-        public Stream OpenOutputStream(Android.Net.Uri uri) => File.Create(PathOf(uri));
 
         /// <summary>The file a Uri names: a file path, or a media store image (content://media/.../ID).</summary>
         static string PathOf(Android.Net.Uri uri)

@@ -20,8 +20,6 @@ namespace Android.Content
     {
         public const string InputMethodService = "input_method";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string NotificationService = "notification";
-        public const string TelephonyService = "phone";
         public const string WindowService = "window";
 
         static string _packageName;
@@ -31,8 +29,6 @@ namespace Android.Content
 
         public virtual Resources Resources => Resources.Instance;
         public virtual Resources.Theme Theme => _theme ??= Resources.NewTheme();
-        public virtual void SetTheme(int resid) { }
-        public virtual Context ApplicationContext => Application.Context;
         public virtual AssetManager Assets => AssetManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual PackageManager PackageManager => PackageManager.Instance;
@@ -49,9 +45,7 @@ namespace Android.Content
 
         public virtual Java.IO.File DataDir => Folder(System.Environment.GetEnvironmentVariable("SWEETAPP_DATA_DIR") is string dir && dir != ""
             ? dir : System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sweetapp-data"));
-        public virtual Java.IO.File FilesDir => Folder(System.IO.Path.Combine(DataDir.Path, "files"));
         public virtual Java.IO.File CacheDir => Folder(System.IO.Path.Combine(DataDir.Path, "cache"));
-        public virtual Java.IO.File GetExternalFilesDir(string type) => Folder(System.IO.Path.Combine(DataDir.Path, "external", type ?? ""));
 
         static Java.IO.File Folder(string path)
         {

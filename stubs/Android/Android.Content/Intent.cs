@@ -64,11 +64,9 @@ namespace Android.Content
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetComponent(ComponentName component) { ComponentClassName = component.ClassName; Package = component.PackageName; return this; }
-        public Intent SetClass(Context packageContext, Type type) { Component = type; return this; }
 
         Intent Put(string key, object value) { (Extras ??= new Bundle()).Put(key, value); return this; }
         public Intent PutExtra(string name, string value) => Put(name, value);
@@ -80,18 +78,9 @@ namespace Android.Content
         public Intent PutExtra(string name, IParcelable value) => Put(name, value);
         public Intent PutExtra(string name, IParcelable[] value) => Put(name, value);
         public Intent PutExtra(string name, Bundle value) => Put(name, value);
-        public Intent PutExtras(Bundle extras) { foreach (var key in extras.KeySet()) Put(key, extras.Get(key)); return this; }
 
-        public bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
         public string GetStringExtra(string name) => Extras?.GetString(name);
-        public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
-        public int[] GetIntArrayExtra(string name) => Extras?.GetIntArray(name);
-        public string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
         public Java.Lang.Object GetParcelableExtra(string name) => Extras?.GetParcelable(name);
-        public IParcelable[] GetParcelableArrayExtra(string name) => Extras?.GetParcelableArray(name);
-        public Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
 
         public static Intent CreateChooser(Intent target, string title) =>
             new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);

@@ -26,7 +26,6 @@ namespace Android.Gms.Common
         public ConnectionResult(int statusCode) { ErrorCode = statusCode; }
         public int ErrorCode { get; }
         public bool IsSuccess => ErrorCode == Success;
-        public bool HasResolution => false;
     }
 
     public class GoogleApiAvailability : Java.Lang.Object

@@ -35,8 +35,6 @@ namespace Android.Graphics.Drawables
         public GradientDrawable(Orientation orientation, int[] colors) { GradientOrientation = orientation; Colors = colors; }
         public Orientation GradientOrientation { get; }
         public int[] Colors { get; }
-        public float CornerRadius { get; private set; }
-        public void SetCornerRadius(float radius) { CornerRadius = radius; }
 
         public enum Orientation { TopBottom = 0, TrBl = 1, RightLeft = 2, BrTl = 3, BottomTop = 4, BlTr = 5, LeftRight = 6, TlBr = 7 }
     }

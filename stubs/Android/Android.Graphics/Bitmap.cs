@@ -44,7 +44,6 @@ namespace Android.Graphics
             public string Name { get; }
             public static readonly CompressFormat Jpeg = new CompressFormat("JPEG");
             public static readonly CompressFormat Png = new CompressFormat("PNG");
-            public static readonly CompressFormat Webp = new CompressFormat("WEBP");
         }
     }
 

@@ -31,7 +31,6 @@ namespace Android.Locations
     public class Geocoder : Java.Lang.Object
     {
         public Geocoder(Context context) { }
-        public static bool IsPresent => true;
 
         /// <summary>The known places within a degree of the position, nearest first.</summary>
         public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults)

@@ -25,10 +25,6 @@ namespace Android.Net
         public string LastPathSegment => Path?.Split('/').LastOrDefault(s => s != "");
         public string Query => _parsed?.Query.TrimStart('?');
 
-        public string GetQueryParameter(string key) =>
-            (Query ?? "").Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => System.Uri.UnescapeDataString(p[0]) == key)
-                .Select(p => p.Length > 1 ? System.Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "").FirstOrDefault();
-
         public override string ToString() => _uri;
         public override bool Equals(object o) => o is Uri u && u._uri == _uri;
         public override int GetHashCode() => _uri.GetHashCode();

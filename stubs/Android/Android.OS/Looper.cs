@@ -128,6 +128,5 @@ namespace Android.OS
             _looper.Queue.Enqueue(action, delayMillis);
             return true;
         }
-        public void RemoveCallbacks(Action action) { _looper.Queue.Remove(action); }
     }
 }

@@ -11,7 +11,6 @@ namespace Android.OS
 
     public static class Build
     {
-        public const string Manufacturer = "SweetApp";
         public const string Model = "stand-in device";
 
         public static class VERSION
@@ -47,11 +46,6 @@ namespace Android.OS
         public void PutInt(string key, int value) { Put(key, value); }
         public void PutLong(string key, long value) { Put(key, value); }
         public void PutBoolean(string key, bool value) { Put(key, value); }
-        public void PutIntArray(string key, int[] value) { Put(key, value); }
-        public void PutStringArray(string key, string[] value) { Put(key, value); }
-        public void PutParcelable(string key, IParcelable value) { Put(key, value); }
-        public void PutParcelableArray(string key, IParcelable[] value) { Put(key, value); }
-        public void PutBundle(string key, Bundle value) { Put(key, value); }
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public int GetInt(string key) => Get(key, 0);
@@ -63,15 +57,11 @@ namespace Android.OS
         public int[] GetIntArray(string key) => Get<int[]>(key, null);
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
         public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
-        public IParcelable[] GetParcelableArray(string key) => Get<IParcelable[]>(key, null);
-        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
     }
 
     public static class SystemClock
     {
-        public static long ElapsedRealtime() => System.Environment.TickCount64;
         public static long ElapsedRealtimeNanos() => System.Environment.TickCount64 * 1000000;
-        public static long UptimeMillis() => System.Environment.TickCount64;
     }
 }
 
@@ -81,8 +71,6 @@ namespace Android.OS
     public static class Environment
     {
         public const string DirectoryPictures = "Pictures";
-        public const string DirectoryDcim = "DCIM";
-        public static Java.IO.File ExternalStorageDirectory => Folder(null);
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => Folder(type);
 
         static Java.IO.File Folder(string type)

@@ -11,8 +11,6 @@ namespace Android.Runtime
         IntPtr Handle { get; }
     }
 
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
-
     public static class Extensions
     {
         public static T JavaCast<T>(this IJavaObject instance) where T : class, IJavaObject

@@ -11,7 +11,6 @@ namespace Android.Support.Design.Widget
     {
         public const int LengthIndefinite = -2;
         public const int LengthShort = -1;
-        public const int LengthLong = 0;
 
         readonly ViewGroup _parent;
         readonly Button _action;

@@ -29,10 +29,8 @@ namespace Android.Support.V4.Content
 
 namespace Android.Support.V4.Content.Res
 {
-    public static class ResourcesCompat
-    {
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
-    }
+    /// <summary>The code imports the namespace only.</summary>
+    public static class ResourcesCompat { }
 }
 
 namespace Android.Support.V4.View
@@ -158,7 +156,6 @@ namespace Android.Support.V4.Widget
         public bool Refreshing { get; set; }
         public int[] ColorSchemeColors { get; private set; }
         public void SetColorSchemeResources(params int[] colorResIds) { ColorSchemeColors = colorResIds.Select(id => (int)Resources.GetColor(id)).ToArray(); }
-        public void SetColorSchemeColors(params int[] colors) { ColorSchemeColors = colors; }
 
         /// <summary>The pull-to-refresh gesture (stand-in: sent by the device): shows the spinner and raises Refresh.</summary>
         public void PerformRefresh()

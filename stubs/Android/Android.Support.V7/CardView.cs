@@ -10,16 +10,11 @@ namespace Android.Support.V7.Widget
         public CardView(Context context) : base(context) { }
         public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public CardView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public float Radius { get; set; }
-        public float CardElevation { get; set; }
     }
 }
 
 namespace Android.Support.V7.Widget.Helper
 {
     /// <summary>Swipe and drag support for RecyclerView rows (the code imports the namespace only).</summary>
-    public class ItemTouchHelper : RecyclerView.ItemDecoration
-    {
-        public void AttachToRecyclerView(RecyclerView recyclerView) { recyclerView?.AddItemDecoration(this); }
-    }
+    public class ItemTouchHelper : RecyclerView.ItemDecoration { }
 }

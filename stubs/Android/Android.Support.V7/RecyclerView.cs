@@ -56,8 +56,6 @@ namespace Android.Support.V7.Widget
         }
 
         public void AddOnScrollListener(OnScrollListener listener) { _scrollListeners.Add(listener); }
-        public void RemoveOnScrollListener(OnScrollListener listener) { _scrollListeners.Remove(listener); }
-        public void ClearOnScrollListeners() { _scrollListeners.Clear(); }
         public void AddItemDecoration(ItemDecoration decor) { _decorations.Add(decor); }
 
         public override void RequestLayout()
@@ -128,11 +126,6 @@ namespace Android.Support.V7.Widget
             void Changed() { foreach (var view in Views) view.RequestLayout(); }
             public void NotifyDataSetChanged() { Changed(); }
             public void NotifyItemChanged(int position) { Changed(); }
-            public void NotifyItemInserted(int position) { Changed(); }
-            public void NotifyItemRemoved(int position) { Changed(); }
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) { Changed(); }
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) { Changed(); }
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) { Changed(); }
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -143,7 +136,6 @@ namespace Android.Support.V7.Widget
             public int LayoutPosition { get; internal set; } = -1;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = -1;
-            public bool IsRecyclable { get; set; } = true;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -152,7 +144,6 @@ namespace Android.Support.V7.Widget
             internal virtual int Spans => 1;
             public int ItemCount => RecyclerView?.ItemCount ?? 0;
             public int ChildCount => RecyclerView?.Holders.Count ?? 0;
-            public View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public virtual void ScrollToPosition(int position) { RecyclerView?.ScrollToPosition(position); }
             internal int FirstShown => ChildCount == 0 ? -1 : RecyclerView.FirstVisible;
             internal int LastShown => ChildCount == 0 ? -1 : Math.Min(ItemCount, RecyclerView.FirstVisible + RecyclerView.WindowSize) - 1;
@@ -184,11 +175,7 @@ namespace Android.Support.V7.Widget
 
         public int Orientation { get; set; }
         public bool ReverseLayout { get; set; }
-        public int FindFirstVisibleItemPosition() => FirstShown;
         public int FindLastVisibleItemPosition() => LastShown;
-        public int FindFirstCompletelyVisibleItemPosition() => FirstShown;
-        public int FindLastCompletelyVisibleItemPosition() => LastShown;
-        public void ScrollToPositionWithOffset(int position, int offset) { ScrollToPosition(position); }
     }
 
     public class GridLayoutManager : LinearLayoutManager

@@ -41,7 +41,6 @@ namespace Android.Text
             _spans.Add((what, start, end, flags));
         }
 
-        public void RemoveSpan(Java.Lang.Object what) { _spans.RemoveAll(s => s.What == what); }
         public int GetSpanStart(Java.Lang.Object tag) => _spans.Where(s => s.What == tag).Select(s => s.Start).DefaultIfEmpty(-1).First();
         public int GetSpanEnd(Java.Lang.Object tag) => _spans.Where(s => s.What == tag).Select(s => s.End).DefaultIfEmpty(-1).First();
         public Java.Lang.Object[] GetSpans(int queryStart, int queryEnd, Type kind) =>

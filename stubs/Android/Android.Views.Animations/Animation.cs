@@ -20,7 +20,6 @@ namespace Android.Views.Animations
         public long Duration { get; set; }
         public long StartOffset { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; } = true;
         public bool HasStarted { get; private set; }
         public bool HasEnded { get; private set; }
 

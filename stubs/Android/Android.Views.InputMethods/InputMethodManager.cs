@@ -6,8 +6,6 @@ namespace Android.Views.InputMethods
 {
     public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
 
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
-
     public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
 
     public class InputMethodManager : Java.Lang.Object
@@ -16,8 +14,6 @@ namespace Android.Views.InputMethods
 
         /// <summary>True while the soft keyboard is shown.</summary>
         public bool IsAcceptingText { get; private set; }
-
-        public bool ShowSoftInput(View view, ShowFlags flags) => IsAcceptingText = true;
 
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
         {

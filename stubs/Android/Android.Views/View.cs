@@ -23,7 +23,6 @@ namespace Android.Views
     public class View : Java.Lang.Object
     {
         static int _nextGeneratedId = 1;
-        readonly Dictionary<int, Java.Lang.Object> _keyedTags = new Dictionary<int, Java.Lang.Object>();
         IOnClickListener _clickListener;
 
         public View(Context context) : this(context, null) { }
@@ -55,19 +54,13 @@ namespace Android.Views
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Selected { get; set; }
-        public virtual bool Activated { get; set; }
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
-        public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public Java.Lang.Object Tag { get; set; }
         public float Alpha { get; set; } = 1f;
         public float ScaleX { get; set; } = 1f;
-        public float ScaleY { get; set; } = 1f;
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
         public float Rotation { get; set; }
-        public float Elevation { get; set; }
         public Drawable Background { get; set; }
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
@@ -103,7 +96,6 @@ namespace Android.Views
         {
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
             public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
-            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)(measureSpec & unchecked((int)0xc0000000));
         }
         public int Left => 0;
         public int Top => 0;
@@ -146,12 +138,7 @@ namespace Android.Views
             PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom;
         }
 
-        public void SetBackgroundColor(Color color) { Background = new ColorDrawable(color); }
         public void SetBackgroundResource(int resid) { Background = resid == 0 ? null : Resources.GetDrawable(resid); }
-        public void SetBackgroundDrawable(Drawable background) { Background = background; }
-
-        public void SetTag(int key, Java.Lang.Object tag) { _keyedTags[key] = tag; }
-        public Java.Lang.Object GetTag(int key) => _keyedTags.TryGetValue(key, out var tag) ? tag : null;
 
         public virtual View FindViewById(int id) => id == Id ? this : null;
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
@@ -162,8 +149,6 @@ namespace Android.Views
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-
-        public void SetOnClickListener(IOnClickListener listener) { _clickListener = listener; }
 
         public virtual bool PerformClick()
         {
@@ -228,15 +213,8 @@ namespace Android.Views
             animation.Run(this);
         }
 
-        public void ClearAnimation()
-        {
-            Animation?.Cancel();
-            Animation = null;
-        }
-
         public virtual void RequestLayout() { }
         public virtual void ForceLayout() { }
-        public virtual void Invalidate() { }
         protected virtual void OnFinishInflate() { }
         internal void FinishInflate() { OnFinishInflate(); }
 

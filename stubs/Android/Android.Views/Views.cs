@@ -59,8 +59,6 @@ namespace Android.Views
         internal Window(Context context) { Content = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content }; }
         internal ViewGroup Content { get; }
         public View DecorView => Content;
-        public SoftInput SoftInputMode { get; private set; }
-        public void SetSoftInputMode(SoftInput mode) { SoftInputMode = mode; }
     }
 }
 

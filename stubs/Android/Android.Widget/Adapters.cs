@@ -35,10 +35,8 @@ namespace Android.Widget
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual int ViewTypeCount => 1;
         public virtual int GetItemViewType(int position) => 0;
         public virtual bool HasStableIds => false;
-        public bool IsEmpty => Count == 0;
         public virtual void NotifyDataSetChanged() { Changed?.Invoke(this, EventArgs.Empty); }
         public virtual void NotifyDataSetInvalidated() { Changed?.Invoke(this, EventArgs.Empty); }
     }
@@ -148,7 +146,6 @@ namespace Android.Widget
         public GridView(Context context) : this(context, null) { }
         public GridView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
         public GridView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public int NumColumns { get; set; } = 1;
     }
 
     public abstract class Filter : Java.Lang.Object

@@ -20,7 +20,6 @@ namespace Android.Widget
 
         /// <summary>What the view shows, null for nothing.</summary>
         public Drawable Drawable { get; private set; }
-        public ColorStateList ImageTintList { get; set; }
 
         public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; }
         public virtual void SetImageBitmap(Bitmap bm) { SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm)); }

@@ -61,8 +61,6 @@ namespace Android.Widget
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public void AddRule(LayoutRules verb) { _rules[verb] = -1; }
             public void AddRule(LayoutRules verb, int subject) { _rules[verb] = subject; }
-            public void RemoveRule(LayoutRules verb) { _rules.Remove(verb); }
-            public int[] GetRules() { var rules = new int[22]; foreach (var r in _rules) rules[(int)r.Key] = r.Value; return rules; }
         }
     }
 
@@ -73,7 +71,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public int ScrollY { get; private set; }
         public void ScrollTo(int x, int y) { ScrollY = y; }
-        public void SmoothScrollTo(int x, int y) { ScrollY = y; }
     }
 
     public class ProgressBar : View
@@ -84,6 +81,5 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public int Max { get; set; } = 100;
         public int Progress { get => _progress; set => _progress = System.Math.Max(0, System.Math.Min(Max, value)); }
-        public bool Indeterminate { get; set; }
     }
 }

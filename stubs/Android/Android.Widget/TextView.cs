@@ -60,7 +60,6 @@ namespace Android.Widget
         internal virtual void OnTextChanged(string text) { }
 
         public string Hint { get; set; }
-        public void SetHint(int resid) { Hint = Resources.GetString(resid); }
         public Typeface Typeface { get; set; }
         public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; }
         public ColorStateList TextColors { get; private set; }

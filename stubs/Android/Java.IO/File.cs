@@ -12,8 +12,6 @@ namespace Java.IO
         public string Path { get; }
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
         public string Name => System.IO.Path.GetFileName(Path);
-        public File ParentFile => new File(System.IO.Path.GetDirectoryName(AbsolutePath));
-        public bool IsDirectory => Directory.Exists(Path);
         public long Length() => System.IO.File.Exists(Path) ? new FileInfo(Path).Length : 0;
         public bool Exists() => System.IO.File.Exists(Path) || Directory.Exists(Path);
 
@@ -30,14 +28,6 @@ namespace Java.IO
             else if (Directory.Exists(Path)) Directory.Delete(Path);
             else return false;
             return true;
-        }
-
-        public static File CreateTempFile(string prefix, string suffix, File directory)
-        {
-            directory.Mkdirs();
-            var file = new File(directory, prefix + System.Guid.NewGuid().ToString("N").Substring(0, 8) + (suffix ?? ".tmp"));
-            System.IO.File.WriteAllBytes(file.Path, new byte[0]);
-            return file;
         }
 
         public override string ToString() => Path;

@@ -55,7 +55,6 @@ namespace Java.Lang
         readonly int _value;
         public Integer(int value) { _value = value; }
         public static Integer ValueOf(int value) => new Integer(value);
-        public int IntValue() => _value;
         public override bool Equals(object o) => o is Integer i && i._value == _value;
         public override int GetHashCode() => _value;
         public override string ToString() => _value.ToString();
@@ -66,7 +65,6 @@ namespace Java.Lang
     {
         readonly bool _value;
         public Boolean(bool value) { _value = value; }
-        public bool BooleanValue() => _value;
         public override bool Equals(object o) => o is Boolean b && b._value == _value;
         public override int GetHashCode() => _value ? 1 : 0;
         public override string ToString() => _value ? "true" : "false";

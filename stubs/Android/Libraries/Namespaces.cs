@@ -17,6 +17,5 @@ namespace Android.Media
 {
     public static class ExifInterface
     {
-        public const string TagOrientation = "Orientation";
     }
 }

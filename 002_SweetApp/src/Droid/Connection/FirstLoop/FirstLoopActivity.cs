@@ -137,7 +137,10 @@ namespace SweetApp.Droid.Connection.FirstLoop
                     case 4: imageView = _imageView4; textResId = Resource.String.end; break;
                 }
                 _nextButton.SetText(textResId);
-                if (imageView == null) return;
+                if (imageView == null)
+                {
+                    return;
+                }
 
                 imageView.Alpha = endAlpha;
                 imageView.StartAnimation(animation2);
