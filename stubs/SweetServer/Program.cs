@@ -392,7 +392,6 @@ namespace SweetServer
                             return Done("Connected.");
                         }
                         s.Connections.Add(new Connection { Id = s.NextId(), From = me.Id, To = id, Date = DateTimeOffset.UtcNow });
-                        s.Notify(id, 6, me.Id, null);
                         return Done("Request sent.");
                     case "delete":
                         return link != null && s.Connections.Remove(link) ? Done("Connection deleted.") : Err(404, "No connection with this user.");

@@ -1,8 +1,8 @@
 // Stand-in backend for SweetApp: the in-memory data of SweetServer (seeded from seed.json) and the rules on it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Http;
@@ -71,10 +71,7 @@ namespace SweetServer
 
         public Store()
         {
-            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("seed.json"))
-            {
-                Seed = JsonNode.Parse(stream).AsObject();
-            }
+            Seed = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json"))).AsObject();
             TokenLifetime = (int)Seed["token_lifetime"];
             foreach (var u in Seed["users"].AsArray())
             {

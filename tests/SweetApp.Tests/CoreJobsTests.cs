@@ -412,10 +412,9 @@ namespace SweetApp.Tests
 
             var notifications = await Manager.UpdateNotificationsAsync();
 
-            Assert.Equal(new[] { NotificationType.ConnectionRequest, NotificationType.Lili }, notifications.Select(n => n.Type));
-            Assert.Equal(me, notifications[0].Sender);
+            Assert.Equal(new[] { NotificationType.Lili }, notifications.Select(n => n.Type));
             Assert.All(Store.Notes.Where(n => n.To == bea.User.ID), n => Assert.NotNull(n.Ack));
-            Assert.Equal(2, (await Manager.UpdateNotificationsAsync()).Length);
+            Assert.Single(await Manager.UpdateNotificationsAsync());
             Assert.True(Manager.HasUnreadNotification);
             Manager.ReadAllNotifications();
             Assert.False(Manager.HasUnreadNotification);

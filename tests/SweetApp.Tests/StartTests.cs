@@ -147,7 +147,7 @@ namespace SweetApp.Tests
             {
                 var other = Store.AddUser($"{Guid.NewGuid():N}@test.example", Password, "Bo", "Lee");
                 Store.Connections.Add(new SweetServer.Connection { Id = Store.NextId(), From = other.Id, To = user.User.ID, Date = DateTimeOffset.UtcNow });
-                Store.Notify(user.User.ID, 6, other.Id, null);
+                Store.Notify(user.User.ID, 8, other.Id, null, "true");
             }
             screen = TestDevice.Run("push type=6");
             Assert.Contains("main_tab_timeline_button_dot", screen);

@@ -98,9 +98,8 @@ namespace SweetApp.Droid
 
                 Intent intent = null;
 
-                // A notification without a sweet (a connection request) opens its sender too.
                 if (_currentSelection.Type == NotificationType.Lili ||
-                    _currentSelection.Type == NotificationType.NASChanged || _currentSelection.Sweet == null)
+                    _currentSelection.Type == NotificationType.NASChanged)
                 {
                     intent = PublicProfileActivity.CreateIntent(this, _currentSelection.Sender);
                 }

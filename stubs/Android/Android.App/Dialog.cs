@@ -153,7 +153,9 @@ namespace Android.App
     public class DialogFragment : Fragment
     {
         public Dialog Dialog { get; private set; }
-        public bool Cancelable { get; set; } = true;
+        bool _cancelable = true;
+        /// <summary>As Android's: also reaches a dialog already shown.</summary>
+        public bool Cancelable { get => _cancelable; set { _cancelable = value; Dialog?.SetCancelable(value); } }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
@@ -180,7 +182,8 @@ namespace Android.App
             Dialog = OnCreateDialog(savedInstanceState);
             Dialog.SetCancelable(Cancelable);
             if (View != null) Dialog.SetContentView(View);
-            Dialog.CancelEvent += (s, e) => OnCancel(Dialog);
+            // as Android's: a dialog closed with back takes its fragment with it
+            Dialog.CancelEvent += (s, e) => { OnCancel(Dialog); Dismiss(); };
         }
 
         public override void OnStart()
