@@ -30,15 +30,10 @@ namespace SweetDevice
         int _toastsSeen;
         string _crash;
 
-        /// <summary>Sets up the data folder (SWEETAPP_DATA_DIR, else a folder in the temp folder) before the app runs.</summary>
+        /// <summary>Sets up the data folder before the app runs.</summary>
         public Device(string dataDir = null)
         {
-            dataDir ??= System.Environment.GetEnvironmentVariable("SWEETAPP_DATA_DIR") is string d && d != "" ? d : Path.Combine(Path.GetTempPath(), "sweetapp-data");
-            dataDir = Path.GetFullPath(dataDir);
-            System.Environment.SetEnvironmentVariable("SWEETAPP_DATA_DIR", dataDir);
-            System.Environment.SetEnvironmentVariable("HOME", dataDir);
-            System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", null);
-            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
+            SetUpDataFolder(dataDir);
             HttpWatch.Start();
             ThreadPool.GetMinThreads(out var workers, out var ports);
             ThreadPool.SetMinThreads(Math.Max(workers, 16), ports); // no waiting for threads when a test runner holds some
@@ -50,6 +45,19 @@ namespace SweetDevice
             foreach (var f in typeof(Android.Resource.Id).GetFields().Where(f => f.Name != "Content"))
                 _names.TryAdd((int)f.GetValue(null), char.ToLowerInvariant(f.Name[0]) + f.Name.Substring(1));
             AndroidEnvironment.UnhandledExceptionRaiser += (s, e) => _crash = e.Exception.GetType().Name + ": " + e.Exception.Message;
+        }
+
+        /// <summary>Makes dataDir (else SWEETAPP_DATA_DIR, else a folder in the temp folder) the app's data folder and $HOME,
+        /// holding the Personal folder ($HOME/Documents); gives its full path.</summary>
+        public static string SetUpDataFolder(string dataDir = null)
+        {
+            dataDir ??= System.Environment.GetEnvironmentVariable("SWEETAPP_DATA_DIR") is string d && d != "" ? d : Path.Combine(Path.GetTempPath(), "sweetapp-data");
+            dataDir = Path.GetFullPath(dataDir);
+            System.Environment.SetEnvironmentVariable("SWEETAPP_DATA_DIR", dataDir);
+            System.Environment.SetEnvironmentVariable("HOME", dataDir);
+            System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", null);
+            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
+            return dataDir;
         }
 
         /// <summary>Starts the launcher activity in a new task (a later call restarts the app).</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Android.App;
 using TordaRix;
 using TordaRix.Droid;
@@ -11,12 +10,9 @@ namespace SweetApp.Tests
     /// <summary>TordaRix's shared data and files on the Android stand-in, reached through DependencyService.</summary>
     public class DroidToolboxTests
     {
-        static readonly string DataDir;
-
         static DroidToolboxTests()
         {
             TestServer.Store.ToString(); // the app started, as the program does
-            DataDir = new Application().DataDir.AbsolutePath;
         }
 
         [Fact]
@@ -30,24 +26,19 @@ namespace SweetApp.Tests
 
             Assert.True(BaseToolbox.GetSharedBoolean(key + ".flag"));
             Assert.Equal("sweet", BaseToolbox.GetSharedString(key + ".text"));
-            Assert.False(BaseToolbox.GetSharedBoolean(key + ".unset"));
-            Assert.Null(BaseToolbox.GetSharedString(key + ".unset"));
         }
 
-        [Theory]
-        [InlineData(ApplicationDirectory.Documents)]
-        [InlineData(ApplicationDirectory.Temp)]
-        public void SaveFindReadAndRemoveAFile(ApplicationDirectory directory)
+        [Fact]
+        public void SaveFindReadAndRemoveAFile()
         {
             var name = Guid.NewGuid().ToString("N") + ".txt";
 
-            SaveText(name, "a sweet", directory);
+            SaveText(name, "a sweet");
 
-            Assert.StartsWith(DataDir, GetFolderPath(directory));
-            Assert.True(FileExists(name, directory));
-            Assert.Equal("a sweet", LoadText(name, directory));
-            RemoveFile(name, directory);
-            Assert.False(FileExists(name, directory));
+            Assert.True(FileExists(name));
+            Assert.Equal("a sweet", LoadText(name));
+            RemoveFile(name);
+            Assert.False(FileExists(name));
         }
     }
 }

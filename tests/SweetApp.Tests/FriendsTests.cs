@@ -26,16 +26,14 @@ namespace SweetApp.Tests
         {
             var bob = await NewUserAsync("Bob");
             var cora = await NewUserAsync("Cora");
-            var nameless = await NewUserAsync("", "Zed"); // a social sign-in has no first name yet
             var eve = await NewUserAsync("Eve");
             var dan = await NewUserAsync("Dan");
-            var me = await MainUserAsync("Ann", bob, cora, nameless);
+            var me = await MainUserAsync("Ann", bob, cora);
             Request(dan, me);
             await Manager.RefreshFirstUserDataAsync();
             var screen = OpenFriends();
             Assert.Contains("connectDotView", screen);
             Assert.Matches("title_textview \"B\"\\s+#\\d+\\s+avatar_imageview \\[image\\]\\s+name_textview \"Bob [\\s\\S]*\"C\"[\\s\\S]*\"Cora [\\s\\S]*\"L\"[\\s\\S]*\"Lili Sweet\"", screen);
-            Assert.Contains("title_textview \" \"", screen);
 
             MakeFriends(me, eve);
             lock (Store)

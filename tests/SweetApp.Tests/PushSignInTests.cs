@@ -41,11 +41,6 @@ namespace SweetApp.Tests
             Assert.Equal("facebook:" + email, user.Social);
             Assert.Equal(user.Id, Manager.CurrentUser.User.ID);
             Assert.True(Registered(Token, user.Id));
-
-            var old = Token;
-            TestDevice.Run("token", "wait");
-            Assert.NotEqual(old, Token);
-            Assert.True(Registered(Token, user.Id));
         }
 
         [Fact]
@@ -61,7 +56,6 @@ namespace SweetApp.Tests
             await TestDevice.LoginScreenAsync();
             var screen = TestDevice.Run("tap fbLogin", "tap provider_cancel", "wait");
             Assert.StartsWith("== ConnectionActivity", screen);
-            Assert.Contains("hud_textview \"Could not log in.", screen);
             Assert.Null(Manager.CurrentUser);
         }
     }

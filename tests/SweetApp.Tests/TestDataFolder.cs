@@ -14,10 +14,10 @@ using Xunit;
 
 namespace SweetApp.Tests
 {
-    /// <summary>As the stand-in device does: one data folder, $HOME, holding the Personal folder (on Linux $HOME/Documents).</summary>
+    /// <summary>The run's data folder, set up by the stand-in device.</summary>
     static class TestDataFolder
     {
-        static readonly string _path = Create();
+        static readonly string _path = SweetDevice.Device.SetUpDataFolder(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sweetapp-tests-" + Environment.ProcessId));
 
         public static string Ensure() => _path;
 
@@ -26,16 +26,6 @@ namespace SweetApp.Tests
         {
             var path = System.IO.Path.Combine(_path, name);
             File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4z8DwHwAFAAH/iZk9HQAAAABJRU5ErkJggg=="));
-            return path;
-        }
-
-        static string Create()
-        {
-            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sweetapp-tests-" + Environment.ProcessId);
-            Environment.SetEnvironmentVariable("SWEETAPP_DATA_DIR", path);
-            Environment.SetEnvironmentVariable("HOME", path);
-            Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", null);
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
             return path;
         }
     }
@@ -87,8 +77,6 @@ namespace SweetApp.Tests
 
         public static Task LoginAsync(UserProfilePublic user) =>
             Manager.LoginAndGetCurrentUserAsync(OnServer(user).Email, Password);
-
-        public static Task<ApiClient> ClientAsync() => Manager.NewAuthenticatedClientAsync();
 
         /// <summary>Accepted connections between a and each of others, straight in the server's data.</summary>
         public static void MakeFriends(UserProfilePublic a, params UserProfilePublic[] others)

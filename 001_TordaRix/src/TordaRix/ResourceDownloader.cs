@@ -105,11 +105,6 @@ namespace TordaRix
                 HandleException(arguments, ex, ref image);
                 result = new Tuple<CachedImage, bool>(image, false);
             }
-            catch (HttpRequestException ex)
-            {
-                HandleException(arguments, ex, ref image);
-                result = new Tuple<CachedImage, bool>(image, false);
-            }
             catch (JsonSerializationException ex)
             {
                 HandleException(arguments, ex, ref image);

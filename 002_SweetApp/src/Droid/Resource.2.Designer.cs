@@ -153,10 +153,6 @@ namespace SweetApp.Droid {
 			
 			public const int ic_star_black_24dp = 2130837970;
 			
-			public const int IcCircleAvatarDefaultMask = 2130837971;
-			
-			public const int IcCircleRecipientDefaultMask = 2130837972;
-			
 			public const int icDefaultAvatar = 2130837973;
 			
 			public const int icon_profile_no_photo = 2130837974;

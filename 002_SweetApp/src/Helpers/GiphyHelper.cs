@@ -105,8 +105,8 @@ namespace SweetApp.Helpers
         public async Task<byte[]> GetImageAsync(int index, System.Threading.CancellationToken ct)
         {
             var gif = _gifs[index];
-            // This caches like the still but uses the small animated rendition; a failed download
-            // gives null, while network errors and cancellation reach the caller.
+            // This caches like the still but uses the small animated rendition; download errors
+            // and cancellation reach the caller.
             if (gif == null)
             {
                 using (var client = new HttpClient())

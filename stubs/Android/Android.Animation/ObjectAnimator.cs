@@ -16,7 +16,6 @@ namespace Android.Animation
         ObjectAnimator(object target, string property, float[] values) { _target = target; _property = property; _values = values; }
 
         public long Duration { get; private set; } = 300;
-        public bool IsRunning { get; private set; }
         public event EventHandler AnimationEnd;
 
         public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values) => new ObjectAnimator(target, propertyName, values);
@@ -25,14 +24,12 @@ namespace Android.Animation
         public void Start()
         {
             var handler = new Handler(Looper.MainLooper);
-            IsRunning = true;
             handler.Post(() =>
             {
                 Set(_values[0]);
                 handler.PostDelayed(() =>
                 {
                     Set(_values[_values.Length - 1]);
-                    IsRunning = false;
                     AnimationEnd?.Invoke(this, EventArgs.Empty);
                 }, Duration);
             });

@@ -37,12 +37,9 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
         protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
-        protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
 
@@ -97,12 +94,11 @@ namespace Android.App
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
 
         internal void Create(Bundle savedInstanceState) { State = 1; OnCreate(savedInstanceState); FragmentManager.MoveTo(1); }
-        internal void Start(bool restart) { if (restart) OnRestart(); State = 2; OnStart(); FragmentManager.MoveTo(2); }
+        internal void Start() { State = 2; OnStart(); FragmentManager.MoveTo(2); }
         internal void Resume() { State = 3; OnResume(); FragmentManager.MoveTo(3); }
         internal void Pause() { FragmentManager.MoveTo(2); State = 2; OnPause(); }
-        internal void Stop() { FragmentManager.MoveTo(1); State = 1; OnStop(); }
+        internal void Stop() { FragmentManager.MoveTo(1); State = 1; }
         internal void Destroy() { FragmentManager.MoveTo(0); State = -1; OnDestroy(); }
-        internal void NewIntent(Intent intent) { OnNewIntent(intent); }
 
         internal void DeliverResult(Fragment fragment, int requestCode, Result resultCode, Intent data)
         {

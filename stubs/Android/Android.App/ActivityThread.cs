@@ -100,8 +100,8 @@ namespace Android.App
                 if (reuse)
                 {
                     existing.Intent = intent;
-                    if (existing.State < 3) { existing.NewIntent(intent); if (existing.State < 2) existing.Start(true); existing.Resume(); }
-                    else { existing.Pause(); existing.NewIntent(intent); existing.Resume(); }
+                    if (existing.State < 3) { if (existing.State < 2) existing.Start(); existing.Resume(); }
+                    else { existing.Pause(); existing.Resume(); }
                     return;
                 }
             }
@@ -118,7 +118,7 @@ namespace Android.App
             Stack.Add(activity);
             activity.Create(null);
             if (activity.IsFinishing) return;
-            activity.Start(false);
+            activity.Start();
             activity.Resume();
             if (top != null && Stack.Contains(top) && top.State == 2) top.Stop();
         }
@@ -143,7 +143,7 @@ namespace Android.App
             var next = Stack.LastOrDefault();
             if (wasTop && next != null)
             {
-                if (next.State < 2) next.Start(true);
+                if (next.State < 2) next.Start();
                 next.Resume();
             }
             if (activity.State == 2) activity.Stop();
@@ -162,9 +162,7 @@ namespace Android.App
             if (type == null) return null;
             new Handler(Looper.MainLooper).Post(() =>
             {
-                var service = (Service)Activator.CreateInstance(type);
-                service.OnCreate();
-                service.OnStartCommand(intent, 0, 1);
+                ((Service)Activator.CreateInstance(type)).OnStartCommand(intent, 0, 1);
             });
             return new ComponentName(context.PackageName, type.FullName);
         }

@@ -157,8 +157,6 @@ namespace Android.App
         /// <summary>As Android's: also reaches a dialog already shown.</summary>
         public bool Cancelable { get => _cancelable; set { _cancelable = value; Dialog?.SetCancelable(value); } }
 
-        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
-
         FragmentManager _shownBy;
 
         public virtual void Show(FragmentManager manager, string tag)
@@ -179,11 +177,11 @@ namespace Android.App
         public override void OnActivityCreated(Bundle savedInstanceState)
         {
             base.OnActivityCreated(savedInstanceState);
-            Dialog = OnCreateDialog(savedInstanceState);
+            Dialog = new Dialog(Activity);
             Dialog.SetCancelable(Cancelable);
             if (View != null) Dialog.SetContentView(View);
             // as Android's: a dialog closed with back takes its fragment with it
-            Dialog.CancelEvent += (s, e) => { OnCancel(Dialog); Dismiss(); };
+            Dialog.CancelEvent += (s, e) => Dismiss();
         }
 
         public override void OnStart()
@@ -197,7 +195,5 @@ namespace Android.App
             base.OnStop();
             if (Dialog != null && Dialog.IsShowing) Dialog.Dismiss();
         }
-
-        public virtual void OnCancel(IDialogInterface dialog) { }
     }
 }

@@ -29,24 +29,18 @@ namespace Android.App
         public Bundle Arguments { get; set; }
         public bool HasOptionsMenu { get; set; }
         public bool IsAdded => Activity != null && FragmentManager != null && FragmentManager.Added.Contains(this);
-        public bool IsHidden { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.Parent != null && View.Visibility == ViewStates.Visible;
+        public bool IsVisible => IsAdded && View != null && View.Parent != null && View.Visibility == ViewStates.Visible;
         public string GetString(int resId) => Resources.GetString(resId);
 
         public virtual void OnAttach(Context context) { if (context is Activity activity) OnAttach(activity); }
         [Obsolete] public virtual void OnAttach(Activity activity) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
         public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
 
@@ -72,12 +66,7 @@ namespace Android.App
                         OnAttach((Context)Activity);
                         OnCreate(null);
                         View = OnCreateView(LayoutInflater.From(Activity), container, null);
-                        if (View != null)
-                        {
-                            if (IsHidden) View.Visibility = ViewStates.Gone;
-                            container?.AddView(View);
-                            OnViewCreated(View, null);
-                        }
+                        if (View != null) container?.AddView(View);
                         OnActivityCreated(null);
                         break;
                     case 2: OnStart(); break;
@@ -91,14 +80,8 @@ namespace Android.App
                     case 3: OnPause(); break;
                     case 2: OnStop(); break;
                     case 1:
-                        if (View != null)
-                        {
-                            OnDestroyView();
-                            (View.Parent as ViewGroup)?.RemoveView(View);
-                            View = null;
-                        }
-                        OnDestroy();
-                        OnDetach();
+                        (View?.Parent as ViewGroup)?.RemoveView(View);
+                        View = null;
                         break;
                 }
             }
@@ -167,12 +150,6 @@ namespace Android.App
                 case "remove":
                     Detach(op.Fragment);
                     record.Done.Add((false, op.Fragment));
-                    break;
-                case "show":
-                case "hide":
-                    op.Fragment.IsHidden = op.Kind == "hide";
-                    if (op.Fragment.View != null) op.Fragment.View.Visibility = op.Fragment.IsHidden ? ViewStates.Gone : ViewStates.Visible;
-                    op.Fragment.OnHiddenChanged(op.Fragment.IsHidden);
                     break;
             }
         }
@@ -247,8 +224,6 @@ namespace Android.App
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Add("replace", containerViewId, fragment, null);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Add("replace", containerViewId, fragment, tag);
         public FragmentTransaction Remove(Fragment fragment) => Add("remove", fragment.Id, fragment, null);
-        public FragmentTransaction Show(Fragment fragment) => Add("show", fragment.Id, fragment, null);
-        public FragmentTransaction Hide(Fragment fragment) => Add("hide", fragment.Id, fragment, null);
 
         /// <summary>Transition animations are not drawn on the stand-in device.</summary>
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;

@@ -24,8 +24,6 @@ namespace Android.App
         public string Title { get; private set; }
         public string Text { get; private set; }
         public int Icon { get; private set; }
-        public bool AutoCancel { get; private set; }
-        public PendingIntent ContentIntent { get; private set; }
 
         public class Builder : Java.Lang.Object
         {
@@ -34,8 +32,8 @@ namespace Android.App
             public Builder SetSmallIcon(int icon) { _notification.Icon = icon; return this; }
             public Builder SetContentTitle(string title) { _notification.Title = title; return this; }
             public Builder SetContentText(string text) { _notification.Text = text; return this; }
-            public Builder SetAutoCancel(bool autoCancel) { _notification.AutoCancel = autoCancel; return this; }
-            public Builder SetContentIntent(PendingIntent intent) { _notification.ContentIntent = intent; return this; }
+            public Builder SetAutoCancel(bool autoCancel) => this;
+            public Builder SetContentIntent(PendingIntent intent) => this;
             public Notification Build() => _notification;
         }
     }

@@ -9,8 +9,6 @@ namespace Android.App
     public abstract class Service : ContextWrapper
     {
         protected Service() : base(null) { }
-        public virtual void OnCreate() { }
         public virtual StartCommandResult OnStartCommand(Intent intent, int flags, int startId) => StartCommandResult.Sticky;
-        public virtual void OnDestroy() { }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for android.content.Context and ContextWrapper. Every context shares the device's data folder:
-// SWEETAPP_DATA_DIR, or a "sweetapp-data" folder in the temp folder; files, cache and shared_prefs live under it.
+// Stand-in for android.content.Context and ContextWrapper. Every context shares the device's data folder, which the
+// device sets in SWEETAPP_DATA_DIR; files, cache and shared_prefs live under it.
 using System;
 using System.IO;
 using System.Linq;
@@ -43,8 +43,7 @@ namespace Android.Content
             return ResourceIdManager.AppResource?.Namespace.ToLowerInvariant() ?? "app";
         }
 
-        public virtual Java.IO.File DataDir => Folder(System.Environment.GetEnvironmentVariable("SWEETAPP_DATA_DIR") is string dir && dir != ""
-            ? dir : System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sweetapp-data"));
+        public virtual Java.IO.File DataDir => Folder(System.Environment.GetEnvironmentVariable("SWEETAPP_DATA_DIR"));
         public virtual Java.IO.File CacheDir => Folder(System.IO.Path.Combine(DataDir.Path, "cache"));
 
         static Java.IO.File Folder(string path)

@@ -1,7 +1,6 @@
 // Stand-in for android.content.SharedPreferences: one XML file per name under shared_prefs, in Android's own format,
 // read afresh by each instance and written at once by Commit and Apply.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -10,11 +9,7 @@ namespace Android.Content
 {
     public interface ISharedPreferences : Android.Runtime.IJavaObject
     {
-        bool Contains(string key);
         bool GetBoolean(string key, bool defValue);
-        int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
         string GetString(string key, string defValue);
         ISharedPreferencesEditor Edit();
     }
@@ -22,12 +17,8 @@ namespace Android.Content
     public interface ISharedPreferencesEditor : Android.Runtime.IJavaObject
     {
         ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
         void Apply();
     }
@@ -49,19 +40,12 @@ namespace Android.Content
                 {
                     case "string": _values[name] = e.Value; break;
                     case "boolean": _values[name] = bool.Parse(value); break;
-                    case "int": _values[name] = int.Parse(value, CultureInfo.InvariantCulture); break;
-                    case "long": _values[name] = long.Parse(value, CultureInfo.InvariantCulture); break;
-                    case "float": _values[name] = float.Parse(value, CultureInfo.InvariantCulture); break;
                 }
             }
         }
 
         T Get<T>(string key, T defValue) => _values.TryGetValue(key, out var v) && v is T t ? t : defValue;
-        public bool Contains(string key) => _values.ContainsKey(key);
         public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
-        public int GetInt(string key, int defValue) => Get(key, defValue);
-        public long GetLong(string key, long defValue) => Get(key, defValue);
-        public float GetFloat(string key, float defValue) => Get(key, defValue);
         public string GetString(string key, string defValue) => Get(key, defValue);
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
@@ -69,32 +53,25 @@ namespace Android.Content
         {
             readonly SharedPreferences _prefs;
             readonly Dictionary<string, object> _changes = new Dictionary<string, object>();
-            bool _clear;
 
             public Editor(SharedPreferences prefs) { _prefs = prefs; }
             ISharedPreferencesEditor Put(string key, object value) { _changes[key] = value; return this; }
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
             public ISharedPreferencesEditor Remove(string key) => Put(key, null);
-            public ISharedPreferencesEditor Clear() { _clear = true; return this; }
             public void Apply() { Commit(); }
 
             public bool Commit()
             {
                 // Like Android, a change lands on what the file holds now, so other instances' writes are kept.
                 var values = File.Exists(_prefs._file) ? new SharedPreferences(_prefs._file)._values : new Dictionary<string, object>();
-                if (_clear) values.Clear();
                 foreach (var change in _changes)
                     if (change.Value == null) values.Remove(change.Key); else values[change.Key] = change.Value;
                 _prefs._values.Clear();
                 foreach (var pair in values) _prefs._values[pair.Key] = pair.Value;
                 new XDocument(new XElement("map", values.Select(p => p.Value is string s
                     ? new XElement("string", new XAttribute("name", p.Key), s)
-                    : new XElement(p.Value is bool ? "boolean" : p.Value is int ? "int" : p.Value is long ? "long" : "float",
-                        new XAttribute("name", p.Key), new XAttribute("value", string.Format(CultureInfo.InvariantCulture, "{0}", p.Value).ToLowerInvariant()))))).Save(_prefs._file);
+                    : new XElement("boolean", new XAttribute("name", p.Key), new XAttribute("value", p.Value.ToString().ToLowerInvariant()))))).Save(_prefs._file);
                 return true;
             }
         }

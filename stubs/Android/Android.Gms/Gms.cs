@@ -120,9 +120,7 @@ namespace Android.Gms.Maps.Model
 
     public class LatLngBounds : Java.Lang.Object
     {
-        public LatLngBounds(LatLng southwest, LatLng northeast) { Southwest = southwest; Northeast = northeast; }
-        public LatLng Southwest { get; }
-        public LatLng Northeast { get; }
+        public LatLngBounds(LatLng southwest, LatLng northeast) { }
     }
 }
 

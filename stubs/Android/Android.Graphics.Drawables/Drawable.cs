@@ -1,5 +1,5 @@
 // Stand-in for android.graphics.drawable: drawables without drawing; a drawable keeps what it shows (a bitmap, a
-// colour, gradient colours) and the tint set on it.
+// colour) and the tint set on it.
 using Android.Content.Res;
 
 namespace Android.Graphics.Drawables
@@ -8,8 +8,6 @@ namespace Android.Graphics.Drawables
     {
         public ColorStateList TintList { get; private set; }
         public int Alpha { get; set; } = 255;
-        public virtual int IntrinsicWidth => -1;
-        public virtual int IntrinsicHeight => -1;
         public virtual Drawable Mutate() => this;
         public void SetTintList(ColorStateList tint) { TintList = tint; }
         public void SetTint(int tintColor) { TintList = ColorStateList.ValueOf(new Color(tintColor)); }
@@ -19,8 +17,6 @@ namespace Android.Graphics.Drawables
     {
         public BitmapDrawable(Resources res, Bitmap bitmap) { Bitmap = bitmap; }
         public Bitmap Bitmap { get; }
-        public override int IntrinsicWidth => Bitmap?.Width ?? -1;
-        public override int IntrinsicHeight => Bitmap?.Height ?? -1;
     }
 
     public class ColorDrawable : Drawable
@@ -32,9 +28,7 @@ namespace Android.Graphics.Drawables
     public class GradientDrawable : Drawable
     {
         public GradientDrawable() { }
-        public GradientDrawable(Orientation orientation, int[] colors) { GradientOrientation = orientation; Colors = colors; }
-        public Orientation GradientOrientation { get; }
-        public int[] Colors { get; }
+        public GradientDrawable(Orientation orientation, int[] colors) { }
 
         public enum Orientation { TopBottom = 0, TrBl = 1, RightLeft = 2, BrTl = 3, BottomTop = 4, BlTr = 5, LeftRight = 6, TlBr = 7 }
     }

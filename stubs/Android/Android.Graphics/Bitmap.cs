@@ -18,8 +18,7 @@ namespace Android.Graphics
         public int RowBytes => Width * 4;
         public int ByteCount => RowBytes * Height;
         public int AllocationByteCount => ByteCount;
-        public bool IsRecycled { get; private set; }
-        public void Recycle() { IsRecycled = true; }
+        public void Recycle() { }
 
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(src.Data, dstWidth, dstHeight, src.MimeType);
         public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height) => new Bitmap(source.Data, width, height, source.MimeType);
@@ -55,7 +54,6 @@ namespace Android.Graphics
             public int InSampleSize { get; set; }
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
-            public string OutMimeType { get; set; }
         }
 
         /// <summary>The size and type an image's header gives, or null.</summary>
@@ -91,7 +89,6 @@ namespace Android.Graphics
             {
                 opts.OutWidth = width / sample;
                 opts.OutHeight = height / sample;
-                opts.OutMimeType = mime;
                 if (opts.InJustDecodeBounds) return null;
             }
             return new Bitmap(data, width / sample, height / sample, mime);

@@ -154,8 +154,7 @@ namespace Android.Support.V4.Widget
 
         public event EventHandler Refresh;
         public bool Refreshing { get; set; }
-        public int[] ColorSchemeColors { get; private set; }
-        public void SetColorSchemeResources(params int[] colorResIds) { ColorSchemeColors = colorResIds.Select(id => (int)Resources.GetColor(id)).ToArray(); }
+        public void SetColorSchemeResources(params int[] colorResIds) { }
 
         /// <summary>The pull-to-refresh gesture (stand-in: sent by the device): shows the spinner and raises Refresh.</summary>
         public void PerformRefresh()

@@ -86,7 +86,6 @@ namespace Android.Support.V7.Widget
                     holder.ItemViewType = type;
                 }
                 holder.AdapterPosition = holder.LayoutPosition = position;
-                holder.ItemId = _adapter.GetItemId(position);
                 _adapter.OnBindViewHolder(holder, position);
                 _holders.Add(holder);
                 (holder.ItemView.Parent as ViewGroup)?.RemoveView(holder.ItemView);
@@ -106,12 +105,10 @@ namespace Android.Support.V7.Widget
             else if (position >= FirstVisible + WindowSize) FirstVisible = position - WindowSize + 1;
             if (_layoutPending || old != FirstVisible) Layout();
             foreach (var listener in _scrollListeners.ToList()) listener.OnScrolled(this, 0, FirstVisible - old);
-            foreach (var listener in _scrollListeners.ToList()) listener.OnScrollStateChanged(this, ScrollStateIdle);
         }
 
         public int GetChildAdapterPosition(View child) => _holders.FirstOrDefault(h => h.ItemView == child)?.AdapterPosition ?? -1;
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.AdapterPosition == position);
-        public const int ScrollStateIdle = 0;
 
         public abstract class Adapter : Java.Lang.Object
         {
@@ -135,7 +132,6 @@ namespace Android.Support.V7.Widget
             public int AdapterPosition { get; internal set; } = -1;
             public int LayoutPosition { get; internal set; } = -1;
             public int ItemViewType { get; internal set; }
-            public long ItemId { get; internal set; } = -1;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -152,7 +148,6 @@ namespace Android.Support.V7.Widget
         public abstract class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
 
         public abstract class ItemDecoration : Java.Lang.Object
@@ -171,10 +166,9 @@ namespace Android.Support.V7.Widget
         public const int Vertical = 1;
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; ReverseLayout = reverseLayout; }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
 
         public int Orientation { get; set; }
-        public bool ReverseLayout { get; set; }
         public int FindLastVisibleItemPosition() => LastShown;
     }
 

@@ -40,9 +40,8 @@ namespace Android.Text.Style
 
     public class ImageSpan : CharacterStyle
     {
-        public ImageSpan(Context context, int resourceId, SpanAlign verticalAlignment) { Drawable = context.Resources.GetDrawable(resourceId); VerticalAlignment = verticalAlignment; }
+        public ImageSpan(Context context, int resourceId, SpanAlign verticalAlignment) { Drawable = context.Resources.GetDrawable(resourceId); }
         public Android.Graphics.Drawables.Drawable Drawable { get; }
-        public SpanAlign VerticalAlignment { get; }
         public override void UpdateDrawState(Paint tp) { }
     }
 }

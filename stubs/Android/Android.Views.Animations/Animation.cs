@@ -18,10 +18,7 @@ namespace Android.Views.Animations
         int _run;
 
         public long Duration { get; set; }
-        public long StartOffset { get; set; }
         public bool FillAfter { get; set; }
-        public bool HasStarted { get; private set; }
-        public bool HasEnded { get; private set; }
 
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
@@ -33,8 +30,6 @@ namespace Android.Views.Animations
         internal void Run(View view)
         {
             var run = ++_run;
-            HasStarted = true;
-            HasEnded = false;
             var handler = new Handler(Looper.MainLooper);
             handler.PostDelayed(() =>
             {
@@ -46,13 +41,12 @@ namespace Android.Views.Animations
                 {
                     if (run != _run) return;
                     ApplyTransformation(1f, new Transformation());
-                    HasEnded = true;
                     AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
                 }, Duration);
-            }, StartOffset);
+            }, 0);
         }
 
-        public void Cancel() { _run++; HasEnded = true; }
+        public void Cancel() { _run++; }
 
         public class AnimationStartEventArgs : EventArgs
         {

@@ -44,7 +44,6 @@ namespace Android.Views
                 }
                 view = Create(element, root);
                 if (view is ViewGroup group) InflateChildren(element, group);
-                view.FinishInflate();
             }
             view.LayoutParameters ??= root?.NewLayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             if (root != null && attachToRoot)
@@ -73,7 +72,6 @@ namespace Android.Views
                 var view = Create(child, parent);
                 if (view is ViewGroup group) InflateChildren(child, group);
                 parent.AddView(view, view.LayoutParameters);
-                view.FinishInflate();
             }
         }
 

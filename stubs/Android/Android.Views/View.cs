@@ -23,7 +23,6 @@ namespace Android.Views
     public class View : Java.Lang.Object
     {
         static int _nextGeneratedId = 1;
-        IOnClickListener _clickListener;
 
         public View(Context context) : this(context, null) { }
         public View(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
@@ -54,7 +53,6 @@ namespace Android.Views
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Selected { get; set; }
-        public bool Clickable { get; set; }
         public Java.Lang.Object Tag { get; set; }
         public float Alpha { get; set; } = 1f;
         public float ScaleX { get; set; } = 1f;
@@ -143,7 +141,6 @@ namespace Android.Views
         public virtual View FindViewById(int id) => id == Id ? this : null;
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public virtual View FindViewWithTag(Java.Lang.Object tag) => tag != null && tag.Equals(Tag) ? this : null;
-        public View RootView => Parent is View p ? p.RootView : this;
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
@@ -152,9 +149,8 @@ namespace Android.Views
 
         public virtual bool PerformClick()
         {
-            if (!Enabled || (Click == null && _clickListener == null)) return false;
+            if (!Enabled || Click == null) return false;
             Click?.Invoke(this, EventArgs.Empty);
-            _clickListener?.OnClick(this);
             return true;
         }
 
@@ -181,7 +177,7 @@ namespace Android.Views
         /// <summary>A clickable view clicks when the touch ends.</summary>
         public virtual bool OnTouchEvent(MotionEvent e)
         {
-            if (!Enabled || !(Clickable || Click != null || _clickListener != null)) return false;
+            if (!Enabled || Click == null) return false;
             if (e.Action == MotionEventActions.Up) PerformClick();
             return true;
         }
@@ -215,13 +211,6 @@ namespace Android.Views
 
         public virtual void RequestLayout() { }
         public virtual void ForceLayout() { }
-        protected virtual void OnFinishInflate() { }
-        internal void FinishInflate() { OnFinishInflate(); }
-
-        public interface IOnClickListener : IJavaObject
-        {
-            void OnClick(View v);
-        }
 
         public class LongClickEventArgs : EventArgs
         {

@@ -19,7 +19,6 @@ namespace Android.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public int Gravity { get; set; }
         }
     }
 
@@ -38,10 +37,8 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
+            public LayoutParams(int width, int height, float weight) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
-            public float Weight { get; set; }
-            public int Gravity { get; set; }
         }
     }
 
@@ -69,8 +66,7 @@ namespace Android.Widget
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public int ScrollY { get; private set; }
-        public void ScrollTo(int x, int y) { ScrollY = y; }
+        public void ScrollTo(int x, int y) { }
     }
 
     public class ProgressBar : View

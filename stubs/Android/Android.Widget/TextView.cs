@@ -52,8 +52,8 @@ namespace Android.Widget
             _text = text ?? new Java.Lang.String("");
             var now = _text.ToString();
             if (old == now) return;
-            TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0, old.Length, now.Length));
-            AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(null));
+            TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0));
+            AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs());
             OnTextChanged(now);
         }
 
@@ -62,9 +62,8 @@ namespace Android.Widget
         public string Hint { get; set; }
         public Typeface Typeface { get; set; }
         public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; }
-        public ColorStateList TextColors { get; private set; }
-        public void SetTextColor(Color color) { TextColors = ColorStateList.ValueOf(color); }
-        public void SetTextColor(ColorStateList colors) { TextColors = colors; }
+        public void SetTextColor(Color color) { }
+        public void SetTextColor(ColorStateList colors) { }
         public ImeAction ImeOptions { get; set; }
         public ColorStateList CompoundDrawableTintList { get; set; }
 
@@ -107,8 +106,7 @@ namespace Android.Widget
         public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        public int SelectionStart { get; private set; }
-        public void SetSelection(int index) { SelectionStart = index; }
+        public void SetSelection(int index) { }
     }
 
     public class AutoCompleteTextView : EditText
@@ -214,17 +212,13 @@ namespace Android.Text
 {
     public class TextChangedEventArgs : EventArgs
     {
-        public TextChangedEventArgs(IEnumerable<char> text, int start, int beforeCount, int afterCount) { Text = text; Start = start; BeforeCount = beforeCount; AfterCount = afterCount; }
+        public TextChangedEventArgs(IEnumerable<char> text, int start) { Text = text; Start = start; }
         public IEnumerable<char> Text { get; }
         public int Start { get; }
-        public int BeforeCount { get; }
-        public int AfterCount { get; }
     }
 
     public class AfterTextChangedEventArgs : EventArgs
     {
-        public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
-        public IEditable Editable { get; }
     }
 
     public interface IEditable : Java.Lang.ICharSequence { }

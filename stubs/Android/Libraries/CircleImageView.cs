@@ -15,15 +15,9 @@ namespace Refractored.Controls
             if (attrs is XmlAttributeSet a)
             {
                 if (a.Custom("civ_border_width") is string width) BorderWidth = (int)Resources.Dimension(width);
-                if (a.Custom("civ_border_color") is string color) BorderColor = Resources.ParseColor(color);
-                if (a.Custom("civ_fill_color") is string fill) FillColor = Resources.ParseColor(fill);
-                BorderOverlay = a.Custom("civ_border_overlay") == "true";
             }
         }
 
         public int BorderWidth { get; set; }
-        public int BorderColor { get; set; } = Color.Black;
-        public int FillColor { get; set; } = Color.Transparent;
-        public bool BorderOverlay { get; set; }
     }
 }

@@ -13,12 +13,9 @@ namespace Android.Support.CustomTabs.Chromium.SharedUtilities
 {
     public class CustomTabActivityHelper : Java.Lang.Object
     {
-        /// <summary>True while bound to a browser's custom tabs service.</summary>
-        public bool IsBound { get; private set; }
-
         /// <summary>Binds to the browser's custom tabs service: false, there is none on the stand-in device.</summary>
-        public bool BindCustomTabsService(Activity activity) => IsBound = false;
+        public bool BindCustomTabsService(Activity activity) => false;
 
-        public void UnbindCustomTabsService(Activity activity) { IsBound = false; }
+        public void UnbindCustomTabsService(Activity activity) { }
     }
 }

@@ -12,25 +12,21 @@ using Android.Widget;
 
 namespace Felipecsl.GifImageViewLibrary
 {
-    /// <summary>Shows a GIF from its bytes; StartAnimation/StopAnimation run and stop it.</summary>
+    /// <summary>Shows a GIF from its bytes (its first frame: no animation is drawn).</summary>
     [Register("com/felipecsl/gifimageview/library/GifImageView")]
     public class GifImageView : ImageView
     {
         public GifImageView(Context context) : base(context) { }
         public GifImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public byte[] Bytes { get; private set; }
-        public bool IsAnimating { get; private set; }
-
         public void SetBytes(byte[] bytes)
         {
-            Bytes = bytes;
             var bitmap = bytes == null ? null : BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
             SetImageDrawable(bitmap == null ? null : new BitmapDrawable(Resources, bitmap));
         }
 
-        public void StartAnimation() { IsAnimating = Bytes != null; }
-        public void StopAnimation() { IsAnimating = false; }
+        public void StartAnimation() { }
+        public void StopAnimation() { }
     }
 }
 
@@ -78,11 +74,8 @@ namespace ME.Grantland.Widget
 
 namespace AutoFitTextView
 {
-    /// <summary>The autofit helper of the older binding (the code imports the namespace only).</summary>
-    public class AutofitHelper : Java.Lang.Object
-    {
-        public static AutofitHelper Create(TextView view) => new AutofitHelper();
-    }
+    /// <summary>The autofit helper of the older binding: the timeline imports its namespace only.</summary>
+    public class AutofitHelper : Java.Lang.Object { }
 }
 
 namespace com.refractored.components.stickylistheaders

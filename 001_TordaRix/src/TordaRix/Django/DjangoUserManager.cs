@@ -168,9 +168,7 @@ namespace TordaRix.Django
 			// logout current user (if any)
 			await LogoutAsync();
 
-			// no account: the user cancelled the provider's page
-			if (await OAuthService.LoginFromExternalProviderAsync(provider, clientId, redirectUri, displayUI, onProviderUIDismissed) == null)
-				throw new OAuthServiceException(OAuthServiceException.ReasonType.ExternalProvider, HttpStatusCode.BadRequest, "", "Login canceled");
+			await OAuthService.LoginFromExternalProviderAsync(provider, clientId, redirectUri, displayUI, onProviderUIDismissed);
 
 			// get user info
 			using (TApiClient client = await NewAuthenticatedClientAsync())

@@ -179,12 +179,6 @@ namespace SweetApp.Droid.MyProfile
 
         private async Task Refresh()
         {
-            // Logged out: no profile to show.
-            if (CurrentUserManager.Instance.CurrentUser == null)
-            {
-                return;
-            }
-
             Activity?.RunOnUiThread(() =>
             {
                 var user = CurrentUserManager.Instance.CurrentUser;

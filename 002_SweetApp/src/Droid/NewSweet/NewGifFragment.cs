@@ -202,15 +202,7 @@ namespace SweetApp.Droid.NewSweet
 
             using (var giphyHelper = new GiphyHelper())
             {
-                Data[] trendingGifs = null;
-                try
-                {
-                    trendingGifs = await giphyHelper.SearchAsync(parameter, offset);
-                }
-                catch (Exception ex)
-                {
-                    Log.Error(TAG, "Cannot search GIFs : " + ex);
-                }
+                var trendingGifs = await giphyHelper.SearchAsync(parameter, offset);
                 if (trendingGifs.IsNotEmpty())
                 {
                     _noContentView.Visibility = ViewStates.Gone;

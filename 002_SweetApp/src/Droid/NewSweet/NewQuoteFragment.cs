@@ -254,7 +254,7 @@ namespace SweetApp.Droid.NewSweet
                 result = await client.GetPagedQuotesAsync(parameter, pageIndex);
             });
 
-            if (result?.Items.IsNotEmpty() == true)
+            if (result.Items.IsNotEmpty())
             {
                 _noContentView.Visibility = ViewStates.Gone;
                 _recyclerView.Visibility = ViewStates.Visible;

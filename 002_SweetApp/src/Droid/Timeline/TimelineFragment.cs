@@ -18,6 +18,7 @@ using Android.Graphics.Drawables;
 using Android.Graphics;
 using SweetApp.Model;
 using Android.Views.Animations;
+using AutoFitTextView;
 using System.Collections.Concurrent;
 
 namespace SweetApp.Droid.Timeline

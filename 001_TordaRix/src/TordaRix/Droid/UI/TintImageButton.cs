@@ -1,64 +1,25 @@
 using Android.Content;
-using Android.Content.Res;
 using Android.Graphics.Drawables;
-using Android.Support.V4.Graphics.Drawable;
 using Android.Util;
 using Android.Widget;
 
 namespace TordaRix.Droid.UI
 {
 	/// <summary>
-	/// An image button whose drawable is tinted with <see cref="DrawableTintList"/> (null shows it untinted).
-	/// The tint may be given in XML with the TintDrawable drawableTint attribute.
+	/// An image button whose drawable is tinted with its <see cref="DrawableTint"/> (attribute drawableTint).
 	/// </summary>
 	public class TintImageButton : ImageButton
 	{
-		private ColorStateList _drawableTintList;
-		public ColorStateList DrawableTintList
-		{
-			get
-			{
-				return _drawableTintList;
-			}
+		private readonly DrawableTint _tint;
 
-			set
-			{
-				_drawableTintList = value;
-				RefreshDrawable();
-			}
-		}
-
-		public void SetDrawableTintList(int resId)
-		{
-			DrawableTintList = Context.Resources.GetColorStateListCompat(resId, Context.Theme);
-		}
-
-		public TintImageButton(Context context) : base(context) { Initialize(context, null); }
-		public TintImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Initialize(context, attrs); }
-		public TintImageButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { Initialize(context, attrs); }
-
-		private void Initialize(Context context, IAttributeSet attrs)
-		{
-			if (attrs != null)
-			{
-				TypedArray a = context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
-				DrawableTintList = a.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
-				a.Recycle();
-			}
-		}
+		public TintImageButton(Context context) : base(context) { _tint = new DrawableTint(this, null); }
+		public TintImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { _tint = new DrawableTint(this, attrs); }
+		public TintImageButton(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { _tint = new DrawableTint(this, attrs); }
 
 		public override void SetImageDrawable(Drawable drawable)
 		{
 			base.SetImageDrawable(drawable);
-			RefreshDrawable();
-		}
-
-		private void RefreshDrawable()
-		{
-			if (Drawable != null)
-			{
-				DrawableCompat.SetTintList(DrawableCompat.Wrap(Drawable).Mutate(), DrawableTintList);
-			}
+			_tint?.Refresh();
 		}
 	}
 }

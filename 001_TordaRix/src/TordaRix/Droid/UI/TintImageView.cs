@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics.Drawables;
-using Android.Support.V4.Graphics.Drawable;
 using Android.Support.V7.Widget;
 using Android.Util;
 
@@ -13,52 +12,33 @@ namespace TordaRix.Droid.UI
 	/// </summary>
 	public class TintImageView : AppCompatImageView
 	{
-		private ColorStateList _drawableTintList;
+		private readonly DrawableTint _tint;
 		public ColorStateList DrawableTintList
 		{
 			get
 			{
-				return _drawableTintList;
+				return _tint.List;
 			}
 
 			set
 			{
-				_drawableTintList = value;
-				RefreshDrawable();
+				_tint.List = value;
 			}
 		}
 
 		public void SetDrawableTintList(int resId)
 		{
-			DrawableTintList = Context.Resources.GetColorStateListCompat(resId, Context.Theme);
+			_tint.SetList(resId);
 		}
 
-		public TintImageView(Context context) : base(context) { Initialize(context, null); }
-		public TintImageView(Context context, IAttributeSet attrs) : base(context, attrs) { Initialize(context, attrs); }
-		public TintImageView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { Initialize(context, attrs); }
-
-		private void Initialize(Context context, IAttributeSet attrs)
-		{
-			if (attrs != null)
-			{
-				TypedArray a = context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
-				DrawableTintList = a.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
-				a.Recycle();
-			}
-		}
+		public TintImageView(Context context) : base(context) { _tint = new DrawableTint(this, null); }
+		public TintImageView(Context context, IAttributeSet attrs) : base(context, attrs) { _tint = new DrawableTint(this, attrs); }
+		public TintImageView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { _tint = new DrawableTint(this, attrs); }
 
 		public override void SetImageDrawable(Drawable drawable)
 		{
 			base.SetImageDrawable(drawable);
-			RefreshDrawable();
-		}
-
-		private void RefreshDrawable()
-		{
-			if (Drawable != null)
-			{
-				DrawableCompat.SetTintList(DrawableCompat.Wrap(Drawable).Mutate(), DrawableTintList);
-			}
+			_tint?.Refresh();
 		}
 	}
 }
