@@ -31,7 +31,7 @@ namespace Android.Views.Animations
         {
             var run = ++_run;
             var handler = new Handler(Looper.MainLooper);
-            handler.PostDelayed(() =>
+            handler.Post(() =>
             {
                 if (run != _run) return;
                 Initialize(view.Width, view.Height, (view.Parent as View)?.Width ?? view.Width, (view.Parent as View)?.Height ?? view.Height);
@@ -43,10 +43,8 @@ namespace Android.Views.Animations
                     ApplyTransformation(1f, new Transformation());
                     AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
                 }, Duration);
-            }, 0);
+            });
         }
-
-        public void Cancel() { _run++; }
 
         public class AnimationStartEventArgs : EventArgs
         {
