@@ -41,6 +41,15 @@ namespace SweetApp.Tests
         }
 
         [Fact]
+        public async Task AnAvatarThatCannotBeDownloadedLeavesTheProfileUpdated()
+        {
+            var me = await NewUserAsync();
+            OnServer(me).Photo = $"media/avatars/{Guid.NewGuid():N}.png";
+
+            Assert.EndsWith(OnServer(me).Photo, (await Manager.RefreshCurrentUserAsync()).AvatarUrl);
+        }
+
+        [Fact]
         public async Task LogoutClearsTheCachedFiles()
         {
             var me = await NewUserAsync();
@@ -61,6 +70,9 @@ namespace SweetApp.Tests
             var stranger = await NewUserAsync("Sam");
             var fay = await NewUserAsync("Fay");
             var me = await NewUserAsync();
+            // A reload of the empty timeline gets its first page.
+            Assert.False(await Manager.UpdateBaseTimelineAsync(Mode.Reload));
+            Assert.NotEmpty(Manager.GetFullTimeline());
             // Lili's 3 sweets only: a reload keeps them.
             Assert.False(await Manager.UpdateBaseTimelineAsync(true, Mode.Reset));
             Assert.False(await Manager.UpdateBaseTimelineAsync(true, Mode.Reload));

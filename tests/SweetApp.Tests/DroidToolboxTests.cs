@@ -1,5 +1,8 @@
 using System;
+using System.Threading.Tasks;
 using Android.App;
+using Android.OS;
+using Android.Widget;
 using TordaRix;
 using TordaRix.Droid;
 using Xunit;
@@ -39,6 +42,18 @@ namespace SweetApp.Tests
             Assert.Equal("a sweet", LoadText(name));
             RemoveFile(name);
             Assert.False(FileExists(name));
+        }
+
+        [Fact]
+        public async Task AnImageViewShowsItsLastImageWhenAnEarlierLoadEndsFirst()
+        {
+            // A recycled list cell: its first image fails at once, its second is still downloading.
+            var view = new ImageView(new Application());
+            var url = TestServer.Server.Url + "media/static/lili.gif?" + Guid.NewGuid().ToString("N");
+            var loads = new TaskCompletionSource<Task<bool>[]>();
+            new Handler(Looper.MainLooper).Post(() => loads.SetResult(new[] { view.SetImageUrlAsync("no address"), view.SetImageUrlAsync(url) }));
+
+            Assert.Equal(new[] { false, true }, await Task.WhenAll(await loads.Task));
         }
     }
 }

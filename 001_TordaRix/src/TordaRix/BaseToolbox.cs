@@ -1,3 +1,4 @@
+using System.Threading;
 using Xamarin.Forms;
 
 namespace TordaRix
@@ -21,11 +22,11 @@ namespace TordaRix
         {
             if (visible)
             {
-                NumberOfCallsToSetVisible++;
+                Interlocked.Increment(ref NumberOfCallsToSetVisible);
             }
             else
             {
-                NumberOfCallsToSetVisible--;
+                Interlocked.Decrement(ref NumberOfCallsToSetVisible);
             }
 
             var activityIndicator = DependencyService.Get<IActivityIndicator>();

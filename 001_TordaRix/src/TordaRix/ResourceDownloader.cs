@@ -105,7 +105,12 @@ namespace TordaRix
                 HandleException(arguments, ex, ref image);
                 result = new Tuple<CachedImage, bool>(image, false);
             }
-            catch (JsonSerializationException ex)
+            catch (HttpRequestException ex)
+            {
+                HandleException(arguments, ex, ref image);
+                result = new Tuple<CachedImage, bool>(image, false);
+            }
+            catch (JsonException ex)
             {
                 HandleException(arguments, ex, ref image);
                 result = new Tuple<CachedImage, bool>(image, false);
@@ -195,7 +200,7 @@ namespace TordaRix
                 HandleException(arguments, ex, ref image);
                 result = new Tuple<CachedImage, bool>(image, false);
             }
-            catch (JsonSerializationException ex)
+            catch (JsonException ex)
             {
                 HandleException(arguments, ex, ref image);
                 result = new Tuple<CachedImage, bool>(image, false);
@@ -416,7 +421,7 @@ namespace TordaRix
 
         private static bool IsValidSlot(ResourceSlot slot)
         {
-            return slot.Validity == Timeout.InfiniteTimeSpan || DateTime.Now < slot.CreationDate.Add(slot.Validity);
+            return slot != null && (slot.Validity == Timeout.InfiniteTimeSpan || DateTime.Now < slot.CreationDate.Add(slot.Validity));
         }
 
         private static void HandleException(CachedImageArguments arguments, Exception ex, ref CachedImage result)

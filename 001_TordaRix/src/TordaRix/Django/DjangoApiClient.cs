@@ -80,13 +80,14 @@ namespace TordaRix.Django
 
             using (var content = new StringContent(json, Encoding.UTF8, "application/json"))
             {
-                var response = await _client.PostAsync(UserRegister, content);
-
-                if (response.StatusCode != HttpStatusCode.Created)
+                using (var response = await _client.PostAsync(UserRegister, content))
                 {
-                    var responseContent = await response.Content.ReadAsStringAsync();
+                    if (response.StatusCode != HttpStatusCode.Created)
+                    {
+                        var responseContent = await response.Content.ReadAsStringAsync();
 
-                    throw new HttpException(response.StatusCode, responseContent);
+                        throw new HttpException(response.StatusCode, responseContent);
+                    }
                 }
             }
         }
@@ -108,10 +109,8 @@ namespace TordaRix.Django
 
         protected async Task<DjangoResultSet<T>> GetPagedResultSetAsync<T>(string request, int pageIndex, Dictionary<string, string> parameters, List<JsonConverter> customConverters, int? pageSize = null) where T : class
         {
-            if (parameters == null)
-            {
-                parameters = new Dictionary<string, string>();
-            }
+            // a copy, so the caller's dictionary can be given again for another page
+            parameters = parameters == null ? new Dictionary<string, string>() : new Dictionary<string, string>(parameters);
 
             if (pageIndex > 1)
             {

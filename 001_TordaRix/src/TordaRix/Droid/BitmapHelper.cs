@@ -156,7 +156,7 @@ namespace TordaRix.Droid
                     result = true;
                 }
             }
-            catch (TaskCanceledException tcex)
+            catch (OperationCanceledException tcex)
             {
                 Log.Warn(TAG, "Photo Download cancelled because of a new image for this imageview : {0}", tcex);
             }
@@ -166,7 +166,11 @@ namespace TordaRix.Droid
             }
             finally
             {
-                view.RemoveCurrentOperation();
+                // a newer call for this view has put its own operation in place of this one: leave it
+                if (_currentOperations.TryGetValue(view, out var currentContent) && currentContent.Cts == cts)
+                {
+                    view.RemoveCurrentOperation();
+                }
                 Mutex.Release();
             }
 
@@ -325,7 +329,10 @@ namespace TordaRix.Droid
         {
             // First we get the the dimensions of the file on disk
             BitmapFactory.Options options = new BitmapFactory.Options { InJustDecodeBounds = true };
-            BitmapFactory.DecodeStream(c.ContentResolver.OpenInputStream(uri), null, options);
+            using (var stream = c.ContentResolver.OpenInputStream(uri))
+            {
+                BitmapFactory.DecodeStream(stream, null, options);
+            }
 
             // Next we calculate the ratio that we need to resize the image by
             // in order to fit the requested dimensions.
@@ -343,7 +350,11 @@ namespace TordaRix.Droid
             // Now we will load the image and have BitmapFactory resize it for us.
             options.InSampleSize = inSampleSize;
             options.InJustDecodeBounds = false;
-            Bitmap resizedBitmap = BitmapFactory.DecodeStream(c.ContentResolver.OpenInputStream(uri), null, options);
+            Bitmap resizedBitmap;
+            using (var stream = c.ContentResolver.OpenInputStream(uri))
+            {
+                resizedBitmap = BitmapFactory.DecodeStream(stream, null, options);
+            }
 
             return resizedBitmap;
         }

@@ -100,7 +100,7 @@ namespace TordaRix.Droid
                 context = Toolbox.Context;
             }
 
-            int keyResId = Toolbox.Context.Resources.GetIdentifier(key, "string", Toolbox.Context.PackageName);
+            int keyResId = context.Resources.GetIdentifier(key, "string", context.PackageName);
             return s(keyResId, table, context, args);
         }
 
@@ -119,7 +119,7 @@ namespace TordaRix.Droid
                 context = Toolbox.Context;
             }
 
-            string result = Toolbox.Context.GetString(keyResId);
+            string result = context.GetString(keyResId);
 
             if (args != null)
             {

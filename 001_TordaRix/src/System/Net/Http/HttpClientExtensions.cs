@@ -80,6 +80,7 @@ namespace System.Net.Http
 			} catch (TaskCanceledException e)
 			{
 				Debug.WriteLine("ERROR: " + e);
+				throw;
 			}
 				
 			return response;
@@ -166,7 +167,7 @@ namespace System.Net.Http
 				}
 			}
 			
-			if (throws && (!expectedStatusCodes.Contains(response.StatusCode) || Equals(result, default(T))))
+			if (throws && (!expectedStatusCodes.Contains(response.StatusCode) || result == null))
 			{
 				throw new HttpException(response.StatusCode, responseContent);
 			}

@@ -50,7 +50,7 @@ namespace TordaRix.Droid.GoogleApis
 
 		public static async Task<IPlace> GetPlaceAsync(this GoogleApiClient client, PlaceInfo placeInfo)
 		{
-			return (await client.GetPlacesAsync(placeInfo)).FirstOrDefault();
+			return (await client.GetPlacesAsync(placeInfo))?.FirstOrDefault();
 		}
 	}
 	

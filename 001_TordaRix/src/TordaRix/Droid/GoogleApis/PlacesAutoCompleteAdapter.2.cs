@@ -42,14 +42,9 @@ namespace TordaRix.Droid.GoogleApis
 
 					if (places != null)
 					{
-						Adapter.ResultList = places.ToList();
-						
-						// Assign the data to the FilterResults
-						if (Adapter.ResultList != null)
-						{
-							filterResults.Values = new Java.Util.ArrayList(Adapter.ResultList);
-							filterResults.Count = Adapter.ResultList.Count;
-						}
+						// Assign the data to the FilterResults: the adapter's list is replaced on the UI thread, in PublishResults
+						filterResults.Values = new Java.Util.ArrayList(places);
+						filterResults.Count = places.Count;
 					}
 				}
 			}
@@ -59,6 +54,9 @@ namespace TordaRix.Droid.GoogleApis
 
 		protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
 		{
+			if (results?.Values != null)
+				Adapter.ResultList = ((Java.Util.ArrayList)results.Values).Cast<PlaceInfo>().ToList();
+
 			if (IsActive && results != null && results.Count > 0)
 				Adapter.NotifyDataSetChanged();
 			else

@@ -43,6 +43,7 @@ namespace TordaRix.Droid.UI
 			{
 				TypedArray a = context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
 				DrawableTintList = a.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
+				a.Recycle();
 			}
 		}
 
