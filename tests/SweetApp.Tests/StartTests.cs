@@ -115,6 +115,7 @@ namespace SweetApp.Tests
         public async Task FirstLoopSavesTheNamesAndPhotoThenOpensMain()
         {
             var user = await NewUserAsync("", "");
+            OnServer(user).FirstName = OnServer(user).LastName = null; // as a sign-up that gave no names
             var photo = TestDataFolder.Png("first-loop.png");
             Assert.StartsWith("== FirstLoopActivity", TestDevice.Device.Start());
 

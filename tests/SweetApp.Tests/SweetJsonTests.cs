@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using SweetApp.Model.Config;
 using SweetApp.Model.Contents;
 using SweetApp.Model.Sweets;
 using SweetApp.Model.Users;
@@ -57,6 +58,13 @@ namespace SweetApp.Tests
             Assert.Equal(new[] { me.User.ID, 2 }, text.ReceiverIds);
             Assert.Equal(6, text.MessagesNumber);
             Assert.Equal("Bob Ray", text.Applicant.FullName);
+        }
+
+        [Fact]
+        public void VersionStatusReadsFromAStringOrANumber()
+        {
+            Assert.Equal(new[] { VersionStatus.OK, VersionStatus.OK, VersionStatus.Acceptable },
+                new[] { "'0'", "0", "'-1'" }.Select(s => JsonConvert.DeserializeObject<VersionStatusObject>("{'status':" + s + "}").Status));
         }
     }
 }

@@ -418,7 +418,7 @@ namespace SweetApp.Api
 
         public async Task<ContentPhoto> PostSweetPhotoAsync(byte[] imageData)
         {
-            var content = new MultipartFormDataContent();
+            using (var content = new MultipartFormDataContent())
             using (var imageContent = new ByteArrayContent(imageData))
             {
                 imageContent.Headers.ContentType = MediaTypeHeaderValue.Parse("image/jpeg");

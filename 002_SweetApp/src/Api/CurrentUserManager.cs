@@ -101,28 +101,38 @@ namespace SweetApp.Api
         {
             BaseToolbox.SetNetworkActivityIndicatorVisible(true);
 
-            await UpdateEmojisAsync();
-            await LoadNotificationsAsync();
-            await UpdateDynamicDataAsync();
-            await UpdateBaseTimelineAsync(UpdateTimelineMode.Reset);
-
-            BaseToolbox.SetNetworkActivityIndicatorVisible(false);
+            try
+            {
+                await UpdateEmojisAsync();
+                await LoadNotificationsAsync();
+                await UpdateDynamicDataAsync();
+                await UpdateBaseTimelineAsync(UpdateTimelineMode.Reset);
+            }
+            finally
+            {
+                BaseToolbox.SetNetworkActivityIndicatorVisible(false);
+            }
         }
 
         public async Task UpdateDynamicDataAsync()
         {
             BaseToolbox.SetNetworkActivityIndicatorVisible(true);
 
-            if (CurrentUser != null)
+            try
             {
-                await UpdateFriendsAsync(false);
-                await UpdateConnectionsAsync(false);
-                await UpdateNotificationsAsync(false);
+                if (CurrentUser != null)
+                {
+                    await UpdateFriendsAsync(false);
+                    await UpdateConnectionsAsync(false);
+                    await UpdateNotificationsAsync(false);
 
-                CurrentUserUpdated?.Invoke(this, new EventArgs());
+                    CurrentUserUpdated?.Invoke(this, new EventArgs());
+                }
             }
-
-            BaseToolbox.SetNetworkActivityIndicatorVisible(false);
+            finally
+            {
+                BaseToolbox.SetNetworkActivityIndicatorVisible(false);
+            }
         }
         #endregion
 
@@ -789,7 +799,7 @@ namespace SweetApp.Api
                     if (pageIndex == -1)
                     {
                         List<SweetParent> tempSweets = new List<SweetParent>();
-                        for (int i = 1; i <= currentNumberOfPages; i++)
+                        for (int i = 1; i <= Math.Max(currentNumberOfPages, 1); i++)
                         {
                             result = await client.GetTimelineAsync(hide_public, lastSweetID, pageIndex: i, type: null);
                             tempSweets.AddRange(result.Items);

@@ -6,7 +6,7 @@ namespace SweetApp.Model.Config
     public enum VersionStatus
     {
         [EnumMember(Value = "0")]
-        OK = 1,
+        OK = 0,
         [EnumMember(Value = "-1")]
         Acceptable = -1,
         [EnumMember(Value = "-2")]

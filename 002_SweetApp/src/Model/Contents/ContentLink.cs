@@ -60,10 +60,10 @@ namespace SweetApp.Model.Contents
 		
 		public bool Equals(IContent other)
 		{
-			// Compares nullable Ids with lifted ==: two null Ids count as equal and null never
-			// equals a value, so two links without ids match regardless of URL.
+			// Compares nullable Ids with lifted ==: null never equals a value, and two links
+			// without ids (not yet saved) match only with the same URL.
 			if (other is ContentLink) {
-				return this.Id == ((ContentLink)other).Id;
+				return this.Id == ((ContentLink)other).Id && (this.Id != null || this.URL == ((ContentLink)other).URL);
 			}
 			
 			return false;

@@ -45,9 +45,9 @@ namespace SweetApp.Model.Contents
 			this.Content = other.Content;
 			this.Author = other.Author;
 			this.FirstPublication = other.FirstPublication;
-			// The category list is copied into a new List, so changing the clone's list leaves the
-			// source's untouched; the other members are assigned directly.
-			this.CategoriesIds = new List<int>(other.CategoriesIds);
+			// The category list (when there is one) is copied into a new List, so changing the clone's
+			// list leaves the source's untouched; the other members are assigned directly.
+			this.CategoriesIds = other.CategoriesIds == null ? null : new List<int>(other.CategoriesIds);
 		}
 
 		public bool Equals(IContent other)

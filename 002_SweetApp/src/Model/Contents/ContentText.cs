@@ -39,9 +39,8 @@ namespace SweetApp.Model.Contents
 			ContentText anotherText;
 			if ((anotherText = other as ContentText) != null)
 			{
-				// Compares with string.Equals, which is ordinal and case-sensitive, and calls it
-				// on this Text, so Text must be set.
-				return this.Text.Equals (anotherText.Text);
+				// Compares with string.Equals, which is ordinal and case-sensitive; two unset Texts match.
+				return string.Equals (this.Text, anotherText.Text);
 			}
 			
 			return false;

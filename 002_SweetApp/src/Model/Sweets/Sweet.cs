@@ -229,7 +229,6 @@ namespace SweetApp.Model.Sweets
 
         public void Update(Sweet other)
         {
-            base.Update(other);
             Visibility = other.Visibility;
             Type = other.Type;
             ContentStr = other.ContentStr;
@@ -240,6 +239,8 @@ namespace SweetApp.Model.Sweets
             ReceiverIds = other.ReceiverIds;
             Receivers = other.Receivers;
             Annotation = other.Annotation;
+            // last: the base raises Updated
+            base.Update(other);
         }
 
         public new bool Equals(Sweet other)
@@ -264,7 +265,7 @@ namespace SweetApp.Model.Sweets
             var jObject = base.Serialize(serializer);
 
             //Content
-            ContentStr = Content.GetContent();
+            ContentStr = Content?.GetContent() ?? ContentStr;
 
             if (Receivers != null)
             {
@@ -369,10 +370,10 @@ namespace SweetApp.Model.Sweets
                     Content = CurrentUserManager.Instance.GetEmojiById(int.Parse(ContentStr));
                     break;
                 case SweetType.Link:
-                    Content = contentToken.ToObject<ContentLink>();
+                    Content = contentToken?.ToObject<ContentLink>();
                     break;
                 case SweetType.Quote:
-                    Content = contentToken.ToObject<ContentQuote>();
+                    Content = contentToken?.ToObject<ContentQuote>();
                     break;
                 case SweetType.Text:
                     if (contentToken != null)

@@ -69,8 +69,9 @@ namespace SweetApp.Model.Sweets
 
         public void Update(SweetParent other)
         {
-            base.Update(other);
             MessagesNumber = other.MessagesNumber;
+            // last: the base raises Updated
+            base.Update(other);
         }
 
         public bool Equals(SweetParent other)

@@ -47,6 +47,8 @@ namespace SweetApp.Model.Users
 		public IDictionary<string, object> GetDifference(UserPrivate other)
 		{
 			IDictionary<string, object> dico = base.GetDifference(other);
+			if (string.Equals(Email, other.Email) == false)
+				dico[EmailDataMemberName] = other.Email;
 			return dico;
 		}
 

@@ -402,10 +402,10 @@ namespace SweetApp.Model.Users
                 var user = other as UserPublic;
                 var dictionary = new Dictionary<string, Object>();
 
-                if (this.FirstName.Equals(user.FirstName) == false)
+                if (string.Equals(this.FirstName, user.FirstName) == false)
                     dictionary[FirstNameDataMemberName] = user.FirstName;
 
-                if (this.LastName.Equals(user.LastName) == false)
+                if (string.Equals(this.LastName, user.LastName) == false)
                     dictionary[LastNameDataMemberName] = user.LastName;
 
                 return dictionary;
