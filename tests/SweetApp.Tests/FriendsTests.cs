@@ -28,12 +28,13 @@ namespace SweetApp.Tests
             var cora = await NewUserAsync("Cora");
             var eve = await NewUserAsync("Eve");
             var dan = await NewUserAsync("Dan");
-            var me = await MainUserAsync("Ann", bob, cora);
+            var nameless = await NewUserAsync("", "Nameless");
+            var me = await MainUserAsync("Ann", bob, cora, nameless);
             Request(dan, me);
             await Manager.RefreshFirstUserDataAsync();
             var screen = OpenFriends();
             Assert.Contains("connectDotView", screen);
-            Assert.Matches("title_textview \"B\"\\s+#\\d+\\s+avatar_imageview \\[image\\]\\s+name_textview \"Bob [\\s\\S]*\"C\"[\\s\\S]*\"Cora [\\s\\S]*\"L\"[\\s\\S]*\"Lili Sweet\"", screen);
+            Assert.Matches("title_textview \" \"\\s+#\\d+\\s+avatar_imageview \\[image\\]\\s+name_textview \" Nameless\"\\s+#\\d+\\s+title_textview \"B\"\\s+#\\d+\\s+avatar_imageview \\[image\\]\\s+name_textview \"Bob [\\s\\S]*\"C\"[\\s\\S]*\"Cora [\\s\\S]*\"L\"[\\s\\S]*\"Lili Sweet\"", screen);
 
             MakeFriends(me, eve);
             lock (Store)

@@ -94,34 +94,39 @@ namespace SweetApp.Droid
             {
                 Console.WriteLine("{0}", ex);
 
-                // first dispatch the error to the ex handler
-                if (errorAction != null) await errorAction(ex, errorMessage);
-
-                // now, update the UI if the dialog is still being showed
-                if (CurrentDialog != null)
-                    activity?.RunOnUiThread(() =>
-                    {
-                        try
+                try
+                {
+                    // first dispatch the error to the ex handler
+                    if (errorAction != null) await errorAction(ex, errorMessage);
+                }
+                finally
+                {
+                    // now, update the UI if the dialog is still being showed
+                    if (CurrentDialog != null)
+                        activity?.RunOnUiThread(() =>
                         {
-                            if (hudOptions.HasFlag(HudShowOption.ShowError))
+                            try
                             {
-                                CurrentDialog.Message = errorMessage;
-                                CurrentDialog.Loading = false;
-                                CurrentDialog.Cancelable = true;
+                                if (hudOptions.HasFlag(HudShowOption.ShowError))
+                                {
+                                    CurrentDialog.Message = errorMessage;
+                                    CurrentDialog.Loading = false;
+                                    CurrentDialog.Cancelable = true;
+                                }
+                                else if (hudOptions.HasFlag(HudShowOption.Dismiss))
+                                {
+                                    CurrentDialog.Dismiss();
+                                    CurrentDialog = null;
+                                }
                             }
-                            else if (hudOptions.HasFlag(HudShowOption.Dismiss))
+                            catch (Java.Lang.IllegalStateException ex2)
                             {
-                                CurrentDialog.Dismiss();
-                                CurrentDialog = null;
+                                Log.Error(TAG, "Cannot dismiss Dialog : " + ex2);
                             }
-                        }
-                        catch (Java.Lang.IllegalStateException ex2)
-                        {
-                            Log.Error(TAG, "Cannot dismiss Dialog : " + ex2);
-                        }
-                    });
+                        });
 
-                Mutex.Release();
+                    Mutex.Release();
+                }
             };
 
             try

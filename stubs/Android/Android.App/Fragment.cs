@@ -29,6 +29,7 @@ namespace Android.App
         public Bundle Arguments { get; set; }
         public bool HasOptionsMenu { get; set; }
         public bool IsAdded => Activity != null && FragmentManager != null && FragmentManager.Added.Contains(this);
+        public bool IsResumed => State == 3;
         public bool IsVisible => IsAdded && View != null && View.Parent != null && View.Visibility == ViewStates.Visible;
         public string GetString(int resId) => Resources.GetString(resId);
 

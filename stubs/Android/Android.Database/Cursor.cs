@@ -8,6 +8,7 @@ namespace Android.Database
     {
         int Count { get; }
         bool IsClosed { get; }
+        void Close();
         bool MoveToPosition(int position);
         int GetColumnIndexOrThrow(string columnName);
         int GetInt(int columnIndex);
@@ -24,7 +25,8 @@ namespace Android.Database
         public void AddRow(object[] columnValues) { _rows.Add(columnValues); }
 
         public int Count => _rows.Count;
-        public bool IsClosed => false;
+        public bool IsClosed { get; private set; }
+        public void Close() { IsClosed = true; }
 
         public bool MoveToPosition(int position)
         {

@@ -44,7 +44,7 @@ namespace SweetApp.Droid.Friends
         public View GetHeaderView(int position, View convertView, ViewGroup parent)
         {
             var itemView = (convertView as FriendsHeaderView) ?? new FriendsHeaderView(_context);
-            var title = _friends[position].User.FirstName.Substring(0, 1).ToUpperInvariant();
+            var title = (_friends[position].User.FirstName + " ").Substring(0, 1).ToUpperInvariant();
             itemView.Bind(title);
             return itemView;
         }
@@ -52,7 +52,7 @@ namespace SweetApp.Droid.Friends
 
         public long GetHeaderId(int position)
         {
-            return _friends[position].User.FirstName.Substring(0, 1).ToUpperInvariant()[0];
+            return (_friends[position].User.FirstName + " ").Substring(0, 1).ToUpperInvariant()[0];
         }
 
         public override int Count

@@ -194,7 +194,7 @@ namespace SweetApp.Droid.MyProfile
             // Если делать запрос в камеру, то она не возвращает уменьшенную версию в Extras, а отдает фотографию сразу полного размера.
             if (requestCode == RequestTakePhoto && resultCode == Result.Ok)
             {
-                if (data == null)
+                if (data?.Data == null)
                 {
                     var mediaScanIntent = new Intent(Intent.ActionMediaScannerScanFile);
                     var contentUri = Android.Net.Uri.FromFile(_file);

@@ -284,7 +284,7 @@ namespace SweetApp.Droid.NewSweet
             _currentGif = gif;
             await DisplayImageStillAsync();
 
-            if (_currentGif.Equals(gif))
+            if (_currentGif != null && _currentGif.Equals(gif))
             {
                 await DisplayAnimatedImageAsync();
             }

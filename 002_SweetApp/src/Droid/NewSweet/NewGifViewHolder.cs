@@ -89,7 +89,10 @@ namespace SweetApp.Droid.NewSweet
                 }
             }
 
-            _progressBar.Visibility = ViewStates.Gone;
+            if (_currentGif.Equals(gif))
+            {
+                _progressBar.Visibility = ViewStates.Gone;
+            }
         }
         private async Task<bool> DisplayImageStillAsync()
         {

@@ -190,7 +190,7 @@ namespace SweetApp.Droid.NewSweet
             {
                 case RequestExternalStorageId:
                     // Received permission result for external storage permission.
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
                         GetPhotosAsync();
                     }
@@ -202,7 +202,7 @@ namespace SweetApp.Droid.NewSweet
                     break;
                 case RequestCameraId:
                     // Received permission result for camera permission.
-                    if (grantResults[0] == Permission.Granted)
+                    if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
                         StartCameraIntent();
                     }
@@ -267,6 +267,7 @@ namespace SweetApp.Droid.NewSweet
                 return;
             }
 
+            cursor?.Close();
             _noPhotoTextView.Visibility = ViewStates.Visible;
         }
 

@@ -167,7 +167,9 @@ namespace SweetApp.Droid.Timeline
 			});
 			ReloadContent();
 			_swipeContainer.Refreshing = false;
-			CurrentUserManager.Instance.CurrentUserUpdated += CurrentUserUpdated;
+			// only while shown: OnPause took the handler off, OnResume puts it back
+			if (IsResumed)
+				CurrentUserManager.Instance.CurrentUserUpdated += CurrentUserUpdated;
 		}
 
 		public void ReloadContent()

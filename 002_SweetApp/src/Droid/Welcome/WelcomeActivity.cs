@@ -92,11 +92,7 @@ namespace SweetApp.Droid.Welcome
                     }
                 }
             }
-        }
 
-        protected override void OnStart()
-        {
-            base.OnStart();
             CheckVersionAndGoNextIfNeeded().Forget();
         }
 

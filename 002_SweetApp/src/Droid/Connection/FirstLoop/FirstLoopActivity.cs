@@ -61,8 +61,10 @@ namespace SweetApp.Droid.Connection.FirstLoop
                     return;
                 }
 
-                Stream stream = ContentResolver.OpenInputStream(data.Data);
-                _selectedImageBytes = stream.ReadBytes();
+                using (Stream stream = ContentResolver.OpenInputStream(data.Data))
+                {
+                    _selectedImageBytes = stream.ReadBytes();
+                }
                 if ((_selectedImageBytes != null) && (_avatarImageView != null))
                 {
                     Bitmap b = BitmapFactory.DecodeByteArray(_selectedImageBytes, 0, _selectedImageBytes.Length);
