@@ -50,6 +50,11 @@ namespace SweetApp.Droid.MyProfile
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.activity_edit_profile);
 
+            // The camera's photo file, when the process was killed while the camera was shown.
+            var filePath = savedInstanceState?.GetString(FileStateKey);
+            if (filePath != null)
+                _file = new Java.IO.File(filePath);
+
             _mainLayout = FindViewById<ViewGroup>(Resource.Id.edit_profile_layout);
             _avatarImageView = FindViewById<TintCircleImageView>(Resource.Id.edit_profile_avatar);
             _avatarImageView.Click += (sender, e) =>
@@ -70,6 +75,12 @@ namespace SweetApp.Droid.MyProfile
             };
 
             Refresh();
+        }
+
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString(FileStateKey, _file?.Path);
         }
 
         private void Refresh()
@@ -120,6 +131,7 @@ namespace SweetApp.Droid.MyProfile
         const int RequestExternalStorageId = 100;
         const int RequestCameraId = 200;
         const int RequestTakePhoto = 333;
+        const string FileStateKey = "file";
 
         private void LaunchCameraCompat()
         {

@@ -72,26 +72,31 @@ namespace SweetApp.Droid.NewSweet
 
             _imageView.SetImageDrawable(null);
             _imageView.StopAnimation();
-            var still = await searches.GetImageStillAsync(index, cts.Token);
-            if (still != null)
+            try
             {
-                var stillImage = await BitmapFactory.DecodeByteArrayAsync(still, 0, still.Length);
-                if (_currentGif.Equals(gif))
+                var still = await searches.GetImageStillAsync(index, cts.Token);
+                if (still != null)
                 {
-                    _imageView.SetImageBitmap(stillImage);
-
-                    var image = await searches.GetImageAsync(index, cts.Token);
-                    if (image != null && _currentGif.Equals(gif))
+                    var stillImage = await BitmapFactory.DecodeByteArrayAsync(still, 0, still.Length);
+                    if (_currentGif.Equals(gif))
                     {
-                        _imageView.SetBytes(image);
-                        _imageView.StartAnimation();
+                        _imageView.SetImageBitmap(stillImage);
+
+                        var image = await searches.GetImageAsync(index, cts.Token);
+                        if (image != null && _currentGif.Equals(gif))
+                        {
+                            _imageView.SetBytes(image);
+                            _imageView.StartAnimation();
+                        }
                     }
                 }
             }
-
-            if (_currentGif.Equals(gif))
+            finally
             {
-                _progressBar.Visibility = ViewStates.Gone;
+                if (_currentGif.Equals(gif))
+                {
+                    _progressBar.Visibility = ViewStates.Gone;
+                }
             }
         }
         private async Task<bool> DisplayImageStillAsync()

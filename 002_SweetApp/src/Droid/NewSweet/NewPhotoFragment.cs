@@ -37,6 +37,7 @@ namespace SweetApp.Droid.NewSweet
         };
 
         private const int RequestCameraId = 200;
+        private const string FileStateKey = "file";
         private static readonly string[] PermissionsCamera =
         {
             Manifest.Permission.Camera
@@ -86,6 +87,17 @@ namespace SweetApp.Droid.NewSweet
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+
+            // The camera's photo file, when the process was killed while the camera was shown.
+            var filePath = savedInstanceState?.GetString(FileStateKey);
+            if (filePath != null)
+                _file = new Java.IO.File(filePath);
+        }
+
+        public override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            outState.PutString(FileStateKey, _file?.Path);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -263,6 +275,7 @@ namespace SweetApp.Droid.NewSweet
 
             if (cursor != null && !cursor.IsClosed && cursor.Count > 0)
             {
+                _noPhotoTextView.Visibility = ViewStates.Gone;
                 _adapter.Cursor = cursor;
                 return;
             }

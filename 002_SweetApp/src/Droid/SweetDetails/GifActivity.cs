@@ -71,16 +71,26 @@ namespace SweetApp.Droid.SweetDetails
 		{
 			_progressBar.Visibility = ViewStates.Visible;
 
-			using(var giphyHelper = new GiphyHelper())
+			try
 			{
-				Data = await giphyHelper.GetById(GiphyId);
+				using(var giphyHelper = new GiphyHelper())
+				{
+					Data = await giphyHelper.GetById(GiphyId);
+				}
+
+				var result = await DisplayImageStillAsync();
+				if (result)
+					await DisplayAnimatedImageAsync();
 			}
-
-			var result = await DisplayImageStillAsync();
-			if (result)
-				await DisplayAnimatedImageAsync();
-
-			_progressBar.Visibility = ViewStates.Gone;
+			catch (Exception ex)
+			{
+				Console.WriteLine(ex);
+				Toast.MakeText(this, Resource.String.alert_message_errorgeneric, ToastLength.Short).Show();
+			}
+			finally
+			{
+				_progressBar.Visibility = ViewStates.Gone;
+			}
 		}
 
 		async Task<bool> DisplayImageStillAsync()
