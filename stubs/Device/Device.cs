@@ -298,7 +298,7 @@ namespace SweetDevice
             return result;
         }
 
-        /// <summary>Pool threads busy while the app does nothing (a test runner's own); the least seen.</summary>
+        /// <summary>Pool threads busy while the app does nothing (a test runner's own); the least seen, or those left when settling timed out.</summary>
         static int _idleBusy = int.MaxValue;
 
         static int BusyThreads()
@@ -315,13 +315,17 @@ namespace SweetDevice
         static void Settle(int horizonMillis)
         {
             var end = System.Environment.TickCount64 + 15000;
-            for (int quiet = 0; quiet < 5 && System.Environment.TickCount64 < end;)
+            int quiet = 0;
+            while (quiet < 5 && System.Environment.TickCount64 < end)
             {
                 Thread.Sleep(20);
                 var pool = ThreadPool.PendingWorkItemCount == 0 && BusyThreads() <= _idleBusy;
                 var due = Looper.MainLooper.Queue.NextDueIn;
                 quiet = HttpWatch.Pending == 0 && pool && Looper.MainLooper.Queue.IsIdle && (due < 0 || due > horizonMillis) ? quiet + 1 : 0;
             }
+            // 15 s with nothing else to wait for: the pool threads still busy are the runner's own (the least seen was a passing dip)
+            if (quiet < 5 && HttpWatch.Pending == 0 && ThreadPool.PendingWorkItemCount == 0 && Looper.MainLooper.Queue.IsIdle)
+                _idleBusy = BusyThreads();
         }
 
         /// <summary>Counts the HttpClient requests out, from the HTTP handler's diagnostic events.</summary>

@@ -52,9 +52,10 @@ namespace SweetApp.Tests
             Xamarin.Forms.Forms.Init(context, null);
         }
 
-        /// <summary>Registers a user with these names and leaves them logged in.</summary>
+        /// <summary>Registers a user with these names and leaves them logged in (the last test's screens closed first).</summary>
         public static async Task<UserProfilePrivate> NewUserAsync(string firstName = "Ann", string lastName = null)
         {
+            TestDevice.Close();
             var email = $"{Guid.NewGuid():N}@test.example";
             await Manager.RegisterAsync(email, Password, new Dictionary<string, object> { { "email", email }, { "password", Password },
                 { "first_name", firstName }, { "last_name", lastName ?? Guid.NewGuid().ToString("N").Substring(0, 8) } });
@@ -130,6 +131,20 @@ namespace SweetApp.Tests
             while (screen.StartsWith("== WelcomeActivity"))
                 screen = Device.Run("tap nextButton");
             return screen;
+        }
+
+        /// <summary>Closes the app's screens and lets their work end, so that none refreshes with no account, from the UI thread,
+        /// while a test logs a user in from its own.</summary>
+        public static void Close()
+        {
+            if (Android.App.ActivityThread.Activities.Count == 0)
+                return;
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
+            {
+                foreach (var activity in Android.App.ActivityThread.Activities.ToList())
+                    activity.Finish();
+            });
+            Device.Run("screen");
         }
 
         /// <summary>Logged out, the app on its login screen.</summary>
