@@ -194,8 +194,8 @@ namespace SweetApp.Droid
 			if (requestCode == Constants.PickRecipientRequestCode &&
 				resultCode == Result.Ok)
 			{
-				var args = data.Extras.GetIntArray(Constants.PickRecipientExtraIndexes);
-				var recipient = CurrentUserManager.Instance.ComputeRecipientItemWithIndexes(args);
+				var indexes = data.Extras.GetIntArray(Constants.PickRecipientExtraIndexes);
+				var recipient = CurrentUserManager.Instance.ComputeRecipientItemWithIndexes(indexes);
 				CurrentRecipient = recipient;
 			}
 		}

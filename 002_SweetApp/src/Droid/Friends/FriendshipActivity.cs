@@ -144,16 +144,16 @@ namespace SweetApp.Droid.Friends
 			});
 			builder.SetPositiveButton(Resource.String.DecisionAccept, (posSender, posE) =>
 			{
-				Ask(true, relationship).Forget();
+				Answer(true, relationship).Forget();
 			});
 			builder.SetNegativeButton(Resource.String.DecisionRefuse, (negSender, negE) =>
 			{
-				Ask(false, relationship).Forget();
+				Answer(false, relationship).Forget();
 			});
 			builder.Show();
 		}
 
-		async Task Ask(bool ok, UserProfileRelationship relationship)
+		async Task Answer(bool ok, UserProfileRelationship relationship)
 		{
 			// loading
 			await ApiHelper.ProcessWSCall(this, ApiHelper.HudShowOption.Show | ApiHelper.HudShowOption.ForceLoading | ApiHelper.HudShowOption.ShowError | ApiHelper.HudShowOption.Dismiss, "", async (client) =>

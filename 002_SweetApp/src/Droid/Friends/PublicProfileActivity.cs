@@ -101,10 +101,10 @@ namespace SweetApp.Droid.Friends
 
             // Reads the JSON extra written by CreateIntent. Refresh and every button handler
             // dereference User, so this activity depends on being started through that intent.
-            Bundle b = Intent.Extras;
-            if (b != null)
+            Bundle extras = Intent.Extras;
+            if (extras != null)
             {
-                string json = b.GetString(Constants.PublicProfileExtraUser, null);
+                string json = extras.GetString(Constants.PublicProfileExtraUser, null);
                 if (json.IsNotWhitespace())
                 {
                     User = JsonConvert.DeserializeObject<UserProfilePublic>(json);

@@ -202,13 +202,13 @@ namespace SweetApp.Droid.NewSweet
 
             using (var giphyHelper = new GiphyHelper())
             {
-                var trendingGifs = await giphyHelper.SearchAsync(parameter, offset);
-                if (trendingGifs.IsNotEmpty())
+                var gifs = await giphyHelper.SearchAsync(parameter, offset);
+                if (gifs.IsNotEmpty())
                 {
                     _noContentView.Visibility = ViewStates.Gone;
                     _recyclerView.Visibility = ViewStates.Visible;
                     _adapter.RecyclerViewHeight = _recyclerView.Height;
-                    _adapter.AddRange(trendingGifs);
+                    _adapter.AddRange(gifs);
                 }
                 else
                 {

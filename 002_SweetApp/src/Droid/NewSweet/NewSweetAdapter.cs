@@ -96,7 +96,7 @@ namespace SweetApp.Droid.NewSweet
         #region Fields
 
         readonly TintImageView _iconImageView;
-        readonly TintTextView _titleImageView;
+        readonly TintTextView _titleTextView;
 
         #endregion
 
@@ -111,7 +111,7 @@ namespace SweetApp.Droid.NewSweet
         public NewSweetViewHolder(Context context, View itemView) : base(itemView)
         {
             _iconImageView = itemView.FindViewById<TintImageView>(Resource.Id.IconImageView);
-            _titleImageView = itemView.FindViewById<TintTextView>(Resource.Id.TitleTextView);
+            _titleTextView = itemView.FindViewById<TintTextView>(Resource.Id.TitleTextView);
 
             ItemView.Click += (object sender, EventArgs e) =>
             {
@@ -129,7 +129,7 @@ namespace SweetApp.Droid.NewSweet
             {
                 Item = item;
                 _iconImageView.SetImageResource(item.GetIconResId());
-                _titleImageView.SetText(item.GetTitleResId());
+                _titleTextView.SetText(item.GetTitleResId());
             }
         }
 

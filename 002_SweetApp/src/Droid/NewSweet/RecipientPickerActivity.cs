@@ -353,7 +353,7 @@ namespace SweetApp.Droid.NewSweet
         {
             Context = context;
             _iconImageView = itemView.FindViewById<TintCircleImageView>(Resource.Id.IconImageView);
-            _titleImageView = itemView.FindViewById<TintTextView>(Resource.Id.TitleTextView);
+            _titleTextView = itemView.FindViewById<TintTextView>(Resource.Id.TitleTextView);
 
             ItemView.Click += (object sender, EventArgs e) =>
             {
@@ -366,7 +366,7 @@ namespace SweetApp.Droid.NewSweet
         #region Fields
 
         TintCircleImageView _iconImageView;
-        TintTextView _titleImageView;
+        TintTextView _titleTextView;
 
         Context Context { get; set; }
 
@@ -382,7 +382,7 @@ namespace SweetApp.Droid.NewSweet
             {
                 Item = item;
                 _iconImageView.SetRecipientImageUrlAsync(Context, Resource.Drawable.icDefaultAvatar, Resource.Color.colorPrimary, Item).Forget();
-                _titleImageView.Text = item.RecipientTitle;
+                _titleTextView.Text = item.RecipientTitle;
             }
         }
 
