@@ -170,7 +170,7 @@ namespace SweetApp.Droid.NewSweet
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (requestCode == 333)
+            if (requestCode == Constants.PickPhotoRequestCode)
             {
                 if (resultCode == Result.Ok)
                 {
@@ -184,7 +184,7 @@ namespace SweetApp.Droid.NewSweet
                     SelectBitmap(bitmap);
                 }
             }
-            else if (requestCode == 344)
+            else if (requestCode == Constants.ChoosePhotoRequestCode)
             {
                 if (resultCode == Result.Ok)
                 {
@@ -291,7 +291,7 @@ namespace SweetApp.Droid.NewSweet
             galleryIntent.SetType("image/*");
 
             Intent chooserIntent = Intent.CreateChooser(galleryIntent, Resources.GetString(Resource.String.new_photo_gallery_intent_chooser_title));
-            StartActivityForResult(chooserIntent, 344);
+            StartActivityForResult(chooserIntent, Constants.ChoosePhotoRequestCode);
         }
 
         private void LaunchCameraCompat()
@@ -330,7 +330,7 @@ namespace SweetApp.Droid.NewSweet
 
             intent.PutExtra(MediaStore.ExtraOutput, Uri.FromFile(file));
 
-            StartActivityForResult(intent, 333);
+            StartActivityForResult(intent, Constants.PickPhotoRequestCode);
         }
 
         private bool IsThereAnAppToTakePictures()
@@ -498,10 +498,10 @@ namespace SweetApp.Droid.NewSweet
 
         #region Photo View
 
-        public void OnMatrixChanged(RectF p0)
+        public void OnMatrixChanged(RectF rect)
         {
-            Android.Util.Log.Debug("PHOTOVIEW", "Matrix Changed : {0}", p0);
-            _currentImageBounds = p0;
+            Android.Util.Log.Debug("PHOTOVIEW", "Matrix Changed : {0}", rect);
+            _currentImageBounds = rect;
         }
 
         #endregion
