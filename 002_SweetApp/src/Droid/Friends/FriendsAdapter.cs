@@ -81,7 +81,7 @@ namespace SweetApp.Droid.Friends
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             var itemView = (convertView as FriendsItemView)
-                           ?? new FriendsItemView(_context) as FriendsItemView;
+                           ?? new FriendsItemView(_context);
             itemView.BindWithItem(this[position]);
             return itemView;
         }

@@ -35,8 +35,7 @@ namespace SweetApp.Droid.Friends
 
 		public static Intent CreateIntent(Context context)
 		{
-			var intent = new Intent(context, typeof(FriendshipActivity));
-			return intent;
+			return new Intent(context, typeof(FriendshipActivity));
 		}
 
 		protected override void OnCreate(Bundle savedInstanceState)

@@ -34,8 +34,7 @@ namespace SweetApp.Droid.Friends
 
         public static Intent CreateIntent(Context context)
         {
-            var intent = new Intent(context, typeof(SearchFriendsActivity));
-            return intent;
+            return new Intent(context, typeof(SearchFriendsActivity));
         }
 
         protected override void OnCreate(Bundle savedInstanceState)

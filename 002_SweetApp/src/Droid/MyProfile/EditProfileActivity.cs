@@ -38,8 +38,7 @@ namespace SweetApp.Droid.MyProfile
 
         public static Intent CreateIntent(Context context)
         {
-            var intent = new Intent(context, typeof(EditProfileActivity));
-            return intent;
+            return new Intent(context, typeof(EditProfileActivity));
         }
 
         #endregion

@@ -118,8 +118,7 @@ namespace SweetApp.Droid.NewSweet
 
         protected override Sweet CreateSweet()
         {
-            var toReturn = SweetHelper.NewEmoji(_adapter.SelectedItem);
-            return toReturn;
+            return SweetHelper.NewEmoji(_adapter.SelectedItem);
         }
 
         #endregion

@@ -55,8 +55,7 @@ namespace SweetApp.Droid.NewSweet
 
         protected override Sweet CreateSweet()
         {
-            var sweet = SweetHelper.NewGif(_currentGif);
-            return sweet;
+            return SweetHelper.NewGif(_currentGif);
         }
 
         public override void OnCreate(Bundle savedInstanceState)

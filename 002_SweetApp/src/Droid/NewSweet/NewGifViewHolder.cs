@@ -109,8 +109,7 @@ namespace SweetApp.Droid.NewSweet
                 _imageView.StopAnimation();
 
                 var imageUrl = _currentGif.Images.FixedWidthStill.Url;
-                var result = await _imageView.SetImageUrlAsync(imageUrl);
-                return result;
+                return await _imageView.SetImageUrlAsync(imageUrl);
             }
 
             return false;
@@ -125,8 +124,7 @@ namespace SweetApp.Droid.NewSweet
 
                 using (var client = new HttpClient())
                 {
-                    var result = await client.GetByteArrayAsync(new Uri(url));
-                    animatedData = result;
+                    animatedData = await client.GetByteArrayAsync(new Uri(url));
                 }
 
                 if (animatedData != null && url.Equals(_currentGif.Images.FixedHeightSmall.Url))

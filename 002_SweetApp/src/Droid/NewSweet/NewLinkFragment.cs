@@ -33,8 +33,7 @@ namespace SweetApp.Droid.NewSweet
 
         protected override Sweet CreateSweet()
         {
-            var sweet = SweetHelper.NewLink(_currentLink);
-            return sweet;
+            return SweetHelper.NewLink(_currentLink);
         }
 
         #endregion

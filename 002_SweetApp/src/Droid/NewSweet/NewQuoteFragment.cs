@@ -70,8 +70,7 @@ namespace SweetApp.Droid.NewSweet
 
         protected override Sweet CreateSweet()
         {
-            var sweet = SweetHelper.NewQuote(_currentQuote);
-            return sweet;
+            return SweetHelper.NewQuote(_currentQuote);
         }
 
         #endregion

@@ -22,8 +22,7 @@ namespace SweetApp.Droid.NewSweet
 
         protected override Sweet CreateSweet()
         {
-            var sweet = SweetHelper.NewText(_editText.Text);
-            return sweet;
+            return SweetHelper.NewText(_editText.Text);
         }
 
         #endregion
