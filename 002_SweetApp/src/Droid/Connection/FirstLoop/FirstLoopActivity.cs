@@ -67,8 +67,8 @@ namespace SweetApp.Droid.Connection.FirstLoop
                 }
                 if ((_selectedImageBytes != null) && (_avatarImageView != null))
                 {
-                    Bitmap b = BitmapFactory.DecodeByteArray(_selectedImageBytes, 0, _selectedImageBytes.Length);
-                    _avatarImageView.SetImageBitmap(b);
+                    Bitmap bitmap = BitmapFactory.DecodeByteArray(_selectedImageBytes, 0, _selectedImageBytes.Length);
+                    _avatarImageView.SetImageBitmap(bitmap);
 
                     _avatarImageView = null;
                 };
@@ -123,10 +123,10 @@ namespace SweetApp.Droid.Connection.FirstLoop
 
             _viewPager.PageSelected += (sender, e) =>
             {
-                var animation2 = new ScaleAnimation(startScale, endScale, startScale, endScale,
+                var growAnimation = new ScaleAnimation(startScale, endScale, startScale, endScale,
                     Dimension.RelativeToSelf, 0.5f, Dimension.RelativeToSelf, 0.5f);
-                animation2.Duration = 200;
-                animation2.FillAfter = true;
+                growAnimation.Duration = 200;
+                growAnimation.FillAfter = true;
 
                 ImageView imageView = null;
                 var textResId = 0;
@@ -145,7 +145,7 @@ namespace SweetApp.Droid.Connection.FirstLoop
                 }
 
                 imageView.Alpha = endAlpha;
-                imageView.StartAnimation(animation2);
+                imageView.StartAnimation(growAnimation);
             };
 
             _nextButton = FindViewById<TintButton>(Resource.Id.nextButton);
@@ -213,10 +213,10 @@ namespace SweetApp.Droid.Connection.FirstLoop
         {
             var intents = new List<Intent>();
 
-            var intent2 = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
-            intent2.SetType("image/*");
+            var pickIntent = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
+            pickIntent.SetType("image/*");
 
-            Intent intent = Intent.CreateChooser(intent2, Resources.GetString(Resource.String.select_photo));
+            Intent intent = Intent.CreateChooser(pickIntent, Resources.GetString(Resource.String.select_photo));
             StartActivityForResult(intent, PICK_PHOTO_FOR_AVATAR);
         }
 
