@@ -73,7 +73,7 @@ namespace SweetApp.Droid.Timeline
 			switch (item.TimelineType)
 			{
 				case TimelineItemType.NAS:
-					return 7;
+					return (int)TimelineItemType.NAS;
 				default:
 					return SWEET_ITEM;
 
@@ -84,7 +84,7 @@ namespace SweetApp.Droid.Timeline
 
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
-			if (viewType == 7)
+			if (viewType == (int)TimelineItemType.NAS)
 			{
 				var itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_timeline_nas, parent, false);
 				var holder = new TimelineNASViewHolder(Context, itemView);
@@ -112,9 +112,7 @@ namespace SweetApp.Droid.Timeline
 			{
 				var loadingView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_timeline_loading, parent, false);
 
-				var loadingHolder = new TimelineLoadingViewHolder(Context, loadingView);
-
-				return loadingHolder;
+				return new TimelineLoadingViewHolder(Context, loadingView);
 			}
 		}
 

@@ -15,23 +15,17 @@ namespace SweetApp.Droid.Timeline
 			switch (item.TimelineType)
 			{
 				case TimelineItemType.Text:
-					var textContentView = new TextContentView(context);
-					return textContentView;
+					return new TextContentView(context);
 				case TimelineItemType.Photo:
-					var photoContentView = new PhotoContentView(context);
-					return photoContentView;
+					return new PhotoContentView(context);
 				case TimelineItemType.Gif:
-					var gifContentView = new GifContentView(context);
-					return gifContentView;
+					return new GifContentView(context);
 				case TimelineItemType.Emoji:
-					var emojiContentView = new EmojiContentView(context);
-					return emojiContentView;
+					return new EmojiContentView(context);
 				case TimelineItemType.Quote:
-					var quoteContentView = new QuoteContentView(context);
-					return quoteContentView;
+					return new QuoteContentView(context);
 				case TimelineItemType.Link:
-					var linkContentView = new LinkContentView(context);
-					return linkContentView;
+					return new LinkContentView(context);
 
 				default:
 					return null;
