@@ -24,12 +24,12 @@ namespace SweetApp.Droid.Timeline
 	{
 		public static void SetCommonBehavior(this TimelineAdapter adapter, Context context, Fragment fragmentSender, TimelineAdapter.LongPressCompletion completion)
 		{
-			SetCommonBehavior(adapter, context, (Activity)null, fragmentSender, completion);
+			SetCommonBehavior(adapter, context, null, fragmentSender, completion);
 		}
 
 		public static void SetCommonBehavior(this TimelineAdapter adapter, Context context, Activity activitySender, TimelineAdapter.LongPressCompletion completion)
 		{
-			SetCommonBehavior(adapter, context, activitySender, (Fragment)null, completion);
+			SetCommonBehavior(adapter, context, activitySender, null, completion);
 		}
 
 		static void SetCommonBehavior(this TimelineAdapter adapter, Context context
@@ -180,12 +180,12 @@ namespace SweetApp.Droid.Timeline
 
 		public static void HandleDetailsClick(ITimelineItem item, Context context, Fragment fragmentSender)
 		{
-			HandleDetailsClick(item, context, (Activity)null, fragmentSender);
+			HandleDetailsClick(item, context, null, fragmentSender);
 		}
 
 		public static void HandleDetailsClick(ITimelineItem item, Context context, Activity activitySender)
 		{
-			HandleDetailsClick(item, context, activitySender, (Fragment)null);
+			HandleDetailsClick(item, context, activitySender, null);
 		}
 
 		static void HandleDetailsClick(ITimelineItem item, Context context
@@ -222,12 +222,12 @@ namespace SweetApp.Droid.Timeline
 
 		public static void HandleLongPress(ITimelineItem item, Context context, Fragment fragmentSender, ILongPressContainer container, TimelineAdapter.LongPressCompletion completion)
 		{
-			HandleLongPress(item, context, (Activity)null, fragmentSender, container, completion);
+			HandleLongPress(item, context, null, fragmentSender, container, completion);
 		}
 
 		public static void HandleLongPress(ITimelineItem item, Context context, Activity activitySender, ILongPressContainer container, TimelineAdapter.LongPressCompletion completion)
 		{
-			HandleLongPress(item, context, activitySender, (Fragment)null, container, completion);
+			HandleLongPress(item, context, activitySender, null, container, completion);
 		}
 
 		static void HandleLongPress(ITimelineItem item, Context context
