@@ -187,10 +187,10 @@ namespace SweetApp.Droid
                 string errorMessage = null;
 
 
-                var djExDescMessage = ex.DetailMessage;
-                if (string.IsNullOrEmpty(djExDescMessage))
+                var detailMessage = ex.DetailMessage;
+                if (string.IsNullOrEmpty(detailMessage))
                     errorMessage = String.s(Resource.String.exception_http_error);
-                else errorMessage = String.sf(Resource.String.alert_message_connection_any, djExDescMessage);
+                else errorMessage = String.sf(Resource.String.alert_message_connection_any, detailMessage);
 
                 await safeErrorAction(ex, errorMessage);
                 return false;

@@ -43,8 +43,8 @@ namespace SweetApp.Droid
 
 		public override void OnBindViewHolder (RecyclerView.ViewHolder holder, int position)
 		{
-			var contactHolder = holder as NotificationItemHolder;
-            contactHolder.Bind (_notifications [position]);
+			var notificationHolder = holder as NotificationItemHolder;
+            notificationHolder.Bind (_notifications [position]);
 		}
 
 		public override int ItemCount => _notifications.Count;

@@ -34,10 +34,10 @@ namespace SweetApp.Droid.SweetDetails
 
 		#region Creation
 
-		public static Intent CreateIntent(Context context, string url)
+		public static Intent CreateIntent(Context context, string giphyId)
 		{
 			var intent = new Intent(context, typeof(GifActivity));
-			intent.PutExtra(Constants.GifExtraId, url);
+			intent.PutExtra(Constants.GifExtraId, giphyId);
 			return intent;
 		}
 
