@@ -34,9 +34,7 @@ namespace SweetApp.Droid
 
 		public static Intent CreateIntent (Context context)
 		{
-			var intent = new Intent (context, typeof(NotificationsActivity));
-
-			return intent;
+			return new Intent (context, typeof(NotificationsActivity));
 		}
 
 		protected override void OnCreate (Bundle savedInstanceState)

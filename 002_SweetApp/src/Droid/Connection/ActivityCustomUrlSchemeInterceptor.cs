@@ -23,7 +23,7 @@ namespace SweetApp.Droid.Connection
 			//https://developer.android.com/studio/write/app-link-indexing
 			Uri uri = Intent.Data;
 			System.Uri url = new System.Uri(uri.ToString());
-			((WebAuthenticator)OAuth2)?.OnPageLoading(url);
+			OAuth2?.OnPageLoading(url);
 
 			Finish();
 		}

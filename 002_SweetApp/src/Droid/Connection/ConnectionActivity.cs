@@ -29,8 +29,7 @@ namespace SweetApp.Droid.Connection
     {
         public static Intent CreateIntent(Context _context)
         {
-            Intent intent = new Intent(_context, typeof(ConnectionActivity));
-			return intent;
+            return new Intent(_context, typeof(ConnectionActivity));
 		}
 
         protected override void OnCreate(Bundle savedInstanceState)
