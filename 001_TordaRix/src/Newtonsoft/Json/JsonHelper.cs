@@ -19,7 +19,7 @@ namespace Newtonsoft.Json
 
 		public static Task<object> DeserializeObjectAsync(string value)
 		{
-			return Task.Run(() => (object)JsonConvert.DeserializeObject(value));
+			return Task.Run(() => JsonConvert.DeserializeObject(value));
 		}
 
 		public static Task<T> DeserializeObjectAsync<T>(string value)

@@ -22,7 +22,7 @@ namespace System.Net.Http
 		{
 			var Reponse = await client.GetAsync(uri, ct);
 
-			if(((int)Reponse.StatusCode == 200))
+			if((Reponse.StatusCode == HttpStatusCode.OK))
 			{
 				ct.ThrowIfCancellationRequested();
 				var BytesReceived = await Reponse.Content.ReadAsByteArrayAsync
