@@ -42,9 +42,7 @@ namespace TordaRix
         public static bool GetSharedBoolean(string key, string groupIdentifier = null)
         {
             var sharedPreferences = DependencyService.Get<ISharedPreferences>();
-            var value = sharedPreferences.GetBoolean(key, groupIdentifier);
-
-            return value;
+            return sharedPreferences.GetBoolean(key, groupIdentifier);
         }
 
         /// <summary>
@@ -56,9 +54,7 @@ namespace TordaRix
         public static string GetSharedString(string key, string groupIdentifier = null)
         {
             var sharedPreferences = DependencyService.Get<ISharedPreferences>();
-            var value = sharedPreferences.GetString(key, groupIdentifier);
-
-            return value;
+            return sharedPreferences.GetString(key, groupIdentifier);
         }
 
         /// <summary>

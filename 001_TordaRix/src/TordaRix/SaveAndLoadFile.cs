@@ -227,9 +227,7 @@ namespace TordaRix
         /// <param name="groupIdentifier">Group identifier.</param>
         public static string GetGroupFolderPath(string groupIdentifier)
         {
-            var folderPath = DependencyService.Get<ISystemFolder>().GetGroupFolderPath(groupIdentifier);
-
-            return folderPath;
+            return DependencyService.Get<ISystemFolder>().GetGroupFolderPath(groupIdentifier);
         }
 
         #endregion
