@@ -50,9 +50,7 @@ namespace TordaRix.Django
 
                 content.Add(imageContent, avatarDataMemberName, "avatar.jpg");
 
-                var user = await _client.PatchRequestAsync<TUserProfile>(UserMeRequest, content, true, new[] { HttpStatusCode.OK });
-
-                return user;
+                return await _client.PatchRequestAsync<TUserProfile>(UserMeRequest, content, true, new[] { HttpStatusCode.OK });
             }
         }
 

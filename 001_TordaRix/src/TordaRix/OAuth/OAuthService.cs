@@ -133,9 +133,7 @@ namespace TordaRix.OAuth
                 {
                     try
                     {
-                        var account = await ParseAccountAsync(responseContent, currentDate, username);
-
-                        return account;
+                        return await ParseAccountAsync(responseContent, currentDate, username);
                     }
                     catch (Exception ex)
                     {
@@ -503,9 +501,7 @@ namespace TordaRix.OAuth
                 {"refresh_token", account.GetRefreshToken()}
             };
 
-            var newAccount = await GenericAccountRequestAsync(AccessTokenRoute, parameters, account.Username);
-
-            return newAccount;
+            return await GenericAccountRequestAsync(AccessTokenRoute, parameters, account.Username);
         }
 
         public async Task<bool> RefreshCurrentAccountIfNeededAsync(Account account = null)
