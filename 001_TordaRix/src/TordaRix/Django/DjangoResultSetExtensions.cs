@@ -27,7 +27,7 @@ namespace TordaRix.Django
             }
             else
             {
-                return 1;
+                return DefaultPageIndex;
             }
         }
 
@@ -49,13 +49,13 @@ namespace TordaRix.Django
             }
             else
             {
-                return 1;
+                return DefaultPageIndex;
             }
         }
 
         private static int ExtractPageIndex(Uri url)
         {
-            int pageIndex = 1;
+            int pageIndex = DefaultPageIndex;
 
             if (url != null)
             {
