@@ -69,8 +69,8 @@ namespace TordaRix.Newtonsoft.Converters
         {
             if (value is T target)
             {
-                JObject o = target.Serialize(serializer);
-                writer.WriteToken(o.CreateReader());
+                JObject jObject = target.Serialize(serializer);
+                writer.WriteToken(jObject.CreateReader());
             }
             else
             {
