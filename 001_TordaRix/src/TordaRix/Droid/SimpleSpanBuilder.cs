@@ -87,8 +87,7 @@ namespace TordaRix.Droid
 
                 foreach (IParcelableSpan span in Spans)
                 {
-                    IParcelableSpan span1 = (IParcelableSpan)span;
-                    spanStringBuilder.SetSpan((Java.Lang.Object)span1, StartIndex, StartIndex + Text.Length(), Flags);
+                    spanStringBuilder.SetSpan((Java.Lang.Object)span, StartIndex, StartIndex + Text.Length(), Flags);
                 }
 
             }

@@ -107,7 +107,7 @@ namespace TordaRix.Droid.GoogleApis
 				PlaceItemClicked(CurrentPlace);
 			};
 
-			if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.JellyBeanMr1)
+			if (Build.VERSION.SdkInt >= BuildVersionCodes.JellyBeanMr1)
 			{
 				AddressEditText.Dismiss += (sender, e) =>
 				{

@@ -49,7 +49,7 @@ namespace TordaRix.Droid.UI
 
 		private void RefreshDrawables()
 		{
-			if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.M)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.M)
 			{
 				Drawable[] drawables = GetCompoundDrawables();
 				SetDrawables(drawables[0], drawables[1], drawables[2], drawables[3]);
@@ -62,7 +62,7 @@ namespace TordaRix.Droid.UI
 
 		public void SetDrawables(int left, int top, int right, int bottom)
 		{
-			if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.M)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.M)
 			{
 				Drawable[] drawables = TintDrawables(left, top, right, bottom);
 				SetCompoundDrawablesWithIntrinsicBounds(drawables[0], drawables[1], drawables[2], drawables[3]);
@@ -75,7 +75,7 @@ namespace TordaRix.Droid.UI
 
 		public void SetDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom)
 		{
-			if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.M)
+			if (Build.VERSION.SdkInt < BuildVersionCodes.M)
 			{
 				Drawable[] drawables = TintDrawables(left, top, right, bottom);
 				SetCompoundDrawablesWithIntrinsicBounds(drawables[0], drawables[1], drawables[2], drawables[3]);
