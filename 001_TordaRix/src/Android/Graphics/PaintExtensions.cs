@@ -31,7 +31,7 @@ namespace Android.Graphics
 				// API 12 Required for API < 19 (HONEYCOMB)
 				return bitmap.RowBytes * bitmap.Height;
 			}
-			else if ((int)Build.VERSION.SdkInt < 19)
+			else if (Build.VERSION.SdkInt < BuildVersionCodes.Kitkat)
 			{
 				// API 19 Required for AllocationByteCount (KITKAT)
 				return bitmap.ByteCount;
