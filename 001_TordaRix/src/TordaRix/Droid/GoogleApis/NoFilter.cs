@@ -7,8 +7,7 @@ namespace TordaRix.Droid.GoogleApis
 	{
 		protected override FilterResults PerformFiltering(Java.Lang.ICharSequence constraint)
 		{
-			var filterResults = new FilterResults();
-			return filterResults;
+			return new FilterResults();
 		}
 
 		protected override void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results)
