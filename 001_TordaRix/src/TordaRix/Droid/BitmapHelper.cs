@@ -325,11 +325,11 @@ namespace TordaRix.Droid
             return resizedBitmap;
         }
 
-        public static Bitmap LoadAndResizeBitmap(this Android.Net.Uri uri, Context c, int width, int height)
+        public static Bitmap LoadAndResizeBitmap(this Android.Net.Uri uri, Context context, int width, int height)
         {
             // First we get the the dimensions of the file on disk
             BitmapFactory.Options options = new BitmapFactory.Options { InJustDecodeBounds = true };
-            using (var stream = c.ContentResolver.OpenInputStream(uri))
+            using (var stream = context.ContentResolver.OpenInputStream(uri))
             {
                 BitmapFactory.DecodeStream(stream, null, options);
             }
@@ -351,7 +351,7 @@ namespace TordaRix.Droid
             options.InSampleSize = inSampleSize;
             options.InJustDecodeBounds = false;
             Bitmap resizedBitmap;
-            using (var stream = c.ContentResolver.OpenInputStream(uri))
+            using (var stream = context.ContentResolver.OpenInputStream(uri))
             {
                 resizedBitmap = BitmapFactory.DecodeStream(stream, null, options);
             }

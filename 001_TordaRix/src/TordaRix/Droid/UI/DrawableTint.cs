@@ -35,9 +35,9 @@ namespace TordaRix.Droid.UI
 			_view = view;
 			if (attrs != null)
 			{
-				TypedArray a = view.Context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
-				List = a.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
-				a.Recycle();
+				TypedArray styledAttributes = view.Context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
+				List = styledAttributes.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
+				styledAttributes.Recycle();
 			}
 		}
 

@@ -41,9 +41,9 @@ namespace TordaRix.Droid.UI
 		{
 			if (attrs != null)
 			{
-				TypedArray a = context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
-				DrawableTintList = a.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
-				a.Recycle();
+				TypedArray styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.TintDrawable, 0, 0);
+				DrawableTintList = styledAttributes.GetColorStateList(Resource.Styleable.TintDrawable_drawableTint);
+				styledAttributes.Recycle();
 			}
 		}
 
