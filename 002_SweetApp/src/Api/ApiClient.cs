@@ -125,8 +125,7 @@ namespace SweetApp.Api
 
 		public new async Task<UserProfilePrivate> PostPhotoAsync(byte[] imageData)
 		{
-			var result = await base.PostPhotoAsync("photo", imageData);
-			return result;
+			return await base.PostPhotoAsync("photo", imageData);
 		}
 
 		public async Task PostNASAsync(bool needASweet)
@@ -316,16 +315,14 @@ namespace SweetApp.Api
         //Fait un POST sur L'API pour envoyer une sweet sur la timeline
         public async Task<Sweet> PostSweetAsync(Sweet sweet)
         {
-            var sweetServer = await PostSweetAsync(TimelineRequest, sweet);
-            return sweetServer;
+            return await PostSweetAsync(TimelineRequest, sweet);
         }
 
         //Fait un POST sur L'API pour envoyer une réponse de sweet parent d'ID spécifié
         public async Task<Sweet> PostSweetAnswerAsync(int sweetParentId, Sweet sweet)
         {
             var request = string.Format(TimelineAnswersRequestFormat, sweetParentId.ToString("D"));
-            var sweetServer = await PostSweetAsync(request, sweet);
-            return sweetServer;
+            return await PostSweetAsync(request, sweet);
         }
 
         private async Task<Sweet> PostSweetAsync(string request, Sweet sweet)
@@ -338,8 +335,7 @@ namespace SweetApp.Api
             var jsonToSend = await JsonHelper.SerializeObjectAsync(sweet, settings);
             using (var content = new StringContent(jsonToSend, Encoding.UTF8, "application/json"))
             {
-                var body = await _client.PostRequestAsync<Sweet>(request, content, true, null, HttpStatusCode.Created);
-                return body;
+                return await _client.PostRequestAsync<Sweet>(request, content, true, null, HttpStatusCode.Created);
             }
         }
 
@@ -423,8 +419,7 @@ namespace SweetApp.Api
             {
                 imageContent.Headers.ContentType = MediaTypeHeaderValue.Parse("image/jpeg");
                 content.Add(imageContent, "image", $@"{CurrentUserManager.Instance.CurrentUser.User.ID}{DateTime.Now:yyyyMMddHHmmssffff}.jpg");
-                var image = await _client.PostRequestAsync<ContentPhoto>(string.Format(StaticsRequestFormat, "photos"), content, true, HttpStatusCode.Created);
-                return image;
+                return await _client.PostRequestAsync<ContentPhoto>(string.Format(StaticsRequestFormat, "photos"), content, true, HttpStatusCode.Created);
             }
         }
 
@@ -437,8 +432,7 @@ namespace SweetApp.Api
 
             using (var content = new FormUrlEncodedContent(parameters))
             {
-                var contentLink = await _client.PostRequestAsync<ContentLink>(ScrapRequest, content, true, HttpStatusCode.OK);
-                return contentLink;
+                return await _client.PostRequestAsync<ContentLink>(ScrapRequest, content, true, HttpStatusCode.OK);
             }
         }
 		
