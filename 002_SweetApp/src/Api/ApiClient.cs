@@ -294,7 +294,7 @@ namespace SweetApp.Api
             if (type != null) parameters.Add("type", type.Value.ToString());
             if (lastSweetID != null) parameters.Add("lastitem_id", lastSweetID.Value.ToString());
 
-            return GetPagedResultSetAsync<SweetParent>(TimelineRequest, pageIndex, parameters, 20);
+            return GetPagedResultSetAsync<SweetParent>(TimelineRequest, pageIndex, parameters, Constants.TimelinePageSize);
         }
 
 		//Fait une requete sur le serveur pour récupérer le sweetParent d'id sweetId
