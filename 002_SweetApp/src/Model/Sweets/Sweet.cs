@@ -170,7 +170,7 @@ namespace SweetApp.Model.Sweets
             {
                 if (Visibility == SweetVisibility.Private)
                 {
-                    return this.Receivers as IRecipientItem;
+                    return this.Receivers;
                 }
                 else
                 {
