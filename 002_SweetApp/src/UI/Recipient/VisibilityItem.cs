@@ -24,7 +24,7 @@ namespace SweetApp.UI.Recipient
 		/// Must stay declared before Public and Internal: static fields initialize in text order,
 		/// and their constructors write into this dictionary.
 		/// </summary>
-		private static readonly IDictionary<SweetVisibility,VisibilityItem> _instance = new Dictionary<SweetVisibility, VisibilityItem> ();
+		private static readonly IDictionary<SweetVisibility,VisibilityItem> _instances = new Dictionary<SweetVisibility, VisibilityItem> ();
 
 		public static readonly VisibilityItem Public = new VisibilityItem (SweetVisibility.Public, "visibility_public");
 
@@ -41,7 +41,7 @@ namespace SweetApp.UI.Recipient
 		{				
 			this._visibility = visibility;
 			this._imageDescription = imageName;
-			_instance [visibility] = this;
+			_instances [visibility] = this;
 		}
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace SweetApp.UI.Recipient
 		public static explicit operator VisibilityItem(SweetVisibility visibility)
 		{
 			VisibilityItem item;
-			if (_instance.TryGetValue (visibility, out item)) {
+			if (_instances.TryGetValue (visibility, out item)) {
 				return item;
 			}
 
