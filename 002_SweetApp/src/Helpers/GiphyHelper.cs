@@ -111,11 +111,10 @@ namespace SweetApp.Helpers
             {
                 using (var client = new HttpClient())
                 {
-                    var giphyData = await HttpClientExtensions
+                    gif = await HttpClientExtensions
                         .GetByteArrayAsync(client,
                             new Uri(_data[index].Images.FixedHeightSmall.Url),
                         ct);
-                    gif = giphyData;
                     _gifs[index] = gif;
                 }
             }

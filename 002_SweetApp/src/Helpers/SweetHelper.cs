@@ -15,15 +15,13 @@ namespace SweetApp.Helpers
         private static Sweet InstantiateNewSweet(SweetType type, int? parentID = null)
         {
 			
-			Sweet sweet = new Sweet
+			return new Sweet
 			{
 				Applicant = CurrentUserManager.Instance.CurrentUser,
 				DateOffset = DateTimeOffset.Now,
 				ParentID = parentID,
 				Type = type
 			};
-
-			return sweet;
 		}
 
 		public static Sweet NewText(string text)
