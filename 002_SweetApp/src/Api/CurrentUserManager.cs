@@ -763,7 +763,7 @@ namespace SweetApp.Api
         {
             int pageIndex = 1;
             int currentNumberOfTimelineItems = _baseTimelineIDs?.Length ?? 0;
-            int currentNumberOfPages = (currentNumberOfTimelineItems + 19) / 20;
+            int currentNumberOfPages = (currentNumberOfTimelineItems + Constants.TimelinePageSize - 1) / Constants.TimelinePageSize;
             switch (mode)
             {
                 case UpdateTimelineMode.Reload:
