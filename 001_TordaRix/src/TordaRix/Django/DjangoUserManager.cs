@@ -219,8 +219,7 @@ namespace TordaRix.Django
 				}
 				catch (HttpException httpEx)
 				{
-					DjangoUserManagerException ex = new DjangoUserManagerException(DjangoUserManagerException.ReasonType.Register, httpEx.StatusCode, httpEx.ResponseMessage, "Cannot Register", httpEx);
-					throw ex;
+					throw new DjangoUserManagerException(DjangoUserManagerException.ReasonType.Register, httpEx.StatusCode, httpEx.ResponseMessage, "Cannot Register", httpEx);
 				}
 			}
 

@@ -320,9 +320,7 @@ namespace TordaRix.Droid
             // Now we will load the image and have BitmapFactory resize it for us.
             options.InSampleSize = inSampleSize;
             options.InJustDecodeBounds = false;
-            Bitmap resizedBitmap = BitmapFactory.DecodeFile(fileName, options);
-
-            return resizedBitmap;
+            return BitmapFactory.DecodeFile(fileName, options);
         }
 
         public static Bitmap LoadAndResizeBitmap(this Android.Net.Uri uri, Context context, int width, int height)
