@@ -88,9 +88,9 @@ namespace SweetApp.Droid.NewSweet
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            var itemView = (NewGifViewHolder)holder;
-            itemView.BindAsync(_searches, position, RecyclerViewHeight / 2).Forget();
-            itemView.ItemView.Selected = (position == _selectedPos);
+            var gifHolder = (NewGifViewHolder)holder;
+            gifHolder.BindAsync(_searches, position, RecyclerViewHeight / 2).Forget();
+            gifHolder.ItemView.Selected = (position == _selectedPos);
         }
 
         public override int ItemCount

@@ -93,12 +93,12 @@ namespace SweetApp.Droid.NewSweet
                 Cursor != null &&
                 !Cursor.IsClosed)
             {
-                var itemView = (NewPhotoViewHolder)holder;
+                var photoHolder = (NewPhotoViewHolder)holder;
 
                 Cursor.MoveToPosition(position - 1);
                 var imageId = Cursor.GetInt(Cursor.GetColumnIndexOrThrow("_id"));
                 var path = Cursor.GetString(Cursor.GetColumnIndexOrThrow("_data"));
-                itemView.Bind(imageId, path);
+                photoHolder.Bind(imageId, path);
             }
         }
 

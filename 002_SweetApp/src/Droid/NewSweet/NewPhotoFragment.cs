@@ -150,7 +150,7 @@ namespace SweetApp.Droid.NewSweet
                 LaunchGalleryIntent();
             };
             _recyclerView.SetAdapter(_adapter);
-            GetPhotosCompatAsync();
+            GetPhotosCompat();
 
             if (Content != null)
             {
@@ -204,7 +204,7 @@ namespace SweetApp.Droid.NewSweet
                     // Received permission result for external storage permission.
                     if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                     {
-                        GetPhotosAsync();
+                        GetPhotos();
                     }
                     else
                     {
@@ -248,11 +248,11 @@ namespace SweetApp.Droid.NewSweet
             return false;
         }
 
-        private void GetPhotosCompatAsync()
+        private void GetPhotosCompat()
         {
             if (ContextCompat.CheckSelfPermission(Activity, Manifest.Permission.ReadExternalStorage) == Permission.Granted)
             {
-                GetPhotosAsync();
+                GetPhotos();
             }
             else if (ActivityCompat.ShouldShowRequestPermissionRationale(Activity, Manifest.Permission.ReadExternalStorage))
             {
@@ -265,7 +265,7 @@ namespace SweetApp.Droid.NewSweet
             }
         }
 
-        private void GetPhotosAsync()
+        private void GetPhotos()
         {
             _parametersView.Visibility = ViewStates.Gone;
 

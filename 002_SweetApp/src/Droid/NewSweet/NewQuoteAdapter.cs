@@ -84,9 +84,9 @@ namespace SweetApp.Droid.NewSweet
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            var itemView = (NewQuoteViewHolder)holder;
-            itemView.Bind(_quotes[position]);
-            itemView.ItemView.Selected = (position == _selectedPos);
+            var quoteHolder = (NewQuoteViewHolder)holder;
+            quoteHolder.Bind(_quotes[position]);
+            quoteHolder.ItemView.Selected = (position == _selectedPos);
         }
 
         public override int ItemCount

@@ -148,20 +148,20 @@ namespace SweetApp.Droid.NewSweet
 
             if (indexes.Length > 1)
             {
-                var toReturn = new UserProfilePublicGroup();
+                var group = new UserProfilePublicGroup();
 
                 foreach (var index in indexes)
                 {
                     if (Recipients[index] is UserProfilePublic user)
                     {
-                        toReturn.Add(user);
+                        group.Add(user);
                     }
                     else
                     {
                         Console.WriteLine("Cannot select Non User in Multi Selection");
                     }
                 }
-                CurrentSelection = toReturn;
+                CurrentSelection = group;
             }
             else
             {
@@ -175,10 +175,10 @@ namespace SweetApp.Droid.NewSweet
 
         bool SelectCurrentRecipient()
         {
-            if (CurrentSelection is UserProfilePublicGroup groups)
+            if (CurrentSelection is UserProfilePublicGroup group)
             {
                 var result = true;
-                foreach (var user in groups)
+                foreach (var user in group)
                 {
                     result = result && SelectRecipient(user);
                 }

@@ -167,19 +167,19 @@ namespace SweetApp.Droid.Connection.FirstLoop
             }
 
 
-            IFirstLoopView currentFragment = _viewPager.FindViewWithTag(Java.Lang.Integer.ValueOf(_viewPager.CurrentItem)) as IFirstLoopView;
-            if (currentFragment != null)
+            IFirstLoopView currentPage = _viewPager.FindViewWithTag(Java.Lang.Integer.ValueOf(_viewPager.CurrentItem)) as IFirstLoopView;
+            if (currentPage != null)
             {
-                if (!currentFragment.canGoNext())
+                if (!currentPage.canGoNext())
                 {
-                    Toast.MakeText(this, currentFragment.ErrorMessage, ToastLength.Short).Show();
+                    Toast.MakeText(this, currentPage.ErrorMessage, ToastLength.Short).Show();
                     return;
                 }
 
                 switch (_viewPager.CurrentItem)
                 {
                     case 2:
-                        FirstLoopNamePageView namePageView = currentFragment as FirstLoopNamePageView;
+                        FirstLoopNamePageView namePageView = currentPage as FirstLoopNamePageView;
                         if (namePageView != null)
                         {
                             _firstName = namePageView.FirstName;
